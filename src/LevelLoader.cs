@@ -1,0 +1,554 @@
+using UnityEngine;
+using System;
+using System.Xml;
+using System.IO;
+using System.Xml.Serialization;
+using System.Text.RegularExpressions;
+using System.Collections.Generic;
+
+public class LevelLoader : MonoBehaviour
+{
+    private XmlDocument xmldoc = new XmlDocument();
+    private XmlNode xmlNode;
+    private XmlNode currentNode;
+    
+    private GameObject currGameObj;
+
+    private PoolManager _poolManager;
+
+    public GameObject playerObject;
+    public BackgroundController backgroundController;
+    public GrassController grassController;
+
+    private PlayerEndGameManager _playerEndGameManager;
+
+    public LanternController lanternControler;
+
+    // maps old obstacle names used in level files to current object names
+    private Dictionary<string, string> _translationObstacle = new Dictionary<string, string>();
+
+    /// <summary>
+    /// Keyed by trumpet name. Each list holds alternative placements, and one of them is picked at
+    /// random.
+    /// </summary>
+    private Dictionary<string, List<WorldObject>> trumpetDict = new Dictionary<string, List<WorldObject>>();
+    /// <summary>
+    /// Keyed by dustPathGroup. Each list holds alternative paths, and one is picked at random.
+    /// </summary>
+    private Dictionary<int, List<DustSpline>> dustsDict = new Dictionary<int, List<DustSpline>>();
+
+    public void Init()
+    {
+        createTranslationDictionary();
+        _poolManager = PoolManager.Instance;
+        _playerEndGameManager = playerObject.GetComponent<PlayerEndGameManager>();
+        lanternControler.initController(GameConst.levelName);
+        loadLevel();
+    }
+
+    public void loadLevel()
+    {
+        // When the level file is missing, nothing is placed and the random path and trumpet steps
+        // are skipped.
+        xmldoc = new XmlDocument();        
+        string url = "Levels/" + GameConst.levelName;
+
+        TextAsset txtAsset = (TextAsset)Resources.Load(url, typeof(TextAsset));
+
+        if (txtAsset == null)
+        {
+            return;
+        }
+
+        xmldoc = RyXmlTools.loadXml(txtAsset);
+        
+        // FirstChild has to be the root element. An XML declaration first would make this loop
+        // read the declaration node.
+        xmlNode = xmldoc.FirstChild;
+
+        // All per-object values are reset on each pass, so attributes from one element never carry
+        // over to the next.
+        for (int childNodes = 0; childNodes < xmlNode.ChildNodes.Count; childNodes++)
+        {
+            string gameObjectName = string.Empty;
+            Vector3 gameObjectPosition;
+            gameObjectPosition = new Vector3();
+            Vector3 gameObjectRotation;
+            gameObjectRotation = new Vector3();
+            Vector3 gameObjectScale;
+            gameObjectScale = new Vector3();
+            float tweenSpeed = 0f;
+            bool attachToBG = false;
+            // -99 marks that no layer attribute was given.
+            int layer = -99;
+
+            int dustGroup = 0;
+            int dustCount = 0;
+            float dustRand = 0;
+            int dustPathGroup = 0;
+
+            List<Vector3> tweenVector = new List<Vector3>();
+
+            if (xmlNode.ChildNodes[childNodes].Name == "properties" || xmlNode.ChildNodes[childNodes].Name == "prop")
+            {
+                string maxDust = "0";
+                string bgSize = "0";
+                // Only positions are checked here: maxDust has to be the first attribute and
+                // percentOfColoredBg the second.
+                if (xmlNode.ChildNodes[childNodes].Attributes[0].Name == "maxDust")
+                {
+                    maxDust = xmlNode.ChildNodes[childNodes].Attributes[0].Value.ToString();
+                }
+
+                if (xmlNode.ChildNodes[childNodes].Attributes[1].Name == "percentOfColoredBg")
+                {
+                    bgSize = xmlNode.ChildNodes[childNodes].Attributes[1].Value.ToString();
+                }
+
+                int bgSize2 = 0;
+                int maxDust2 = 0;
+                
+                if (int.TryParse(bgSize, out bgSize2))
+                {
+                    // This is integer division, so any value below 100 becomes 0 and 150 becomes
+                    // 1.
+                    GameConst.backgroundStartSizeInPercen = bgSize2/100;
+                }
+                
+                if (int.TryParse(maxDust, out maxDust2))
+                {
+                    GameConst.maxDustInLevel = maxDust2;
+                }
+            }
+            else if(xmlNode.ChildNodes[childNodes].Name == "background" || xmlNode.ChildNodes[childNodes].Name == "bg")
+            {
+                // Only the first attribute is read, and it has to be name or id.
+                if (xmlNode.ChildNodes[childNodes].Attributes[0].Name == "name" || 
+                    xmlNode.ChildNodes[childNodes].Attributes[0].Name == "id")
+                {
+                    backgroundController.setBackground(xmlNode.ChildNodes[childNodes].Attributes[0].Value.ToString());
+                }
+            }
+            else if(xmlNode.ChildNodes[childNodes].Name == "grass")
+            {
+                if (xmlNode.ChildNodes[childNodes].Attributes[0].Name == "name" ||
+                    xmlNode.ChildNodes[childNodes].Attributes[0].Name == "id")
+                {
+                    grassController.setGrass(xmlNode.ChildNodes[childNodes].Attributes[0].Value.ToString());
+                }
+            }
+            else if (xmlNode.ChildNodes[childNodes].Name == "gameObject" || xmlNode.ChildNodes[childNodes].Name == "go")
+            {
+                // Each attribute accepts a long name and a short alias, for example positionX or
+                // pX.
+                for (int attributes = 0; attributes < xmlNode.ChildNodes[childNodes].Attributes.Count; attributes++)
+                {
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "name" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "id")
+                    {
+                        gameObjectName = xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString();
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "positionX" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "pX")
+                    {
+                        // float.Parse uses the current culture and throws on malformed text, which
+                        // aborts the whole level load.
+                        gameObjectPosition.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "positionY" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "pY")
+                    {
+                        gameObjectPosition.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "positionZ" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "pZ")
+                    {
+                        gameObjectPosition.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rotationX" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rX")
+                    {
+                        gameObjectRotation.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rotationY" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rY")
+                    {
+                        gameObjectRotation.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rotationZ" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rZ")
+                    {
+                        gameObjectRotation.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "scaleX" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "sX")
+                    {
+                        gameObjectScale.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "scaleY" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "sY")
+                    {
+                        gameObjectScale.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "scaleZ" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "sZ")
+                    {
+                        gameObjectScale.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "attachToBG" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "atTBG")
+                    {
+                        attachToBG = bool.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "layer" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "lr")
+                    {
+                        layer = int.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustGroup" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dGr")
+                    {
+                        dustGroup = int.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustCount" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dCt")
+                    {
+                        dustCount = int.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustRand" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dRnd")
+                    {
+                        dustRand = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustPathGroup" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dPGr")
+                    {
+                        dustPathGroup = int.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tweenV" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tV")
+                    {
+                        tweenSpeed = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                    }
+
+                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tweenVec" ||
+                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tVec")
+                    {
+                        string ttt = xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString();
+                        // Plain form is "x,y;x,y". For example "1,2;3,4" gives (1,2,0) and
+                        // (3,4,0). A trailing ';' leaves an empty entry that fails to parse.
+                        if (ttt.StartsWith("<?xml") == false)
+                        {
+                            string[] tweenSplitNoXML = ttt.Split(';');
+
+                            foreach (string pointString in tweenSplitNoXML)
+                            {
+                                string[] pointSplit = pointString.Split(',');
+
+                                tweenVector.Add(new Vector3(float.Parse(pointSplit[0]), float.Parse(pointSplit[1]), 0));
+                            }
+                        }
+                        else
+                        {
+                            // The other form is an XML-serialized List<Vector3>.
+                            XmlSerializer serializer = new XmlSerializer(typeof(List<Vector3>));
+                            StringReader sr = new StringReader(ttt);
+                            tweenVector = (List<Vector3>)serializer.Deserialize(sr);
+                        }
+                    }
+                }
+            }
+
+            // An object placed exactly at the origin is skipped, the same as one with no name.
+            if (gameObjectName != string.Empty && gameObjectPosition != Vector3.zero)
+            {
+                // Names are translated before type checks, so a translated name is matched by its
+                // new name.
+                gameObjectName = _translationObstacle.ContainsKey(gameObjectName) ? _translationObstacle[gameObjectName] : gameObjectName;
+
+                // This matches the dust name itself, or the dust name followed by a digit anywhere
+                // in the name.
+                if (gameObjectName.Equals(GameConst.DUST) || Regex.IsMatch(gameObjectName, GameConst.DUST + @"\d{1}"))
+                {
+                    addDustElementToPool(gameObjectName, gameObjectPosition, gameObjectScale, gameObjectRotation, attachToBG, layer, tweenSpeed, tweenVector, dustGroup, dustCount, dustRand, dustPathGroup);
+                }
+                else if (gameObjectName.Equals(GameConst.PLAYER_NAME))
+                {
+                    // The player entry is never placed. It only supplies the end-of-level path and
+                    // speed.
+                    _playerEndGameManager.tweenVector = tweenVector;
+                    _playerEndGameManager.tweenSpeed = tweenSpeed;
+                }
+                else if (gameObjectName.StartsWith(GameConst.TRUMPET))
+                {
+                    addTrumpetToList(gameObjectName, gameObjectPosition, gameObjectScale, gameObjectRotation, attachToBG, layer, tweenSpeed, tweenVector);
+                }
+                else
+                {
+                    addElementToPool(gameObjectName, gameObjectPosition, gameObjectScale, gameObjectRotation, attachToBG, layer, tweenSpeed, tweenVector);
+                }
+            }
+        }
+
+        // These run after every element is read, so every alternative path and trumpet is known
+        // before one is picked.
+        addRandomDustPathsToPool();
+
+        addRandomTrumpetsToPool();
+
+        Resources.UnloadUnusedAssets();
+    }
+
+
+    private void addRandomTrumpetsToPool()
+    {
+        if (GameConst.levelName == "levelJ")
+        {
+            DataBank dataBank = GameObject.Find("-GameController").GetComponent<DataBank>();
+
+            // In levelJ, trumpets are placed only when the player's flag is set and some trumpets
+            // are still missing. Each picked placement is renamed to a missing name.
+            if (dataBank.userModel.allTrumptusPartsCollected == true && dataBank.trumpetPartsManager.areAllTrumpetsCollected() == false)
+            {
+                List<string> missingTrumptusNames = dataBank.trumpetPartsManager.getMissingTrumptusNames();
+
+                int idx = 0;
+
+                foreach (string trumpetKey in trumpetDict.Keys)
+                {
+                    WorldObject trumpetOb = trumpetDict[trumpetKey][UnityEngine.Random.Range(0, trumpetDict[trumpetKey].Count)];
+                    // Placements are renamed in dictionary order, so which missing name lands on
+                    // which spot follows key order and not the level file.
+                    trumpetOb.Name = missingTrumptusNames[idx++];
+                    
+                    _poolManager.addObjectToDictionary(trumpetOb);
+
+                    // Placement stops once every missing name has been used. Extra placements are
+                    // left out.
+                    if (idx == missingTrumptusNames.Count)
+                    {
+                        break;
+                    }
+                } 
+            }
+        }
+        else
+        {
+            foreach (string trumpetKey in trumpetDict.Keys)
+            {
+                // A trumpet with several listed placements appears at only one of them, chosen at
+                // random.
+                _poolManager.addObjectToDictionary(trumpetDict[trumpetKey][UnityEngine.Random.Range(0, trumpetDict[trumpetKey].Count)]);
+            }
+        }
+    }
+
+    private void addRandomDustPathsToPool()
+    {
+        foreach (int key in dustsDict.Keys)
+        {
+            // Only one path per group is used, and the rest are dropped.
+            DustSpline dustSplineOb = dustsDict[key][UnityEngine.Random.Range(0, dustsDict[key].Count)];
+
+            GoSpline goSpline = new GoSpline(dustSplineOb.tweenVector, false);
+            goSpline.buildPath();
+
+            for (int count = 0; count < dustSplineOb.dustCount; count++)
+            {
+                GameConst.dustInLevel ++;
+                Vector2 dustRandVec = UnityEngine.Random.insideUnitCircle * dustSplineOb.dustRand;
+                WorldObject worldObject = new WorldObject();
+                worldObject.Name = dustSplineOb.name;
+                // Dust is spread evenly from 1/n to 1 along the path, so none sits at its start.
+                // With n=4 that is 0.25, 0.5, 0.75 and 1. A dustCount of 0 adds none.
+                worldObject.Position = goSpline.getPointOnPath((float)(count + 1) / (float)dustSplineOb.dustCount) + new Vector3(dustRandVec.x, dustRandVec.y, 0);
+                worldObject.Scale = dustSplineOb.scale;
+                worldObject.Rotation = dustSplineOb.rotation;
+                worldObject.AttachToBG = dustSplineOb.attachToBG;
+                worldObject.layer = dustSplineOb.layer;
+                worldObject.TweenSpeed = dustSplineOb.tweenSpeed;
+                worldObject.TweenVector = dustSplineOb.tweenVector;
+                worldObject.dustGroup = dustSplineOb.dustGroup;
+                // The group counters start at 0 the first time a group is seen, so the ++ below
+                // never reads a missing key.
+                if (_poolManager.dustGroupCount.ContainsKey(worldObject.dustGroup) == false)
+                {
+                    _poolManager.dustGroupCount[worldObject.dustGroup] = 0;
+                    _poolManager.dustGroupCountAll[worldObject.dustGroup] = 0;
+                }
+
+                _poolManager.dustGroupCount[worldObject.dustGroup]++;
+                _poolManager.dustGroupCountAll[worldObject.dustGroup]++;
+
+                _poolManager.addObjectToDictionary(worldObject);
+            }
+        }
+    }
+
+    private void addDustElementToPool(string name, Vector3 position, Vector3 scale, Vector3 rotation, bool attachToBG, int layer, float tweenSpeed, List<Vector3> tweenVector, int dustGroup, int dustCount, float dustRand, int dustPathGroup)
+    {
+        // Dust without a path is placed once at its own position.
+        if (tweenVector.Count == 0)
+        {
+            GameConst.dustInLevel ++;
+            WorldObject worldObject = new WorldObject();
+            worldObject.Name = name;
+            worldObject.Position = position;
+            worldObject.Scale = scale;
+            worldObject.Rotation = rotation;
+            worldObject.AttachToBG = attachToBG;
+            worldObject.layer = layer;
+            worldObject.TweenSpeed = tweenSpeed;
+            worldObject.TweenVector = tweenVector;
+            worldObject.dustGroup = dustGroup;
+            if (_poolManager.dustGroupCount.ContainsKey(worldObject.dustGroup) == false)
+            {
+                _poolManager.dustGroupCount[worldObject.dustGroup] = 0;
+                _poolManager.dustGroupCountAll[worldObject.dustGroup] = 0;
+            }
+
+            _poolManager.dustGroupCount[worldObject.dustGroup]++;
+            _poolManager.dustGroupCountAll[worldObject.dustGroup]++;
+
+            _poolManager.addObjectToDictionary(worldObject);
+        }
+        else if(dustPathGroup == 0)
+        {
+            GoSpline goSpline = new GoSpline(tweenVector, false);
+            goSpline.buildPath();
+
+            for (int count = 0; count < dustCount; count++)
+            {
+                GameConst.dustInLevel ++;
+                Vector2 dustRandVec = UnityEngine.Random.insideUnitCircle * dustRand;
+                WorldObject worldObject = new WorldObject();
+                worldObject.Name = name;
+                worldObject.Position = goSpline.getPointOnPath((float)(count+1)/(float)dustCount) + new Vector3(0, dustRandVec.y, 0);
+                worldObject.Scale = scale;
+                worldObject.Rotation = rotation;
+                worldObject.AttachToBG = attachToBG;
+                worldObject.layer = layer;
+                worldObject.TweenSpeed = tweenSpeed;
+                worldObject.TweenVector = tweenVector;
+                worldObject.dustGroup = dustGroup;
+                if (_poolManager.dustGroupCount.ContainsKey(worldObject.dustGroup) == false)
+                {
+                    _poolManager.dustGroupCount[worldObject.dustGroup] = 0;
+                    _poolManager.dustGroupCountAll[worldObject.dustGroup] = 0;
+                }
+
+                _poolManager.dustGroupCount[worldObject.dustGroup]++;
+                _poolManager.dustGroupCountAll[worldObject.dustGroup]++;
+
+                _poolManager.addObjectToDictionary(worldObject);
+            }
+        }
+        else
+        {
+            // Grouped paths are only stored here and placed later by addRandomDustPathsToPool.
+            if(dustsDict.ContainsKey(dustPathGroup) == false )
+            {
+                dustsDict[dustPathGroup] = new List<DustSpline>();
+            }
+
+            DustSpline dustSpline = new DustSpline();
+            dustSpline.name = name;
+            dustSpline.position = position;
+            dustSpline.scale = scale;
+            dustSpline.rotation = rotation;
+            dustSpline.attachToBG = attachToBG;
+            dustSpline.layer = layer;
+            dustSpline.tweenSpeed = tweenSpeed;
+            dustSpline.tweenVector = tweenVector;
+            dustSpline.dustGroup = dustGroup;
+            dustSpline.dustCount = dustCount;
+            dustSpline.dustRand = dustRand;
+            dustSpline.dustPathGroup = dustPathGroup;
+            dustsDict[dustPathGroup].Add(dustSpline);         
+        }
+    }
+
+    private void addTrumpetToList(string name, Vector3 position, Vector3 scale, Vector3 rotation, bool attachToBG, int layer, float tweenSpeed, List<Vector3> tweenVector)
+    {
+        WorldObject worldObject = new WorldObject();
+        worldObject.Name = name;
+        // EndLevel is pinned to y=0 and z=0, and its scale is fixed at 1.
+        worldObject.Position = name == "EndLevel" ? new Vector3(position.x, 0, 0) : position;
+        worldObject.Scale = name == "EndLevel" ? new Vector3(1f, 1f, 1f) : scale;
+        worldObject.Rotation = rotation;
+        worldObject.AttachToBG = attachToBG;
+        worldObject.layer = layer;
+        worldObject.TweenSpeed = tweenSpeed;
+        worldObject.TweenVector = tweenVector;
+
+        if (trumpetDict.ContainsKey(worldObject.Name) == false)
+        {
+            trumpetDict[name] = new List<WorldObject>();
+        }
+
+        trumpetDict[name].Add(worldObject);
+    }
+
+    private void addElementToPool(string name, Vector3 position, Vector3 scale, Vector3 rotation, bool attachToBG, int layer, float tweenSpeed, List<Vector3> tweenVector)
+    {
+        WorldObject worldObject = new WorldObject();
+        worldObject.Name = name;
+        worldObject.Position = name == "EndLevel" ? new Vector3(position.x, 0 , 0) : position;
+        worldObject.Scale = name == "EndLevel" ? new Vector3(1f, 1f, 1f) : scale;
+        worldObject.Rotation = rotation;
+        worldObject.AttachToBG = attachToBG;
+        worldObject.layer = layer;
+        worldObject.TweenSpeed = tweenSpeed;
+        worldObject.TweenVector = tweenVector;
+
+        _poolManager.addObjectToDictionary(worldObject);
+    }
+
+    private void createTranslationDictionary()
+    {
+        _translationObstacle["obstacle_05"] = "FloatingIsland_01";
+        _translationObstacle["obstacle_06"] = "FloatingIsland_02";
+        _translationObstacle["obstacle_07"] = "BluePlant_01";
+        _translationObstacle["obstacle_08"] = "GroupsOfTrees_01";
+        _translationObstacle["obstacle_09"] = "GroupsOfTrees_02";
+        _translationObstacle["obstacle_10"] = "VioletPlants_01";
+        _translationObstacle["obstacle_11"] = "PalmTree_01";
+        _translationObstacle["obstacle_12"] = "PurpleFlower_01";
+        _translationObstacle["obstacle_13"] = "GreenTree_01";
+        _translationObstacle["obstacle_14"] = "TreeWithMarkOn";
+        _translationObstacle["obstacle_15"] = "ExtraTrees_01";
+        _translationObstacle["obstacle_16"] = "GroupsOfTrees_03";
+        _translationObstacle["obstacle_17"] = "GroupsOfTrees_04";
+        _translationObstacle["obstacle_18"] = "PurpleFlowerTree_01";
+        _translationObstacle["obstacle_19"] = "PinkTree_01";
+        _translationObstacle["obstacle_20"] = "ElfMountain";
+        _translationObstacle["obstacle_21"] = "PhuddleCave";
+        _translationObstacle["obstacle_22"] = "GreenHills_01";
+        _translationObstacle["obstacle_23"] = "Stone_01";
+        _translationObstacle["obstacle_24"] = "Waterfall";
+    }
+
+    /// <summary>
+    /// Nothing in these files calls this.
+    /// </summary>
+    private string GetAssetPath()
+    {
+        return Application.persistentDataPath + "/";
+    }
+}
