@@ -249,11 +249,10 @@ public class BoostAreaManager : MonoBehaviour
             tearsContainer.SetActive(false);
             dustCounterContainer.SetActive(true);
 
-            // This works out to collectedDust minus price. With 30 dust and a price of 50 it gives
-            // -20.
-            var dustNeeded = ((boostModel.price - _dataBank.userModel.collectedDust) * -1);
+            // The missing amount: with 30 dust and a price of 50 it is 20.
+            var dustNeeded = boostModel.price - _dataBank.userModel.collectedDust;
 
-            descUnavailableDescription.text = Localization.Get("BOOST_AREA_TEXT_SMALL_CANT_AFFORD_1") + " " + Localization.Get("BOOST_AREA_TEXT_SMALL_CANT_AFFORD_2"); ;
+            descUnavailableDescription.text = Localization.Get("BOOST_AREA_TEXT_SMALL_CANT_AFFORD_1") + " " + dustNeeded + " " + Localization.Get("BOOST_AREA_TEXT_SMALL_CANT_AFFORD_2"); ;
         }
         else
         {

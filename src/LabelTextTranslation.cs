@@ -9,5 +9,6 @@ public class LabelTextTranslation : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		GetComponent<UILabel>().text = LanguageManager.getText(KEY);
 	}
 }

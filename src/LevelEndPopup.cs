@@ -107,6 +107,7 @@ public class LevelEndPopup : MonoBehaviour {
 			UIEventListener.Get (homeButton.gameObject).onClick += OnHomeButtonTouch;
 			UIEventListener.Get (playButton.gameObject).onClick += OnPlayButtonTouch;
 			UIEventListener.Get (levelSelectButton.gameObject).onClick += OnLevelSelectButtonTouch;
+			UIEventListener.Get (boostButton).onClick += OnBoostButtonClicked;
 
 			this.gameObject.SetActive (true);
 		}
@@ -199,6 +200,7 @@ public class LevelEndPopup : MonoBehaviour {
 			UIEventListener.Get(homeButton.gameObject).onClick -= OnHomeButtonTouch;
 			UIEventListener.Get(playButton.gameObject).onClick -= OnPlayButtonTouch;
 			UIEventListener.Get(levelSelectButton.gameObject).onClick -= OnLevelSelectButtonTouch;
+			UIEventListener.Get(boostButton).onClick -= OnBoostButtonClicked;
 
 			_soundManager.stopAllSfxSounds();
 			_soundManager.stopMusic();

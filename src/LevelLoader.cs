@@ -55,12 +55,16 @@ public class LevelLoader : MonoBehaviour
 
         TextAsset txtAsset = (TextAsset)Resources.Load(url, typeof(TextAsset));
 
-        if (txtAsset == null)
+        string savedLevel = GetAssetPath() + GameConst.levelName + ".xml";
+        if (txtAsset == null && !File.Exists(savedLevel))
         {
             return;
         }
 
-        xmldoc = RyXmlTools.loadXml(txtAsset);
+        if (txtAsset != null)
+            xmldoc = RyXmlTools.loadXml(txtAsset);
+        else
+            xmldoc.LoadXml(File.ReadAllText(savedLevel));
         
         // FirstChild has to be the root element. An XML declaration first would make this loop
         // read the declaration node.
@@ -110,9 +114,7 @@ public class LevelLoader : MonoBehaviour
                 
                 if (int.TryParse(bgSize, out bgSize2))
                 {
-                    // This is integer division, so any value below 100 becomes 0 and 150 becomes
-                    // 1.
-                    GameConst.backgroundStartSizeInPercen = bgSize2/100;
+                    GameConst.backgroundStartSizeInPercen = bgSize2 / 100f;
                 }
                 
                 if (int.TryParse(maxDust, out maxDust2))
@@ -545,7 +547,7 @@ public class LevelLoader : MonoBehaviour
     }
 
     /// <summary>
-    /// Nothing in these files calls this.
+    /// Where LoadLevelFromServer saves downloaded levels.
     /// </summary>
     private string GetAssetPath()
     {

@@ -200,6 +200,9 @@ public class PlayerEndGameManager : MonoBehaviour {
 		GameObject popup;
 		GameObject _go;
 
+		// Saved before either popup: LevelEndPopup reads getLastDustNumber, which only the save sets.
+		GameObject.Find("-Managers").GetComponent<SaveGameManager>().saveGameProgress();
+
 		// levelJ gets its own popup, which is shown through showPopup; other levels just activate
 		// the avatar popup.
 		if (GameConst.levelName == "levelJ") {

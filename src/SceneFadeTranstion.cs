@@ -83,6 +83,7 @@ public class SceneFadeTranstion : MonoBehaviour , ITransition
 	{
 	    Destroy( lastOverlay );
 		
+		if (nextCamera != null) nextCamera.enabled = true;
 		if (finishInHandler != null) finishInHandler();
 	}
 	

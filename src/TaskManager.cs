@@ -45,8 +45,8 @@ public class TaskManager : MonoBehaviour
 		List<TaskWrapper> tasks;
 		if (_levels.TryGetValue(_currentQueueLevel, out tasks) == false) 
 			return;
-		nextPriority(tasks);
 		_isRunning = true;
+		nextPriority(tasks);
 	}
 	
 	public void PauseTasks(){

@@ -1,0 +1,10 @@
+/// <summary>
+/// A screen transition: TransitionIn covers the screen and raises finishInHandler, TransitionOut
+/// uncovers it and raises finishOutHandler.
+/// </summary>
+public interface ITransition {
+	event OnTrasitionDelegate finishInHandler;
+	event OnTrasitionDelegate finishOutHandler;
+	void TransitionIn();
+	void TransitionOut();
+}

@@ -1,0 +1,1 @@
+public delegate void OnTaskDelegate(ITask task);

@@ -1,0 +1,85 @@
+// Stand-in for UnityEngine (Unity 4 engine API): plain WWW that reads file:// URLs at once and fetches http(s):// with HttpClient in the background. Not the engine.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	// An IEnumerator that waits while !isDone, so `yield return www;` in a coroutine waits for the download.
+	public sealed class WWW : IDisposable, System.Collections.IEnumerator
+	{
+		static readonly HttpClient http = new HttpClient();
+
+		readonly Task<byte[]> _task;
+		readonly CancellationTokenSource _cancel;
+		byte[] _bytes;
+		string _error;
+
+		public string url { get; private set; }
+
+		public WWW(string url)
+		{
+			this.url = url;
+			try
+			{
+				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+					_bytes = File.ReadAllBytes(Uri.UnescapeDataString(url.Substring("file://".Length)));
+				else if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+				{
+					_cancel = new CancellationTokenSource();
+					_task = http.GetByteArrayAsync(url, _cancel.Token);
+				}
+				else
+					_error = "unsupported URL: " + url;
+			}
+			catch (Exception e)
+			{
+				_error = e.Message;
+			}
+		}
+
+		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+
+		public bool isDone
+		{
+			get
+			{
+				if (_task == null || !_task.IsCompleted) return _task == null;
+				if (_bytes == null && _error == null)
+				{
+					if (_task.IsCompletedSuccessfully) _bytes = _task.Result;
+					else if (_task.IsCanceled) _error = "aborted";
+					else _error = _task.Exception.GetBaseException().Message;
+				}
+				return true;
+			}
+		}
+
+		public float progress { get { return isDone ? 1f : 0f; } }
+
+		public string error { get { return isDone ? _error : null; } }
+
+		public byte[] bytes { get { return isDone && _bytes != null ? _bytes : new byte[0]; } }
+
+		public string text
+		{
+			get
+			{
+				byte[] b = bytes;
+				using (StreamReader r = new StreamReader(new MemoryStream(b), Encoding.UTF8, true)) return r.ReadToEnd();
+			}
+		}
+
+		public void Dispose()
+		{
+			if (_cancel != null && _task != null && !_task.IsCompleted) _cancel.Cancel();
+		}
+
+		object System.Collections.IEnumerator.Current { get { return null; } }
+		bool System.Collections.IEnumerator.MoveNext() { return !isDone; }
+		void System.Collections.IEnumerator.Reset() { }
+	}
+}

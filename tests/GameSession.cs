@@ -1,0 +1,89 @@
+// Starts the game the way example/Program.cs does (its scene builders, the engine stand-in's frames, the game's own
+// start), in a fresh data folder, with the game's static state as a fresh app start leaves it.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using SimpleJSON;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class GameSession : IDisposable
+{
+	public readonly string dataDir;
+	public readonly Commands commands = new Commands();
+	public readonly List<string> errors = new List<string>();
+
+	// lang: a language already chosen in config.json ("" leaves the fresh install's language picker).
+	public GameSession(string lang = "en", string configJson = null)
+	{
+		Host.Reset();
+		foreach (Type type in new[] { typeof(GameConst), typeof(Localization) }.SelectAssemblies())
+			if (type.TypeInitializer != null && !type.IsGenericTypeDefinition)
+				type.TypeInitializer.Invoke(null, null);
+		dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dataDir);
+		Host.persistentDataPath = dataDir;
+		if (configJson == null && lang.Length > 0)
+		{
+			JSONNode config = JSON.Parse(File.ReadAllText(Path.Combine(Host.resourcesPath, "Config/config.json")));
+			config["userData"]["lang"] = lang;
+			configJson = config.ToString();
+		}
+		if (configJson != null) File.WriteAllText(Path.Combine(dataDir, "config.json"), configJson);
+		Application.RegisterLogCallback((text, stack, type) => {
+			if (type == LogType.Exception || type == LogType.Error) errors.Add(text);
+		});
+		GameScenes.Register();
+		Application.LoadLevel("Obb");
+		Do("wait 2");
+	}
+
+	public string Do(string line)
+	{
+		string answer = commands.Run(line);
+		Assert.False(answer.StartsWith("error") || answer.StartsWith("no ") && line.StartsWith("tap"), line + ": " + answer);
+		return answer;
+	}
+
+	public void Run(params string[] lines)
+	{
+		foreach (string line in lines) Do(line);
+	}
+
+	public static GameObject Find(string name) { return GameObject.Find(name); }
+
+	public static T Component<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	public static DataBank Bank { get { return Component<DataBank>("-GameController"); } }
+
+	// config.json as the game saved it in this session's data folder.
+	public JSONNode Saved { get { return JSON.Parse(File.ReadAllText(Path.Combine(dataDir, "config.json"))); } }
+
+	public static JSONNode SavedLevel(JSONNode saved, string level)
+	{
+		foreach (JSONNode node in saved["levelData"].AsArray)
+			if (node["id"].Value == level) return node;
+		return null;
+	}
+
+	public void Dispose()
+	{
+		Application.RegisterLogCallback(null);
+		Host.Reset();
+		try { Directory.Delete(dataDir, true); } catch (IOException) { }
+	}
+}
+
+static class AssemblyTypes
+{
+	// Every type of the game's and the stand-ins' assemblies: their statics go back to a fresh start.
+	public static IEnumerable<Type> SelectAssemblies(this Type[] samples)
+	{
+		foreach (Type sample in samples)
+			foreach (Type type in sample.Assembly.GetTypes())
+				yield return type;
+	}
+}
