@@ -47,6 +47,7 @@ public static partial class GameScenes
 		Add<EventManager>(controller);
 		Add<LanguageManager>(controller);
 		Add<DeviceSupportInfo>(controller);
+		Add<SceneChangeManager>(controller);
 		Add<ApplicationManager>(controller);
 
 		Add<SoundManager>(Go("SoundManager"));
@@ -121,16 +122,9 @@ public static partial class GameScenes
 		return input;
 	}
 
-	// The level server's stand-in: the list in stubs/LevelServer of the repository, as a file:// URL.
-	// It is looked for above the program's folder, then above the current folder (a build output may sit elsewhere).
+	// The level server's stand-in (stubs/LevelServer) is copied beside the program (Example.csproj).
 	public static string LevelServerUrl()
 	{
-		foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
-			for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-			{
-				string folder = Path.Combine(dir.FullName, "stubs", "LevelServer");
-				if (Directory.Exists(folder)) return new Uri(Path.Combine(folder, "levels.txt")).AbsoluteUri;
-			}
-		return new Uri(Path.GetFullPath(Path.Combine("stubs", "LevelServer", "levels.txt"))).AbsoluteUri;
+		return new Uri(Path.Combine(AppContext.BaseDirectory, "LevelServer", "levels.txt")).AbsoluteUri;
 	}
 }

@@ -16,9 +16,6 @@ public class ApplicationManager : MonoBehaviour {
 		// Art packs of Avatars/25, /50 and /100, smallest first; the smallest asks nothing of the
 		// hardware, so some pack always fits. AddResolution throws on a name added twice.
 		DeviceSupportInfo deviceInfo = GetComponent<DeviceSupportInfo> ();
-		if (deviceInfo == null) {
-			deviceInfo = gameObject.AddComponent<DeviceSupportInfo> ();
-		}
 		deviceInfo.AddResolution (512, 384, GameConst.LOW_GRAPHICS, 0, 0);
 		deviceInfo.AddResolution (1024, 768, GameConst.MED_GRAPHICS, 1024, 512);
 		deviceInfo.AddResolution (2048, 1536, GameConst.HIGH_GRAPHICS, 2048, 1024);
@@ -44,10 +41,6 @@ public class ApplicationManager : MonoBehaviour {
 	// would clear the scene the swap asked for.
 	IEnumerator goHome () {
 		yield return null;
-		SceneChangeManager sceneChangeManager = GetComponent<SceneChangeManager> ();
-		if (sceneChangeManager == null) {
-			sceneChangeManager = gameObject.AddComponent<SceneChangeManager> ();
-		}
-		sceneChangeManager.SwapScene (GameConst.SCENE_HOME);
+		GetComponent<SceneChangeManager> ().SwapScene (GameConst.SCENE_HOME);
 	}
 }

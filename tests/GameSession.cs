@@ -3,7 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Collections;
 using SimpleJSON;
 using UnityEngine;
 using Xunit;
@@ -20,9 +23,7 @@ public class GameSession : IDisposable
 	public GameSession(string lang = "en", string configJson = null)
 	{
 		Host.Reset();
-		foreach (Type type in new[] { typeof(GameConst), typeof(Localization) }.SelectAssemblies())
-			if (type.TypeInitializer != null && !type.IsGenericTypeDefinition)
-				type.TypeInitializer.Invoke(null, null);
+		FreshStatics.Restore();
 		dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dataDir);
 		Host.persistentDataPath = dataDir;
@@ -77,13 +78,29 @@ public class GameSession : IDisposable
 	}
 }
 
-static class AssemblyTypes
+static class FreshStatics
 {
-	// Every type of the game's and the stand-ins' assemblies: their statics go back to a fresh start.
-	public static IEnumerable<Type> SelectAssemblies(this Type[] samples)
+	static readonly Dictionary<FieldInfo, object> initial = new Dictionary<FieldInfo, object>();
+
+	// The game's statics (and the Localization stand-in's) as a fresh start leaves them, taken once, put back each time.
+	public static void Restore()
 	{
-		foreach (Type sample in samples)
-			foreach (Type type in sample.Assembly.GetTypes())
-				yield return type;
+		if (initial.Count == 0)
+			foreach (Type type in typeof(GameConst).Assembly.GetTypes().Append(typeof(Localization)))
+			{
+				if (type.IsGenericTypeDefinition) continue;
+				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!field.IsLiteral && !field.IsInitOnly) initial[field] = Copy(field.GetValue(null));
+			}
+		foreach (KeyValuePair<FieldInfo, object> entry in initial) entry.Key.SetValue(null, Copy(entry.Value));
+	}
+
+	// Arrays and collections are copied, so what a test adds to them is gone the next time.
+	static object Copy(object value)
+	{
+		if (value is Array) return ((Array)value).Clone();
+		if (value is ICollection && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+		return value;
 	}
 }

@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using SimpleJSON;
+using UnityEngine;
+using Xunit;
+
+public class EndAndMenuTests
+{
+	// The bundled config.json with a language chosen and the given progress edits.
+	static string Config(Action<JSONNode> edit)
+	{
+		JSONNode config = JSON.Parse(File.ReadAllText(Path.Combine(Host.resourcesPath, "Config/config.json")));
+		config["userData"]["lang"] = "en";
+		edit(config);
+		return config.ToString();
+	}
+
+	static void StartLevel(GameSession game)
+	{
+		game.Run("tap Home/playButton", "wait 2", "tap LevelStartPopup/playButton", "tap HowToPlayGameplayPopup/playButton", "wait 1");
+	}
+
+	static string Text(string name) { return GameSession.Component<UILabel>(name).text; }
+
+	// J11: the level's end saves its dust, unlocks the next level, shows the dust, and the boost button opens the shop for it.
+	[Fact]
+	public void LevelEndSavesUnlocksAndOffersNextLevelsBoosts()
+	{
+		using (GameSession game = new GameSession())
+		{
+			StartLevel(game);
+			game.Run("hit Dust", "hit Dust", "wait 17", "hit EndLevel", "wait 9", "tap nextButton", "wait 5");
+			Assert.Equal("levelB", game.Saved["userData"]["lastUnlockedLevel"].Value);
+			Assert.Equal(2, GameSession.SavedLevel(game.Saved, "levelA")["collectedDusts"].AsInt);
+			Assert.Equal("2", Text("currentDustLabel"));
+			game.Run("tap LevelEndPopup/boostButton", "wait 3");
+			Assert.NotNull(GameObject.Find("BoostArea"));
+			Assert.Equal("levelB", GameSession.Component<BoostAreaManager>("BoostArea")._levelName);
+			Assert.Empty(game.errors);
+		}
+	}
+
+	// J12: pause freezes the run, resume counts down and flies on, restart replays the level.
+	[Fact]
+	public void PauseFreezesResumeGoesOnRestartReplays()
+	{
+		using (GameSession game = new GameSession())
+		{
+			StartLevel(game);
+			game.Run("tap SettingButton");
+			Assert.True(GameConst.GAME_PAUSE);
+			Assert.Equal(0f, Time.timeScale);
+			float x = GameSession.Find("part").transform.position.x;
+			game.Run("wait 1");
+			Assert.Equal(x, GameSession.Find("part").transform.position.x);
+			game.Run("tap PausePopup/resumeButton", "wait 4");
+			Assert.False(GameConst.GAME_PAUSE);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.True(GameSession.Find("part").transform.position.x > x);
+			game.Run("tap SettingButton", "tap PausePopup/restartButton", "wait 3");
+			Assert.Equal("Replay Level A", Text("textContainer/levelIndexLabel"));
+			Assert.NotNull(GameObject.Find("LevelStartPopup/levelSelectButton"));
+			Assert.True(GameSession.Find("part").transform.position.x < x);
+			Assert.Empty(game.errors);
+		}
+	}
+
+	// J13: the sound toggle mutes and says so; the Menu's debug SettingPopup writes the typed speeds into GameConst.
+	[Fact]
+	public void SoundToggleMutesAndDebugSettingsWriteSpeeds()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Run("tap Home/soundButton");
+			Assert.True(GameSession.Component<SoundManager>("SoundManager").muteAllSound);
+			Assert.Equal("Sound off", Text("Home/soundButton/Label"));
+			game.Run("tap menuButton", "wait 1");
+			GameSession.Component<UILabel>("playerSpeed/Label").text = "7.5";
+			GameSession.Component<UILabel>("playerMaxSpeed/Label").text = "9";
+			game.Run("tap SettingPopup/exitButton");
+			Assert.Equal(7.5f, GameConst.playerSpeed);
+			Assert.Equal(9f, GameConst.playerMaxSpeed);
+			Assert.Null(GameObject.Find("SettingPopup"));
+			Assert.Empty(game.errors);
+		}
+	}
+
+	// J14: reset puts config.json back to the template (language too) and the language picker shows again.
+	[Fact]
+	public void ResetClearsProgressAndAsksForLanguage()
+	{
+		string progress = Config(c => { c["userData"]["lastUnlockedLevel"] = "levelC"; c["userData"]["collectedDusts"] = "40"; });
+		using (GameSession game = new GameSession(configJson: progress))
+		{
+			game.Run("tap resetConfigButton", "tap ResetGamePopup/resetButton", "wait 3");
+			JSONNode saved = game.Saved;
+			Assert.Equal("", saved["userData"]["lang"].Value);
+			Assert.Equal("levelA", saved["userData"]["lastUnlockedLevel"].Value);
+			Assert.Equal(0, saved["userData"]["collectedDusts"].AsInt);
+			Assert.NotNull(GameObject.Find("LanguageSelection"));
+			Assert.Null(GameObject.Find("Home"));
+			Assert.Empty(game.errors);
+		}
+	}
+
+	// J15: the story opens from home and pages; help and credits open; the credits' mail button asks to confirm.
+	[Fact]
+	public void StoryHelpCreditsAndMailPopupsOpen()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Run("tap storyButton");
+			Assert.NotNull(GameObject.Find("pageIndicator/page0"));
+			game.Run("send StoryPopup nextPage");
+			Assert.NotNull(GameObject.Find("pageIndicator/page1"));
+			Assert.Null(GameObject.Find("pageIndicator/page0"));
+			game.Run("tap StoryPopup/exitButton", "wait 1", "tap helpButton");
+			Assert.Null(GameObject.Find("StoryPopup(Clone)"));
+			Assert.NotNull(GameObject.Find("HowToPlayHomePopup/page0"));
+			game.Run("tap HowToPlayHomePopup/exitButton", "tap infoButton", "tap CredistPopup/mailButton");
+			Assert.NotNull(GameObject.Find("CredistPopup"));
+			Assert.NotNull(GameObject.Find("SendMailConfirmPopup"));
+			Assert.Empty(game.errors);
+		}
+	}
+
+	// J16: the debug menu downloads the server's levels into the data folder and its StartButton plays one.
+	[Fact]
+	public void MenuDownloadsLevelsAndPlaysOne()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Run("tap menuButton", "wait 1");
+			Assert.Equal(new[] { "levelTest1", "levelTest2" }, GameConst.downloadLevels);
+			Assert.True(File.Exists(Path.Combine(game.dataDir, "levelTest1.xml")));
+			Assert.Equal("levelTest1", GameSession.Component<UIPopupList>("levelList").value);
+			game.Run("tap StartButton", "wait 3");
+			Assert.Equal("levelTest1", GameConst.levelName);
+			Assert.True(GameSession.Component<PoolManager>("-PoolManager")._poolDictionary.ContainsKey("EndLevel"));
+			Assert.Empty(game.errors);
+		}
+	}
+
+	// J17: the first scene's OBB check hands over to Bootstrap, whose controllers replace it.
+	[Fact]
+	public void ObbSceneHandsOverToBootstrap()
+	{
+		using (GameSession game = new GameSession())
+		{
+			string roots = game.Do("show");
+			Assert.DoesNotContain("DownloadObb", roots);
+			Assert.Contains("-GameController", roots);
+			Assert.NotNull(GameSession.Component<ApplicationManager>("-GameController"));
+		}
+	}
+
+	// J18: starting a level logs "Start Level" with its name through AnalyticsTracker to Flurry.
+	[Fact]
+	public void StartingALevelLogsAnalyticsEvent()
+	{
+		using (GameSession game = new GameSession())
+		{
+			game.Run("tap Home/playButton", "wait 2");
+			TextWriter console = Console.Out;
+			StringWriter log = new StringWriter();
+			Console.SetOut(log);
+			try { game.Run("tap LevelStartPopup/playButton"); }
+			finally { Console.SetOut(console); }
+			Assert.Contains("[flurry] Start Level {levelName=levelA}", log.ToString());
+		}
+	}
+
+	// J19: with all trumpet parts in, Panthea catching her into game over on levelJ marks the Panthea hit and takes levelI's parts.
+	[Fact]
+	public void PantheaGameOverOnLevelJTakesLevelIParts()
+	{
+		string allParts = Config(c => {
+			c["userData"]["lastUnlockedLevel"] = "levelJ";
+			c["userData"]["lastPlayed"] = "levelJ";
+			c["userData"]["allTrumptusPartsCollected"] = "true";
+			for (int i = 1; i <= 10; i++)
+				GameSession.SavedLevel(c, "level" + (char)('E' + (i - 1) / 2))["collected_trumpet"].Add("trumptus" + i);
+		});
+		using (GameSession game = new GameSession(configJson: allParts))
+		{
+			StartLevel(game);
+			game.Run("wait 6", "hit Panthea", "send Mia showGameOverPopup", "wait 2");
+			Assert.True(GameConst.GameOverPantheaHit);
+			Assert.Equal("The queen caught you and took two trumptus parts!", Text("GameOverPopup/message"));
+			Assert.Empty(GameSession.Bank.levelModelDict["levelI"].collectedTrumpetParts);
+			JSONNode saved = game.Saved;
+			Assert.True(saved["userData"]["gameOverPantheaHit"].AsBool);
+			Assert.Equal(0, GameSession.SavedLevel(saved, "levelI")["collected_trumpet"].Count);
+			Assert.Equal(2, GameSession.SavedLevel(saved, "levelH")["collected_trumpet"].Count);
+			Assert.Empty(game.errors);
+		}
+	}
+}
