@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-public enum GoUpdateType { Update, TimeScaleIndependentUpdate }
+public enum GoUpdateType { Update }
 
 // What a tween changes: named properties of the target with their end values, and what to call at the end.
 public class GoTweenConfig
@@ -13,7 +13,6 @@ public class GoTweenConfig
 	internal readonly List<KeyValuePair<string, object>> props = new List<KeyValuePair<string, object>>();
 	internal readonly List<bool> relative = new List<bool>();
 	internal Action<AbstractGoTween> onCompleteHandler;
-	internal GoUpdateType updateType = GoUpdateType.Update;
 
 	private GoTweenConfig Prop(string name, object endValue, bool isRelative)
 	{
@@ -27,7 +26,7 @@ public class GoTweenConfig
 	// A relative rotation is not supported: the end value is taken as it is.
 	public GoTweenConfig localRotation(Quaternion endValue, bool isRelative = false) { return Prop("localRotation", endValue, false); }
 
-	public GoTweenConfig setUpdateType(GoUpdateType setUpdateType) { updateType = setUpdateType; return this; }
+	public GoTweenConfig setUpdateType(GoUpdateType setUpdateType) { return this; }
 
 	public GoTweenConfig onComplete(Action<AbstractGoTween> onComplete) { onCompleteHandler = onComplete; return this; }
 }
@@ -35,10 +34,6 @@ public class GoTweenConfig
 public abstract class AbstractGoTween
 {
 	internal bool finished;
-
-	internal abstract bool Step(float delta);
-
-	public abstract void complete();
 
 	public void destroy() { finished = true; }
 }
@@ -52,8 +47,6 @@ public class GoTween : AbstractGoTween
 	private readonly List<PropertyInfo> properties = new List<PropertyInfo>();
 	private readonly List<object> starts = new List<object>(), ends = new List<object>();
 	private float elapsed;
-
-	internal GoUpdateType updateType { get { return config.updateType; } }
 
 	internal GoTween(object target, float duration, GoTweenConfig config)
 	{
@@ -73,7 +66,7 @@ public class GoTween : AbstractGoTween
 		}
 	}
 
-	internal override bool Step(float delta)
+	internal bool Step(float delta)
 	{
 		Object unityObject = target as Object;
 		if (finished || ((object)unityObject != null && unityObject == null)) return false;
@@ -83,7 +76,7 @@ public class GoTween : AbstractGoTween
 		return false;
 	}
 
-	public override void complete()
+	public void complete()
 	{
 		if (finished) return;
 		finished = true;
@@ -140,10 +133,7 @@ public static class Go
 	internal static void Update()
 	{
 		foreach (GoTween tween in tweens.ToArray())
-		{
-			float delta = tween.updateType == GoUpdateType.TimeScaleIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime;
-			if (!tween.Step(delta)) tweens.Remove(tween);
-		}
+			if (!tween.Step(Time.deltaTime)) tweens.Remove(tween);
 	}
 }
 

@@ -14,11 +14,11 @@ namespace Holoville.HOTween.Core
 
 namespace Holoville.HOTween
 {
-	public enum EaseType { Linear, EaseInQuad, EaseOutQuad, EaseInOutQuad }
+	public enum EaseType { Linear, EaseOutQuad = 2 }
 
 	public enum LoopType { Restart, Yoyo }
 
-	public enum UpdateType { Update, LateUpdate, FixedUpdate, TimeScaleIndependentUpdate }
+	public enum UpdateType { TimeScaleIndependentUpdate = 3 }
 
 	public class TweenEvent
 	{
@@ -104,8 +104,6 @@ namespace Holoville.HOTween
 			}
 		}
 
-		public void Kill() { killed = true; }
-
 		private bool TargetGone()
 		{
 			Object unityObject = target as Object;
@@ -149,9 +147,7 @@ namespace Holoville.HOTween
 		{
 			switch (parms.ease)
 			{
-				case EaseType.EaseInQuad: return t * t;
 				case EaseType.EaseOutQuad: return t * (2f - t);
-				case EaseType.EaseInOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
 				default: return t;
 			}
 		}

@@ -14,8 +14,6 @@ public abstract class UITweener : MonoBehaviour
 
 	private float factor;
 
-	public float tweenFactor { get { return factor; } }
-
 	protected abstract void OnUpdate(float f);
 
 	void Update()

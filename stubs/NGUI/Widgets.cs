@@ -2,18 +2,13 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public abstract class UIRect : MonoBehaviour
-{
-	public abstract float alpha { get; set; }
-}
-
 // A drawn element: it keeps its colour (alpha is the colour's alpha) and depth.
-public class UIWidget : UIRect
+public class UIWidget : MonoBehaviour
 {
 	public Color color = new Color(1f, 1f, 1f, 1f);
 	public int depth;
 
-	public override float alpha
+	public float alpha
 	{
 		get { return color.a; }
 		set { Color c = color; c.a = value; color = c; }
@@ -44,12 +39,9 @@ public class UILabel : UIWidget
 }
 
 // The clipping panel of a scroll view: clipOffset moves its visible region; nothing is drawn.
-public class UIPanel : UIRect
+public class UIPanel : MonoBehaviour
 {
-	private float panelAlpha = 1f;
 	public Vector2 clipOffset;
-
-	public override float alpha { get { return panelAlpha; } set { panelAlpha = value; } }
 
 	public void Refresh() { }
 }

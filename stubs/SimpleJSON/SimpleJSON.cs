@@ -43,12 +43,11 @@ namespace SimpleJSON
 		internal static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
 		public virtual JSONNode this[string aKey] { get { return new JSONLazy(this, aKey); } set { } }
-		public virtual JSONNode this[int aIndex] { get { return new JSONLazy(this, null); } set { } }
+		public virtual JSONNode this[int aIndex] { get { return new JSONLazy(this, null); } }
 		public virtual string Value { get { return ""; } set { } }
 		public virtual int Count { get { return 0; } }
 		public virtual IEnumerable<JSONNode> Children { get { yield break; } }
 		public virtual JSONArray AsArray { get { return new JSONArray(); } }
-		public virtual JSONClass AsObject { get { return new JSONClass(); } }
 		internal virtual bool IsNull { get { return false; } }
 
 		public virtual void Add(string aKey, JSONNode aItem) { }
@@ -70,12 +69,6 @@ namespace SimpleJSON
 			set { SetData(value.ToString(Inv), JSONData.Kind.Number); }
 		}
 
-		public float AsFloat
-		{
-			get { float f; return float.TryParse(Value, NumberStyles.Float, Inv, out f) ? f : 0f; }
-			set { SetData(value.ToString("R", Inv), JSONData.Kind.Number); }
-		}
-
 		public bool AsBool
 		{
 			get { bool b; return bool.TryParse(Value, out b) ? b : AsInt != 0; }
@@ -83,8 +76,6 @@ namespace SimpleJSON
 		}
 
 		public static implicit operator JSONNode(string s) { return new JSONData(s, s == null ? JSONData.Kind.Null : JSONData.Kind.String); }
-
-		public static implicit operator string(JSONNode d) { return d == null ? null : d.Value; }
 
 		public static bool operator ==(JSONNode a, object b)
 		{
@@ -154,7 +145,6 @@ namespace SimpleJSON
 		public override JSONNode this[int aIndex]
 		{
 			get { return aIndex >= 0 && aIndex < list.Count ? list[aIndex] : new JSONLazy(this, null); }
-			set { if (aIndex >= 0 && aIndex < list.Count) list[aIndex] = value ?? new JSONData(null, JSONData.Kind.Null); else Add(value); }
 		}
 
 		public override JSONNode this[string aKey] { get { return new JSONLazy(this, null); } set { Add(value); } }
@@ -190,12 +180,10 @@ namespace SimpleJSON
 		public override JSONNode this[int aIndex]
 		{
 			get { return aIndex >= 0 && aIndex < keys.Count ? values[keys[aIndex]] : new JSONLazy(this, null); }
-			set { if (aIndex >= 0 && aIndex < keys.Count) this[keys[aIndex]] = value; else Add(value); }
 		}
 
 		public override int Count { get { return keys.Count; } }
 		public override IEnumerable<JSONNode> Children { get { List<JSONNode> c = new List<JSONNode>(); foreach (string k in keys) c.Add(values[k]); return c; } }
-		public override JSONClass AsObject { get { return this; } }
 
 		public override void Add(string aKey, JSONNode aItem) { this[string.IsNullOrEmpty(aKey) ? System.Guid.NewGuid().ToString() : aKey] = aItem; }
 
@@ -237,14 +225,12 @@ namespace SimpleJSON
 		public override JSONNode this[int aIndex]
 		{
 			get { return made ? real[aIndex] : new JSONLazy(this, null); }
-			set { Real(new JSONArray())[aIndex] = value; }
 		}
 
 		public override string Value { get { return made ? real.Value : ""; } set { Real(new JSONData("")).Value = value; } }
 		public override int Count { get { return made ? real.Count : 0; } }
 		public override IEnumerable<JSONNode> Children { get { return made ? real.Children : new JSONNode[0]; } }
 		public override JSONArray AsArray { get { return made ? real.AsArray : new JSONArray(); } }
-		public override JSONClass AsObject { get { return made ? real.AsObject : new JSONClass(); } }
 		internal override bool IsNull { get { return !made || real.IsNull; } }
 
 		public override void Add(string aKey, JSONNode aItem) { Real(string.IsNullOrEmpty(aKey) ? (JSONNode)new JSONArray() : new JSONClass()).Add(aKey, aItem); }

@@ -5,12 +5,8 @@ namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float depth;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
-		public Color backgroundColor = Color.black;
-		public int cullingMask = -1;
 		public RenderTexture targetTexture;
 
 		public static Camera main
@@ -61,8 +57,7 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 p)
 		{
-			Vector3 o = ScreenToWorldPoint(new Vector3(p.x, p.y, 0f));
-			return new Ray(o, new Vector3(0f, 0f, 1f));
+			return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0f)));
 		}
 	}
 }

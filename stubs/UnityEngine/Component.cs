@@ -12,31 +12,15 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go == null ? null : go.transform; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string tag) { return go.tag == tag; }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { go.BroadcastMessage(methodName, value); }
 
 		public Renderer renderer { get { return go.renderer; } }
 		public Rigidbody2D rigidbody2D { get { return go.rigidbody2D; } }
 		public Collider2D collider2D { get { return go.collider2D; } }
 		public ParticleSystem particleSystem { get { return go.particleSystem; } }
 		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
-		public Camera camera { get { return go.camera; } }
-		public Animation animation { get { return go.animation; } }
 	}
 
 	public class Behaviour : Component
@@ -60,26 +44,20 @@ namespace UnityEngine
 	{
 		public static void print(object message) { Debug.Log(message); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			object r = Runtime.Call(this, Runtime.FindMethod(GetType(), methodName, value != null), value);
 			IEnumerator e = r as IEnumerator;
 			if (e == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Runtime.StartCoroutine(this, e, methodName);
+			return Runtime.StartCoroutine(this, e);
 		}
-		public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, co => co.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, co => co.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Runtime.StopCoroutines(this, co => co == routine); }
 		public void StopAllCoroutines() { Runtime.StopCoroutines(this, co => true); }
 
 		public void Invoke(string methodName, float time) { Runtime.invokes.Add(new Runtime.Timer(this, methodName, time, -1f)); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.invokes.Add(new Runtime.Timer(this, methodName, time, repeatRate)); }
-		public void CancelInvoke() { Runtime.CancelInvokes(this, null); }
 		public void CancelInvoke(string methodName) { Runtime.CancelInvokes(this, methodName); }
-		public bool IsInvoking() { return Runtime.invokes.Exists(t => t.owner == (object)this); }
-		public bool IsInvoking(string methodName) { return Runtime.invokes.Exists(t => t.owner == (object)this && t.method == methodName); }
 	}
 
 	public class ScriptableObject : Object

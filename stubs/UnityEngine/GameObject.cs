@@ -65,31 +65,15 @@ namespace UnityEngine
 			foreach (Component c in comps) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in comps) if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() { return Collect<T>(false, false, false); }
-		public Component[] GetComponents(Type type) { return Array.ConvertAll(Collect<object>(false, false, false, type), o => (Component)o); }
 		public T GetComponentInChildren<T>() { T[] a = Collect<T>(true, false, true); return a.Length > 0 ? a[0] : default(T); }
 		public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false, false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			return Array.ConvertAll(Collect<object>(true, includeInactive, false, type), o => (Component)o);
-		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = _transform; t != null; t = t.parentT)
-				if (t.go.activeInHierarchy) { T c = t.go.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
-		}
 
-		T[] Collect<T>(bool children, bool includeInactive, bool first, Type type = null)
+		T[] Collect<T>(bool children, bool includeInactive, bool first)
 		{
 			List<T> found = new List<T>();
-			Collect(this, type ?? typeof(T), found, children, includeInactive, first);
+			Collect(this, typeof(T), found, children, includeInactive, first);
 			return found.ToArray();
 		}
 
@@ -107,7 +91,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options, false); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, options, true); }
 
@@ -119,16 +102,6 @@ namespace UnityEngine
 					if (!c.destroyed) received |= Runtime.Send(c, methodName, value, hasArg);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
-		}
-
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			if (!activeInHierarchy) return;
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver, value != null);
-			foreach (Transform t in _transform.kids.ToArray())
-				t.go.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static GameObject Find(string name)
@@ -155,8 +128,6 @@ namespace UnityEngine
 		{
 			return Runtime.objects.FindAll(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
 		}
-		public static GameObject FindWithTag(string tag) { GameObject[] a = FindGameObjectsWithTag(tag); return a.Length > 0 ? a[0] : null; }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
 		// Unity 4 component shortcuts (types written by the other part of the stand-in).
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -164,7 +135,5 @@ namespace UnityEngine
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o == null ? destroyed : ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		internal Object ShallowCopy() { Object o = (Object)MemberwiseClone(); o.destroyed = false; return o; }
 
@@ -48,10 +47,8 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Runtime.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Runtime.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Runtime.Clone(original, null, null); }
 
 		// Scene objects only (never prefab assets), on active GameObjects.
-		public static Object[] FindObjectsOfType(Type type) { return Find(type, false).ToArray(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return Find(typeof(T), false).ConvertAll(o => (T)o).ToArray(); }
 		public static Object FindObjectOfType(Type type) { List<Object> l = Find(type, true); return l.Count > 0 ? l[0] : null; }
 
@@ -68,13 +65,10 @@ namespace UnityEngine
 			}
 			return found;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
 	public class UnityException : Exception
 	{
-		public UnityException() { }
 		public UnityException(string message) : base(message) { }
-		public UnityException(string message, Exception inner) : base(message, inner) { }
 	}
 }

@@ -4,19 +4,13 @@ namespace UnityEngine
 	public struct Ray
 	{
 		public Vector3 origin;
-		public Vector3 direction;
 
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
-
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+		public Ray(Vector3 origin) { this.origin = origin; }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public class Physics
@@ -32,8 +26,6 @@ namespace UnityEngine
 				Vector3 lo = b.min, hi = b.max;
 				if (ray.origin.x < lo.x || ray.origin.x > hi.x || ray.origin.y < lo.y || ray.origin.y > hi.y) continue;
 				hitInfo.collider = c;
-				hitInfo.point = new Vector3(ray.origin.x, ray.origin.y, lo.z);
-				hitInfo.distance = lo.z - ray.origin.z;
 				return true;
 			}
 			return false;
@@ -54,7 +46,7 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
+		public bool enabled { get; } = true;
 		public Vector3 center;
 		public Vector3 size = new Vector3(1f, 1f, 1f);
 
@@ -66,52 +58,29 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger { get; set; }
-
-		public Rigidbody2D attachedRigidbody { get { return gameObject.GetComponent<Rigidbody2D>(); } }
 	}
 
 	public sealed class BoxCollider2D : Collider2D
 	{
 		public Vector2 size = new Vector2(1f, 1f);
-		public Vector2 center;
 	}
 
-	public sealed class CircleCollider2D : Collider2D
-	{
-		public float radius = 0.5f;
-		public Vector2 center;
-	}
+	public sealed class CircleCollider2D : Collider2D { }
 
 	public class Collision2D
 	{
-		public Collision2D() { }
-		public Collision2D(Collider2D collider) { this.collider = collider; }
-
-		public Collider2D collider { get; set; }
+		public Collider2D collider { get; }
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public sealed class Rigidbody2D : Component
 	{
 		public Vector2 velocity { get; set; }
-		public float angularVelocity { get; set; }
-		public float gravityScale { get; set; } = 1f;
 		public bool isKinematic { get; set; }
-		public float mass { get; set; } = 1f;
 
 		Vector2 _force;
 
-		public Vector2 position
-		{
-			get { return transform.position; }
-			set { Vector3 p = transform.position; transform.position = new Vector3(value.x, value.y, p.z); }
-		}
-
 		public void AddForce(Vector2 force) { _force = new Vector2(_force.x + force.x, _force.y + force.y); }
-
-		public void MovePosition(Vector2 p) { position = p; }
 
 		// Called by the runtime each fixed step: pending force changes the velocity, the velocity moves the body.
 		void FixedUpdate()
@@ -120,12 +89,10 @@ namespace UnityEngine
 			Vector2 f = _force;
 			_force = Vector2.zero;
 			if (isKinematic) return;
-			float m = mass > 0f ? mass : 1f;
-			Vector2 v = new Vector2(velocity.x + f.x / m * dt, velocity.y + f.y / m * dt);
+			Vector2 v = new Vector2(velocity.x + f.x * dt, velocity.y + f.y * dt);   // mass 1
 			velocity = v;
 			Vector3 p = transform.position;
 			transform.position = new Vector3(p.x + v.x * dt, p.y + v.y * dt, p.z);
-			if (angularVelocity != 0f) transform.Rotate(new Vector3(0f, 0f, angularVelocity * dt));
 		}
 	}
 }

@@ -120,7 +120,7 @@ namespace UnityEngine
 
 		// ---- reflection messages ----
 
-		sealed class Msg { public MethodInfo method; public int argc; }
+		sealed class Msg { public MethodInfo method; }
 		static readonly Dictionary<(Type, string, bool), Msg> methods = new Dictionary<(Type, string, bool), Msg>();
 
 		internal static MethodInfo FindMethod(Type type, string name, bool hasArg)
@@ -134,7 +134,7 @@ namespace UnityEngine
 			Msg m;
 			if (methods.TryGetValue((type, name, hasArg), out m)) return m;
 			MethodInfo mi = (hasArg ? Search(type, name, 1) : null) ?? Search(type, name, 0);
-			m = mi == null ? null : new Msg { method = mi, argc = mi.GetParameters().Length };
+			m = mi == null ? null : new Msg { method = mi };
 			methods[(type, name, hasArg)] = m;
 			return m;
 		}
@@ -155,7 +155,7 @@ namespace UnityEngine
 			if (m == null) return false;
 			IEnumerator e = Call(target, m.method, arg) as IEnumerator;
 			MonoBehaviour mb = target as MonoBehaviour;
-			if (e != null && (object)mb != null) StartCoroutine(mb, e, name);
+			if (e != null && (object)mb != null) StartCoroutine(mb, e);
 			return true;
 		}
 
@@ -389,7 +389,6 @@ namespace UnityEngine
 							if (!g.destroyed && (object)g.transform.parentT == null && !g.dontDestroy) DestroyNow(g);
 						Compact();
 						Application.loadedLevelName = l.name;
-						Time.levelStart = Time.t;
 					}
 					BuildScene(build);
 				}

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public sealed class Time
 	{
-		internal static double t, rt, levelStart;   // scaled and unscaled seconds since start
+		internal static double t, rt;   // scaled and unscaled seconds since start
 		internal static float dt, udt;
 		internal static bool inFixed;
 		static float _timeScale = 1f;
@@ -18,9 +18,7 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get { return udt; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float time { get { return (float)t; } }
-		public static float unscaledTime { get { return (float)rt; } }
 		public static float realtimeSinceStartup { get { return (float)rt; } }
-		public static float timeSinceLevelLoad { get { return (float)(t - levelStart); } }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return _timeScale; } set { _timeScale = Math.Max(0f, value); } }
 
@@ -35,7 +33,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			t = rt = levelStart = 0;
+			t = rt = 0;
 			dt = udt = 0f;
 			frameCount = 0;
 			_timeScale = 1f;
@@ -43,7 +41,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+	public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
 	public sealed class Application
 	{
@@ -53,8 +51,6 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int targetFrameRate { get; set; } = -1;
 		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 
 		public static string persistentDataPath
 		{
@@ -68,12 +64,9 @@ namespace UnityEngine
 
 		// Scene changes happen at the end of the frame; async ones report isDone from the next frame on.
 		public static void LoadLevel(string name) { Runtime.RequestLoad(name, false, false); }
-		public static void LoadLevelAdditive(string name) { Runtime.RequestLoad(name, true, false); }
 		public static AsyncOperation LoadLevelAsync(string levelName) { return Runtime.RequestLoad(levelName, false, true); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string levelName) { return Runtime.RequestLoad(levelName, true, true); }
 
-		public static void OpenURL(string url) { Console.WriteLine("[url] " + url); }
-		public static void Quit() { Console.WriteLine("[app] quit requested"); }
 		public static void RegisterLogCallback(LogCallback handler) { logCallback = handler; }
 
 		internal static void Reset()
@@ -87,11 +80,8 @@ namespace UnityEngine
 	{
 		readonly byte[] _bytes;
 
-		public TextAsset() : this("") { }
-		public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { _bytes = bytes; }
 
-		public byte[] bytes { get { return _bytes; } }
 		public string text { get { string s = Encoding.UTF8.GetString(_bytes); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
 		public override string ToString() { return text; }
 	}
@@ -150,16 +140,12 @@ namespace UnityEngine
 		public static bool isDebugBuild { get { return true; } }
 
 		public static void Log(object message) { Write(LogType.Log, message, ""); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message, ""); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Write(LogType.Error, message, ""); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception)
 		{
 			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
 		}
-		public static void Break() { Console.WriteLine("[debug] Break"); }
 
 		static void Write(LogType type, object message, string stack)
 		{
@@ -207,7 +193,6 @@ namespace UnityEngine
 	{
 		public static int width { get; internal set; } = 1024;
 		public static int height { get; internal set; } = 768;
-		public static float dpi { get { return 160f; } }
 
 		internal static void Reset() { width = 1024; height = 768; }
 	}

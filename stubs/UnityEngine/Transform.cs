@@ -39,14 +39,10 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (ReferenceEquals(p, parentT)) return;
@@ -70,10 +66,7 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return kids.Count; } }
 		public Transform GetChild(int index) { return kids[index]; }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		public IEnumerator GetEnumerator() { return kids.ToArray().GetEnumerator(); }
-
-		public void DetachChildren() { foreach (Transform t in kids.ToArray()) t.SetParent(null, true); }
 
 		// Finds a direct child by name (inactive ones too); "a/b" walks a path.
 		public Transform Find(string name)
@@ -91,9 +84,7 @@ namespace UnityEngine
 		public Transform FindChild(string name) { return Find(name); }
 
 		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 eulerAngles) { localRotation = _localRotation * Quaternion.Euler(eulerAngles); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -102,11 +93,5 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 InverseTransformPoint(Vector3 p)
-		{
-			Vector3 d = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
-			return new Vector3(Div(d.x, s.x), Div(d.y, s.y), Div(d.z, s.z));
-		}
 	}
 }

@@ -18,11 +18,8 @@ namespace UnityEngine
 		byte[] _bytes;
 		string _error;
 
-		public string url { get; private set; }
-
 		public WWW(string url)
 		{
-			this.url = url;
 			try
 			{
 				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
@@ -57,8 +54,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-
-		public float progress { get { return isDone ? 1f : 0f; } }
 
 		public string error { get { return isDone ? _error : null; } }
 
