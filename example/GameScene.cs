@@ -97,7 +97,9 @@ public static partial class GameScenes
 
 		// ---- the world camera follows her; the pool bounds ride along with it
 		GameObject cameraGo = Go("GameCamera", null, "MainCamera");
-		Add<Camera>(cameraGo);
+		Camera gameCamera = Add<Camera>(cameraGo);
+		// Off while the scene fades in; the fade turns it on.
+		Add<SceneCameraKeeper>(cameraGo).camera = gameCamera;
 		CameraController cameraController = Add<CameraController>(cameraGo);
 		cameraController.target = part.transform;
 		cameraController.normalCamera = Child<Camera>(cameraGo, "NormalCamera");

@@ -139,7 +139,8 @@ public static partial class GameScenes
 	static GameObject Page(GameObject parent, string name)
 	{
 		GameObject page = Off(Go(name, parent));
-		Label(page, "text", name);
+		// A help page's text comes from LanguageManager's table.
+		Add<LabelTextTranslation>(Label(page, "text", name).gameObject).KEY = "HOW_TO_PLAY_HOME_" + name.Substring(4);
 		return page;
 	}
 

@@ -116,7 +116,7 @@ public class EndAndMenuTests
 			Assert.Null(GameObject.Find("pageIndicator/page0"));
 			game.Run("tap StoryPopup/exitButton", "wait 1", "tap helpButton");
 			Assert.Null(GameObject.Find("StoryPopup(Clone)"));
-			Assert.NotNull(GameObject.Find("HowToPlayHomePopup/page0"));
+			Assert.Equal("Hold the screen to fly up, let go to sink.", Text("HowToPlayHomePopup/page0/text"));
 			game.Run("tap HowToPlayHomePopup/exitButton", "tap infoButton", "tap CredistPopup/mailButton");
 			Assert.NotNull(GameObject.Find("CredistPopup"));
 			Assert.NotNull(GameObject.Find("SendMailConfirmPopup"));

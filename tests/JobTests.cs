@@ -152,6 +152,8 @@ public class JobTests
 			Assert.False(GameConst.GAME_PAUSE);
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(GameSession.Bank.levelModelDict["levelA"].tutorialDone);
+			game.Do("wait 1");
+			Assert.True(GameSession.Component<Camera>("GameCamera").enabled);
 			Assert.Empty(game.errors);
 		}
 	}
