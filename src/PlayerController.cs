@@ -152,6 +152,11 @@ public class PlayerController : MonoBehaviour {
 
 		float dt = Time.deltaTime;
 
+		// A catch's god mode lasts until endSnakeOffAnimation, past the 1 s timer of its dust loss.
+		if (_snakeHit) {
+			playerManager.isGodModeOn = true;
+		}
+
 		if (isHit) {
 			isHit = false;
 			knock();
