@@ -6,21 +6,10 @@ using Xunit;
 
 public class EndAndMenuTests
 {
-	// The bundled config.json with a language chosen and the given progress edits.
-	static string Config(Action<JSONNode> edit)
-	{
-		JSONNode config = JSON.Parse(File.ReadAllText(Path.Combine(Host.resourcesPath, "Config/config.json")));
-		config["userData"]["lang"] = "en";
-		edit(config);
-		return config.ToString();
-	}
-
 	static void StartLevel(GameSession game)
 	{
 		game.Run("tap Home/playButton", "wait 2", "tap LevelStartPopup/playButton", "tap HowToPlayGameplayPopup/playButton", "wait 1");
 	}
-
-	static string Text(string name) { return GameSession.Component<UILabel>(name).text; }
 
 	// J11: the level's end saves its dust, unlocks the next level, shows the dust, and the boost button opens the shop for it.
 	[Fact]
@@ -32,7 +21,7 @@ public class EndAndMenuTests
 			game.Run("hit Dust", "hit Dust", "wait 17", "hit EndLevel", "wait 9", "tap nextButton", "wait 5");
 			Assert.Equal("levelB", game.Saved["userData"]["lastUnlockedLevel"].Value);
 			Assert.Equal(2, GameSession.SavedLevel(game.Saved, "levelA")["collectedDusts"].AsInt);
-			Assert.Equal("2", Text("currentDustLabel"));
+			Assert.Equal("2", GameSession.Text("currentDustLabel"));
 			game.Run("tap LevelEndPopup/boostButton", "wait 3");
 			Assert.NotNull(GameObject.Find("BoostArea"));
 			Assert.Equal("levelB", GameSession.Component<BoostAreaManager>("BoostArea")._levelName);
@@ -58,7 +47,7 @@ public class EndAndMenuTests
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(GameSession.Find("part").transform.position.x > x);
 			game.Run("tap SettingButton", "tap PausePopup/restartButton", "wait 3");
-			Assert.Equal("Replay Level A", Text("textContainer/levelIndexLabel"));
+			Assert.Equal("Replay Level A", GameSession.Text("textContainer/levelIndexLabel"));
 			Assert.NotNull(GameObject.Find("LevelStartPopup/levelSelectButton"));
 			Assert.True(GameSession.Find("part").transform.position.x < x);
 			Assert.Empty(game.errors);
@@ -73,7 +62,7 @@ public class EndAndMenuTests
 		{
 			game.Run("tap Home/soundButton");
 			Assert.True(GameSession.Component<SoundManager>("SoundManager").muteAllSound);
-			Assert.Equal("Sound off", Text("Home/soundButton/Label"));
+			Assert.Equal("Sound off", GameSession.Text("Home/soundButton/Label"));
 			game.Run("tap menuButton", "wait 1");
 			GameSession.Component<UILabel>("playerSpeed/Label").text = "7.5";
 			GameSession.Component<UILabel>("playerMaxSpeed/Label").text = "9";
@@ -89,7 +78,7 @@ public class EndAndMenuTests
 	[Fact]
 	public void ResetClearsProgressAndAsksForLanguage()
 	{
-		string progress = Config(c => { c["userData"]["lastUnlockedLevel"] = "levelC"; c["userData"]["collectedDusts"] = "40"; });
+		string progress = GameSession.Config(c => { c["userData"]["lastUnlockedLevel"] = "levelC"; c["userData"]["collectedDusts"] = "40"; });
 		using (GameSession game = new GameSession(configJson: progress))
 		{
 			game.Run("tap resetConfigButton", "tap ResetGamePopup/resetButton", "wait 3");
@@ -116,7 +105,7 @@ public class EndAndMenuTests
 			Assert.Null(GameObject.Find("pageIndicator/page0"));
 			game.Run("tap StoryPopup/exitButton", "wait 1", "tap helpButton");
 			Assert.Null(GameObject.Find("StoryPopup(Clone)"));
-			Assert.Equal("Hold the screen to fly up, let go to sink.", Text("HowToPlayHomePopup/page0/text"));
+			Assert.Equal("Hold the screen to fly up, let go to sink.", GameSession.Text("HowToPlayHomePopup/page0/text"));
 			game.Run("tap HowToPlayHomePopup/exitButton", "tap infoButton", "tap CredistPopup/mailButton");
 			Assert.NotNull(GameObject.Find("CredistPopup"));
 			Assert.NotNull(GameObject.Find("SendMailConfirmPopup"));
@@ -174,7 +163,7 @@ public class EndAndMenuTests
 	[Fact]
 	public void PantheaGameOverOnLevelJTakesLevelIParts()
 	{
-		string allParts = Config(c => {
+		string allParts = GameSession.Config(c => {
 			c["userData"]["lastUnlockedLevel"] = "levelJ";
 			c["userData"]["lastPlayed"] = "levelJ";
 			c["userData"]["allTrumptusPartsCollected"] = "true";
@@ -186,7 +175,7 @@ public class EndAndMenuTests
 			StartLevel(game);
 			game.Run("wait 6", "hit Panthea", "send Mia showGameOverPopup", "wait 2");
 			Assert.True(GameConst.GameOverPantheaHit);
-			Assert.Equal("The queen caught you and took two trumptus parts!", Text("GameOverPopup/message"));
+			Assert.Equal("The queen caught you and took two trumptus parts!", GameSession.Text("GameOverPopup/message"));
 			Assert.Empty(GameSession.Bank.levelModelDict["levelI"].collectedTrumpetParts);
 			JSONNode saved = game.Saved;
 			Assert.True(saved["userData"]["gameOverPantheaHit"].AsBool);

@@ -27,12 +27,7 @@ public class GameSession : IDisposable
 		dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dataDir);
 		Host.persistentDataPath = dataDir;
-		if (configJson == null && lang.Length > 0)
-		{
-			JSONNode config = JSON.Parse(File.ReadAllText(Path.Combine(Host.resourcesPath, "Config/config.json")));
-			config["userData"]["lang"] = lang;
-			configJson = config.ToString();
-		}
+		if (configJson == null && lang.Length > 0) configJson = Config(config => config["userData"]["lang"] = lang);
 		if (configJson != null) File.WriteAllText(Path.Combine(dataDir, "config.json"), configJson);
 		Application.RegisterLogCallback((text, stack, type) => {
 			if (type == LogType.Exception || type == LogType.Error) errors.Add(text);
@@ -55,6 +50,17 @@ public class GameSession : IDisposable
 	}
 
 	public static GameObject Find(string name) { return GameObject.Find(name); }
+
+	// The bundled config.json with English chosen, then edited.
+	public static string Config(Action<JSONNode> edit)
+	{
+		JSONNode config = JSON.Parse(File.ReadAllText(Path.Combine(Host.resourcesPath, "Config/config.json")));
+		config["userData"]["lang"] = "en";
+		edit(config);
+		return config.ToString();
+	}
+
+	public static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
 
 	public static T Component<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 

@@ -6,19 +6,10 @@ using Xunit;
 
 public class JobTests
 {
-	// The bundled config.json with English chosen, edited by the test.
-	static string Config(Action<JSONNode> edit)
-	{
-		JSONNode config = JSON.Parse(File.ReadAllText(Path.Combine(Host.resourcesPath, "Config/config.json")));
-		config["userData"]["lang"] = "en";
-		edit(config);
-		return config.ToString();
-	}
-
 	// Unlocks `level` as the last played one with its tutorial seen, starts it with home's Play and flies.
 	static GameSession Fly(string level, Action<JSONNode> edit = null)
 	{
-		GameSession game = new GameSession(configJson: Config(config => {
+		GameSession game = new GameSession(configJson: GameSession.Config(config => {
 			config["userData"]["lastPlayed"] = level;
 			config["userData"]["lastUnlockedLevel"] = level;
 			GameSession.SavedLevel(config, level)["tutorialDone"] = "true";
@@ -28,8 +19,6 @@ public class JobTests
 		Assert.False(GameConst.GAME_PAUSE);
 		return game;
 	}
-
-	static string Text(string path) { return GameSession.Find(path).GetComponent<UILabel>().text; }
 
 	static PlayerManager Player { get { return GameSession.Component<PlayerManager>("part"); } }
 
@@ -46,7 +35,7 @@ public class JobTests
 			Assert.Equal("de", GameSession.Bank.userModel.language);
 			Assert.Equal("de", game.Saved["userData"]["lang"].Value);
 			Assert.Null(GameSession.Find("LanguageSelection"));
-			Assert.Equal("Ton an", Text("Home/soundButton/Label"));
+			Assert.Equal("Ton an", GameSession.Text("Home/soundButton/Label"));
 			Assert.Equal("language_Small_de", GameSession.Find("Home/languageButton/Background").GetComponent<UISprite>().spriteName);
 			Assert.Empty(game.errors);
 		}
@@ -56,7 +45,7 @@ public class JobTests
 	[Fact]
 	public void HomeShowsProgressAndPlaysLastLevel()
 	{
-		string config = Config(c => {
+		string config = GameSession.Config(c => {
 			c["userData"]["collectedDusts"] = "120";
 			c["userData"]["isBoostFncUnlocked"] = "true";
 			c["userData"]["lastUnlockedLevel"] = "levelB";
@@ -65,16 +54,16 @@ public class JobTests
 		using (GameSession game = new GameSession(configJson: config))
 		{
 			game.Do("wait 2");
-			Assert.Equal("120", Text("Home/dustCounterContainer/dustCounter"));
+			Assert.Equal("120", GameSession.Text("Home/dustCounterContainer/dustCounter"));
 			Assert.NotNull(GameSession.Find("Home/boostersContainer/boostersButton"));
 			Assert.Null(GameSession.Find("Home/startAgainButton"));
 			game.Run("tap levelListButton", "tap LevelSelector/homeButton");
-			Assert.True(int.Parse(Text("Home/dustCounterContainer/dustCounter")) < 120);
+			Assert.True(int.Parse(GameSession.Text("Home/dustCounterContainer/dustCounter")) < 120);
 			game.Do("wait 2");
-			Assert.Equal("120", Text("Home/dustCounterContainer/dustCounter"));
+			Assert.Equal("120", GameSession.Text("Home/dustCounterContainer/dustCounter"));
 			game.Run("tap Home/playButton", "wait 2");
 			Assert.Equal("levelB", GameConst.levelName);
-			Assert.Equal("Level B", Text("LevelStartPopup/textContainer/levelIndexLabel"));
+			Assert.Equal("Level B", GameSession.Text("LevelStartPopup/textContainer/levelIndexLabel"));
 			Assert.Empty(game.errors);
 		}
 	}
@@ -83,7 +72,7 @@ public class JobTests
 	[Fact]
 	public void LevelSelectorSlotsLockAndStartTheirLevel()
 	{
-		string config = Config(c => {
+		string config = GameSession.Config(c => {
 			c["userData"]["lastUnlockedLevel"] = "levelC";
 			c["userData"]["lastPlayed"] = "levelB";
 			GameSession.SavedLevel(c, "levelB")["collectedDusts"] = "17";
@@ -101,7 +90,7 @@ public class JobTests
 			Assert.False(d.unlockedContainer.activeSelf);
 			game.Run("tap levelC/playButton", "wait 2");
 			Assert.Equal("levelC", GameConst.levelName);
-			Assert.Equal("Level C", Text("LevelStartPopup/textContainer/levelIndexLabel"));
+			Assert.Equal("Level C", GameSession.Text("LevelStartPopup/textContainer/levelIndexLabel"));
 			Assert.Equal("levelC", game.Saved["userData"]["lastPlayed"].Value);
 			Assert.Empty(game.errors);
 		}
@@ -111,7 +100,7 @@ public class JobTests
 	[Fact]
 	public void BoostShopChargesAndRefunds()
 	{
-		string config = Config(c => {
+		string config = GameSession.Config(c => {
 			c["userData"]["collectedDusts"] = "100";
 			c["userData"]["isBoostFncUnlocked"] = "true";
 			c["userData"]["lastUnlockedLevel"] = "levelC";
@@ -122,14 +111,14 @@ public class JobTests
 		{
 			game.Run("tap boostersButton", "tap B_apple/active", "wait 1");
 			Assert.Equal(70, GameSession.Bank.userModel.collectedDust);
-			Assert.Equal("70", Text("BoostArea/dustCounterContainer/totalDustLabel"));
+			Assert.Equal("70", GameSession.Text("BoostArea/dustCounterContainer/totalDustLabel"));
 			Assert.Equal("70", game.Saved["userData"]["collectedDusts"].Value);
 			Assert.Equal("apple,,", game.Saved["userData"]["nextLevelBoosts"].Value);
 			Assert.Equal("levelC", game.Saved["userData"]["nextLevelForBoosts"].Value);
 			game.Run("tap slot1/cancelButton", "wait 1");
 			Assert.Equal("100", game.Saved["userData"]["collectedDusts"].Value);
 			Assert.Equal(",,", game.Saved["userData"]["nextLevelBoosts"].Value);
-			Assert.Equal("100", Text("BoostArea/dustCounterContainer/totalDustLabel"));
+			Assert.Equal("100", GameSession.Text("BoostArea/dustCounterContainer/totalDustLabel"));
 			Assert.Empty(game.errors);
 		}
 	}
@@ -141,8 +130,8 @@ public class JobTests
 		using (GameSession game = new GameSession())
 		{
 			game.Run("tap Home/playButton", "wait 2");
-			Assert.Equal("Level A", Text("LevelStartPopup/textContainer/levelIndexLabel"));
-			Assert.Equal("Meadow", Text("LevelStartPopup/textContainer/levelTitleLabel"));
+			Assert.Equal("Level A", GameSession.Text("LevelStartPopup/textContainer/levelIndexLabel"));
+			Assert.Equal("Meadow", GameSession.Text("LevelStartPopup/textContainer/levelTitleLabel"));
 			Assert.Equal(0f, Time.timeScale);
 			Assert.True(GameConst.GAME_PAUSE);
 			game.Do("tap LevelStartPopup/playButton");
@@ -186,7 +175,7 @@ public class JobTests
 		{
 			game.Run("hit Dust", "hit Dust");
 			Assert.Equal(2, Player.score);
-			Assert.Equal("2", Text("HudDust/label"));
+			Assert.Equal("2", GameSession.Text("HudDust/label"));
 			game.Do("hit hearts_black");
 			HUDHearts hearts = GameSession.Component<HUDHearts>("HUDHearts");
 			Assert.True(hearts.black.activeSelf);
@@ -214,7 +203,7 @@ public class JobTests
 			Assert.True(GameSession.Component<PlayerController>("part").gameOver);
 			Assert.Null(GameSession.Find("GameOverPopup"));
 			game.Run("send Mia showGameOverPopup", "wait 2");
-			Assert.Equal("Out of dust! Try again.", Text("GameOverPopup/message"));
+			Assert.Equal("Out of dust! Try again.", GameSession.Text("GameOverPopup/message"));
 			Assert.Empty(game.errors);
 		}
 	}
@@ -232,7 +221,7 @@ public class JobTests
 			Assert.Equal(1, Player.score);
 			game.Run("hit Apple", "hit Dust");
 			Assert.Equal(3, Player.score);
-			Assert.Equal("9", Text("HudApple/counter"));
+			Assert.Equal("9", GameSession.Text("HudApple/counter"));
 			Assert.Empty(game.errors);
 		}
 	}
