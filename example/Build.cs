@@ -116,8 +116,6 @@ public static class Build
 				else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && IsEngineType(ft) && ft != typeof(Camera))
 					f.SetValue(component, Add(Go(f.Name, component.gameObject), ft));
 				else if (ft == typeof(Material)) f.SetValue(component, new Material());
-				else if (Wiring && (typeof(Object).IsAssignableFrom(ft)))
-					Console.Error.WriteLine("[wiring] unset " + component.GetType().Name + "." + f.Name + " on " + PathOf(component.transform));
 			}
 		}
 		return component;
@@ -132,9 +130,6 @@ public static class Build
 		left.Add((component, field));
 		return component;
 	}
-
-	// EXAMPLE_WIRING=1 reports inspector fields of the game's own types that a builder left unset.
-	static readonly bool Wiring = Environment.GetEnvironmentVariable("EXAMPLE_WIRING") == "1";
 
 	static bool IsEngineType(Type t)
 	{

@@ -115,18 +115,6 @@ public class PlayerController : MonoBehaviour {
 		_animatorController = body.GetComponent<PlayerAnimatorController>();
 		_waterShoot = body.gameObject.GetComponentInChildren<WaterShoot>();
 		_head = body.gameObject.GetComponentInChildren<MiaHeadController>();
-		if (wingsController == null) {
-			wingsController = body.gameObject.GetComponentInChildren<WingsController>();
-		}
-		if (playerManager == null) {
-			playerManager = gameObject.GetComponent<PlayerManager>();
-		}
-		if (bonesList == null || bonesList.Count == 0) {
-			BonesController bones = body.gameObject.GetComponentInChildren<BonesController>();
-			if (bones != null) {
-				bonesList = bones.bonesList;
-			}
-		}
 
 		_soundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
 		_eventManager = GameObject.Find("-GameController").GetComponent<EventManager>();
@@ -582,47 +570,13 @@ public class PlayerController : MonoBehaviour {
 	private IEnumerator showGameOverPopup(float delay) {
 		yield return new WaitForSeconds(delay);
 
-		GameObject popup = findGameOverPopup();
-		if (popup == null) {
+		// The popup waits inactive under the UI camera, where GameObject.Find cannot see it.
+		GameOverPopup[] popups = GameObject.Find("UIGameCamera").GetComponentsInChildren<GameOverPopup>(true);
+		if (popups.Length == 0) {
 			Debug.LogWarning("PlayerController: no GameOverPopup in the scene");
 		} else {
-			popup.SetActive(true);
+			popups[0].gameObject.SetActive(true);
 		}
-	}
-
-	// The popup waits inactive, so GameObject.Find cannot see it: search below every scene root.
-	private GameObject findGameOverPopup() {
-		List<Transform> roots = new List<Transform>();
-		foreach (Transform t in FindObjectsOfType<Transform>()) {
-			Transform root = t;
-			while (root.parent != null) {
-				root = root.parent;
-			}
-			if (roots.Contains(root)) {
-				continue;
-			}
-			roots.Add(root);
-
-			GameOverPopup popup = findGameOverPopupBelow(root);
-			if (popup != null) {
-				return popup.gameObject;
-			}
-		}
-		return null;
-	}
-
-	private GameOverPopup findGameOverPopupBelow(Transform parent) {
-		GameOverPopup popup = parent.GetComponent<GameOverPopup>();
-		if (popup != null) {
-			return popup;
-		}
-		for (int i = 0; i < parent.childCount; i++) {
-			popup = findGameOverPopupBelow(parent.GetChild(i));
-			if (popup != null) {
-				return popup;
-			}
-		}
-		return null;
 	}
 
 	void OnDestroy () {
