@@ -8,11 +8,7 @@ public class BasePopupController : MonoBehaviour {
 
 	public GameObject exitButton;
 
-	// The data given to ShowPopup, kept until clean.
-	protected object popupData;
-
 	public virtual void ShowPopup (object data) {
-		popupData = data;
 		gameObject.SetActive (true);
 		onFinishShow ();
 	}
@@ -41,6 +37,5 @@ public class BasePopupController : MonoBehaviour {
 	}
 
 	protected virtual void clean () {
-		popupData = null;
 	}
 }

@@ -127,8 +127,6 @@ public class BoostAreaManager : MonoBehaviour
         descLevelName.text = Localization.Get("BOOST_AREA_TEXT_BIG");
         descLevelDescription.text = Localization.Get("BOOST_AREA_TEXT_SMALL");
 
-        totalDustLabel.text = _dataBank.userModel.collectedDust.ToString();
-
         if (_dataBank.levelConfigDict.ContainsKey(_levelName))
         {
             selectedBoostsLabel.text = Localization.Get("BOOST_AREA_SELECTED_BOOSTS") + " "
@@ -169,6 +167,10 @@ public class BoostAreaManager : MonoBehaviour
                 }
             }
         }
+
+        // Counted after the refund and the slots, so labels and icons show what can be spent now.
+        totalDustLabel.text = _dataBank.userModel.collectedDust.ToString();
+        reinitBoostToSelectFrom();
 
         // The level is recorded and saved at once, so a restart keeps the selection only for this
         // level.

@@ -7,29 +7,20 @@ using System.Collections;
 public class HudX2 : MonoBehaviour {
 
 	private Vector3 _normalScale;
-	private bool _scaleRead = false;
 
 	void Awake () {
-		readNormalScale();
+		_normalScale = transform.localScale;
 	}
 
 	public void animate() {
 		if (!gameObject.activeInHierarchy) {
 			return;
 		}
-		readNormalScale();
 		// A new pulse restarts from the resting scale, so quick pulses never grow the badge.
 		StopAllCoroutines();
 		transform.localScale = _normalScale;
 		TweenScale.Begin(gameObject, 0.1f, _normalScale * 1.5f);
 		StartCoroutine(BackToNormalSize());
-	}
-
-	private void readNormalScale() {
-		if (!_scaleRead) {
-			_normalScale = transform.localScale;
-			_scaleRead = true;
-		}
 	}
 
 	private IEnumerator BackToNormalSize() {

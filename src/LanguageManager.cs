@@ -24,7 +24,7 @@ public class LanguageManager : MonoBehaviour {
 		loadLanguageFile (_dataBank.userModel.language);
 	}
 
-	private void loadLanguageFile(string language) {
+	public void loadLanguageFile(string language) {
 
 		xmldoc = new XmlDocument ();
 		// A null resolver stops external entities and DTDs from being fetched while parsing.

@@ -24,6 +24,7 @@ public class LanguageSelectionScreen : MonoBehaviour {
             Localization.language = button.name;
             DataBank _dataBank = GameObject.Find("-GameController").GetComponent<DataBank>();
             _dataBank.userModel.language = button.name;
+            _dataBank.GetComponent<LanguageManager>().loadLanguageFile(button.name);
             gameObject.SetActive(false);
             homeScreen.gameObject.SetActive(true);
             homeScreen.updateLanguageIcon();

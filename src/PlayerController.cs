@@ -93,9 +93,7 @@ public class PlayerController : MonoBehaviour {
 	private float _hurricaneTime;
 	private float _hurricaneStartY;
 
-	private bool _waterShooting = false;
 	private float _waterShotTime;
-	private bool _trumptusShooting = false;
 	private float _trumptusShotTime;
 	private bool _trumptusAvailable = false;
 
@@ -360,46 +358,39 @@ public class PlayerController : MonoBehaviour {
 	/// Water at GameConst.currentOpponent (or straight ahead with FIRE_ON_TAP), one shot at a time.
 	/// </summary>
 	public void waterShootStart() {
-		if (!canShoot() || _waterShoot == null) {
-			return;
+		if (startShot(ref endWaterShoot, ref _waterShotTime, _waterShootHash)) {
+			_waterShoot.shoot();
+			_soundManager.playSfx(SoundNameConst.SHOOTING_WATERGRARES);
 		}
-		if (_waterShooting && !endWaterShoot && Time.time - _waterShotTime < SHOT_TIME) {
-			return;
-		}
-		if (!GameConst.FIRE_ON_TAP && GameConst.currentOpponent == null) {
-			return;
-		}
-		_waterShooting = true;
-		endWaterShoot = false;
-		_waterShotTime = Time.time;
-		if (_animator != null) {
-			_animator.SetTrigger(_waterShootHash);
-		}
-		_waterShoot.shoot();
-		_soundManager.playSfx(SoundNameConst.SHOOTING_WATERGRARES);
 	}
 
 	/// <summary>
 	/// The trumptus at GameConst.currentOpponent, once she carries it (setTrumptusAvailable).
 	/// </summary>
 	public void shootTrumprusStart() {
-		if (!_trumptusAvailable || !canShoot() || _waterShoot == null) {
-			return;
+		if (_trumptusAvailable && startShot(ref endTrumptusShoot, ref _trumptusShotTime, _trumptusShootHash)) {
+			_waterShoot.trumptusShoot();
+			_soundManager.playSfx(SoundNameConst.SHOOT_TRUMPTUS);
 		}
-		if (_trumptusShooting && !endTrumptusShoot && Time.time - _trumptusShotTime < SHOT_TIME) {
-			return;
+	}
+
+	// A shot waits for the last one's end event, or SHOT_TIME.
+	private bool startShot(ref bool shotEnded, ref float shotTime, int triggerHash) {
+		if (!canShoot() || _waterShoot == null) {
+			return false;
+		}
+		if (!shotEnded && Time.time - shotTime < SHOT_TIME) {
+			return false;
 		}
 		if (!GameConst.FIRE_ON_TAP && GameConst.currentOpponent == null) {
-			return;
+			return false;
 		}
-		_trumptusShooting = true;
-		endTrumptusShoot = false;
-		_trumptusShotTime = Time.time;
+		shotEnded = false;
+		shotTime = Time.time;
 		if (_animator != null) {
-			_animator.SetTrigger(_trumptusShootHash);
+			_animator.SetTrigger(triggerHash);
 		}
-		_waterShoot.trumptusShoot();
-		_soundManager.playSfx(SoundNameConst.SHOOT_TRUMPTUS);
+		return true;
 	}
 
 	/// <summary>
@@ -524,11 +515,7 @@ public class PlayerController : MonoBehaviour {
 
 	private void endGameHandler(IEvent evt) {
 		_endGame = true;
-		stopLoop();
-		hurricaneMode = false;
-		movingUpward = false;
-		_fogMode = false;
-		transform.eulerAngles = Vector3.zero;
+		stopFlying();
 	}
 
 	// PlayerManager sends "EggDestroy" when her dust reaches zero.
@@ -543,16 +530,20 @@ public class PlayerController : MonoBehaviour {
 			GameConst.GameOverPantheaHit = true;
 		}
 
-		stopLoop();
-		hurricaneMode = false;
-		movingUpward = false;
-		_fogMode = false;
-		transform.eulerAngles = Vector3.zero;
+		stopFlying();
 
 		// Its animation event showGameOverPopup brings up the popup.
 		if (_animator != null) {
 			_animator.SetTrigger(_gameOverHash);
 		}
+	}
+
+	private void stopFlying() {
+		stopLoop();
+		hurricaneMode = false;
+		movingUpward = false;
+		_fogMode = false;
+		transform.eulerAngles = Vector3.zero;
 	}
 
 	/// <summary>

@@ -4,31 +4,13 @@ using Xunit;
 
 public class BoostAndFightTests
 {
-	// `level` unlocked, last played and its tutorial seen (plus ShopAndSaveTests.Config pairs); home's Play: the start popup is up.
-	static GameSession Start(string level, params string[] pairs)
-	{
-		GameSession game = new GameSession(configJson: ShopAndSaveTests.Config(pairs.Concat(new[] {
-			"lastPlayed", level, "lastUnlockedLevel", level, level + ".tutorialDone", "true" }).ToArray()));
-		game.Run("tap Home/playButton", "wait 2");
-		return game;
-	}
-
-	static GameSession Fly(string level, params string[] pairs)
-	{
-		GameSession game = Start(level, pairs);
-		game.Do("tap LevelStartPopup/playButton");
-		return game;
-	}
-
-	static PlayerManager Player { get { return GameSession.Component<PlayerManager>("part"); } }
-
 	static bool Pooled(string name) { return PoolManager.Instance._poolDictionary.ContainsKey(name); }
 
 	// J8/J11/J5: four tear colours light the HUD and name the level's boosts for a while; the level end saves them and the shop offers those boosts.
 	[Fact]
 	public void AllFourTearsUnlockTheLevelsBoosts()
 	{
-		using (GameSession game = Fly("levelB", "collectedDusts", "100"))
+		using (GameSession game = GameSession.Level("levelB", "collectedDusts", "100").Play())
 		{
 			HUDHearts hearts = GameSession.Component<HUDHearts>("HUDHearts");
 			BoostUnlockedPopup popup = hearts.boostPopupController;
@@ -57,26 +39,26 @@ public class BoostAndFightTests
 	[Fact]
 	public void MunculusCatchesThenATapShootsIt()
 	{
-		using (GameSession game = Fly("levelC"))
+		using (GameSession game = GameSession.Level("levelC").Play())
 		{
 			PlayerController player = GameSession.Component<PlayerController>("part");
 			game.Run("hit Dust", "hit Dust", "wait 3", "hit Dust", "hit Dust", "hit Dust", "hit Dust", "hit Dust",
 				"wait 3", "hit Dust", "hit Dust", "hit Dust", "hit Dust");
-			Assert.Equal(18, Player.score);
+			Assert.Equal(18, GameSession.Player.score);
 			game.Run("wait 6.5", "hit Munculus");
 			Assert.True(player.playerIsCaught);
-			Assert.Equal(3, Player.score);
+			Assert.Equal(3, GameSession.Player.score);
 			game.Do("wait 1.5");
-			Assert.True(Player.isGodModeOn);
+			Assert.True(GameSession.Player.isGodModeOn);
 			game.Do("tap Munculus");
 			Assert.Null(GameSession.Find("WaterBullet(Clone)"));
 			game.Do("send Mia endSnakeOffAnimation");
 			Assert.False(player.playerIsCaught);
-			Assert.False(Player.isGodModeOn);
+			Assert.False(GameSession.Player.isGodModeOn);
 			game.Do("tap Munculus");
 			Assert.NotNull(GameSession.Find("WaterBullet(Clone)"));
 			game.Do("hit Munculus WaterBullet");
-			Assert.Equal(8, Player.score);
+			Assert.Equal(8, GameSession.Player.score);
 			Assert.Null(GameSession.Find("WaterBullet(Clone)"));
 			Assert.True(GameSession.Component<MunculusController>("Munculus").isHit);
 			game.Run("send Mia endWaterShoot", "tap Munculus");
@@ -89,15 +71,15 @@ public class BoostAndFightTests
 	[Fact]
 	public void OwnedPickupsPayAndOthersAreRemoved()
 	{
-		using (GameSession game = Fly("levelC", "nextLevelBoosts", "star,x2,", "nextLevelForBoosts", "levelC"))
+		using (GameSession game = GameSession.Level("levelC", "nextLevelBoosts", "star,x2,", "nextLevelForBoosts", "levelC").Play())
 		{
 			Assert.False(Pooled("Butterfly1"));
 			Assert.False(Pooled("Apple"));
 			Assert.True(Pooled("Star"));
 			game.Run("hit Dust", "hit Dust", "wait 9", "hit Star");
-			Assert.Equal(102, Player.score);
+			Assert.Equal(102, GameSession.Player.score);
 			game.Run("wait 1.5", "hit X2Rainbow");
-			Assert.Equal(204, Player.score);
+			Assert.Equal(204, GameSession.Player.score);
 			Assert.Equal("204", GameSession.Component<HudDust>("HudDust").label.text);
 			Assert.Null(GameSession.Find("Butterfly1"));
 			Assert.Empty(game.errors);
@@ -108,7 +90,7 @@ public class BoostAndFightTests
 	[Fact]
 	public void TrumpetsBoostCollectsEveryPartOnce()
 	{
-		using (GameSession game = Start("levelE", "nextLevelBoosts", ",trumpets,", "nextLevelForBoosts", "levelE"))
+		using (GameSession game = GameSession.Level("levelE", "nextLevelBoosts", ",trumpets,", "nextLevelForBoosts", "levelE").Play(false))
 		{
 			Assert.False(Pooled("trumptus1"));
 			Assert.False(Pooled("trumptus2"));
@@ -134,23 +116,23 @@ public class BoostAndFightTests
 	[Fact]
 	public void ProgressBarFillsAndEndsTheShieldAtHalfway()
 	{
-		using (GameSession game = Start("levelC", "nextLevelBoosts", "shield1,,", "nextLevelForBoosts", "levelC"))
+		using (GameSession game = GameSession.Level("levelC", "nextLevelBoosts", "shield1,,", "nextLevelForBoosts", "levelC").Play(false))
 		{
 			UISprite bar = GameSession.Component<ProgressBarInGame>("ProgressBarInGame").foreground;
 			GameObject shield = GameSession.Component<BoostFactory>("-Managers").shield1;
 			Assert.Equal(0f, bar.fillAmount);
 			Assert.True(shield.activeSelf);
-			Assert.True(Player.isObstackleProff);
+			Assert.True(GameSession.Player.isObstackleProff);
 			game.Run("tap LevelStartPopup/playButton", "hit Dust", "hit Dust", "wait 3", "hit Dust", "hit Dust", "hit Dust", "hit Dust", "hit Dust", "wait 3");
 			Assert.InRange(bar.fillAmount, 0.1f, 0.5f);
 			Assert.True(shield.activeSelf);
 			game.Do("wait 5");
 			Assert.InRange(bar.fillAmount, 0.5f, 0.9f);
 			Assert.False(shield.activeSelf);
-			Assert.False(Player.isObstackleProff);
-			Assert.Equal(11, Player.score);
+			Assert.False(GameSession.Player.isObstackleProff);
+			Assert.Equal(11, GameSession.Player.score);
 			game.Do("hit FloatingIsland_01");
-			Assert.Equal(1, Player.score);
+			Assert.Equal(1, GameSession.Player.score);
 			Assert.Empty(game.errors);
 		}
 	}

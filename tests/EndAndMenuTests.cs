@@ -6,18 +6,13 @@ using Xunit;
 
 public class EndAndMenuTests
 {
-	static void StartLevel(GameSession game)
-	{
-		game.Run("tap Home/playButton", "wait 2", "tap LevelStartPopup/playButton", "tap HowToPlayGameplayPopup/playButton", "wait 1");
-	}
-
 	// J11: the level's end saves its dust, unlocks the next level, shows the dust, and the boost button opens the shop for it.
 	[Fact]
 	public void LevelEndSavesUnlocksAndOffersNextLevelsBoosts()
 	{
-		using (GameSession game = new GameSession())
+		using (GameSession game = GameSession.Level("levelA").Play())
 		{
-			StartLevel(game);
+			game.Do("wait 1");
 			game.Run("hit Dust", "hit Dust", "wait 17", "hit EndLevel", "wait 9", "tap nextButton", "wait 5");
 			Assert.Equal("levelB", game.Saved["userData"]["lastUnlockedLevel"].Value);
 			Assert.Equal(2, GameSession.SavedLevel(game.Saved, "levelA")["collectedDusts"].AsInt);
@@ -33,9 +28,9 @@ public class EndAndMenuTests
 	[Fact]
 	public void PauseFreezesResumeGoesOnRestartReplays()
 	{
-		using (GameSession game = new GameSession())
+		using (GameSession game = GameSession.Level("levelA").Play())
 		{
-			StartLevel(game);
+			game.Do("wait 1");
 			game.Run("tap SettingButton");
 			Assert.True(GameConst.GAME_PAUSE);
 			Assert.Equal(0f, Time.timeScale);
@@ -78,8 +73,7 @@ public class EndAndMenuTests
 	[Fact]
 	public void ResetClearsProgressAndAsksForLanguage()
 	{
-		string progress = GameSession.Config(c => { c["userData"]["lastUnlockedLevel"] = "levelC"; c["userData"]["collectedDusts"] = "40"; });
-		using (GameSession game = new GameSession(configJson: progress))
+		using (GameSession game = new GameSession(configJson: GameSession.Config("lastUnlockedLevel", "levelC", "collectedDusts", "40")))
 		{
 			game.Run("tap resetConfigButton", "tap ResetGamePopup/resetButton", "wait 3");
 			JSONNode saved = game.Saved;
@@ -163,16 +157,11 @@ public class EndAndMenuTests
 	[Fact]
 	public void PantheaGameOverOnLevelJTakesLevelIParts()
 	{
-		string allParts = GameSession.Config(c => {
-			c["userData"]["lastUnlockedLevel"] = "levelJ";
-			c["userData"]["lastPlayed"] = "levelJ";
-			c["userData"]["allTrumptusPartsCollected"] = "true";
-			for (int i = 1; i <= 10; i++)
-				GameSession.SavedLevel(c, "level" + (char)('E' + (i - 1) / 2))["collected_trumpet"].Add("trumptus" + i);
-		});
-		using (GameSession game = new GameSession(configJson: allParts))
+		using (GameSession game = GameSession.Level("levelJ", "allTrumptusPartsCollected", "true", "levelE.collected_trumpet", "[\"trumptus1\",\"trumptus2\"]",
+			"levelF.collected_trumpet", "[\"trumptus3\",\"trumptus4\"]", "levelG.collected_trumpet", "[\"trumptus5\",\"trumptus6\"]",
+			"levelH.collected_trumpet", "[\"trumptus7\",\"trumptus8\"]", "levelI.collected_trumpet", "[\"trumptus9\",\"trumptus10\"]").Play())
 		{
-			StartLevel(game);
+			game.Do("wait 1");
 			game.Run("wait 6", "hit Panthea", "send Mia showGameOverPopup", "wait 2");
 			Assert.True(GameConst.GameOverPantheaHit);
 			Assert.Equal("The queen caught you and took two trumptus parts!", GameSession.Text("GameOverPopup/message"));

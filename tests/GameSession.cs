@@ -27,7 +27,7 @@ public class GameSession : IDisposable
 		dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dataDir);
 		Host.persistentDataPath = dataDir;
-		if (configJson == null && lang.Length > 0) configJson = Config(config => config["userData"]["lang"] = lang);
+		if (configJson == null && lang.Length > 0) configJson = Config("lang", lang);
 		if (configJson != null) File.WriteAllText(Path.Combine(dataDir, "config.json"), configJson);
 		Application.RegisterLogCallback((text, stack, type) => {
 			if (type == LogType.Exception || type == LogType.Error) errors.Add(text);
@@ -51,14 +51,39 @@ public class GameSession : IDisposable
 
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 
-	// The bundled config.json with English chosen, then edited.
-	public static string Config(Action<JSONNode> edit)
+	// The bundled config.json in English with userData values ("collectedDusts", "100") and level values
+	// ("levelB.collectedDusts", "50"; "levelB.tears", "1" sets all four colours; a value "[...]" is a JSON array).
+	public static string Config(params string[] pairs)
 	{
 		JSONNode config = JSON.Parse(File.ReadAllText(Path.Combine(Host.resourcesPath, "Config/config.json")));
 		config["userData"]["lang"] = "en";
-		edit(config);
+		for (int i = 0; i < pairs.Length; i += 2)
+		{
+			string[] key = pairs[i].Split('.');
+			JSONNode value = pairs[i + 1].StartsWith("[") ? JSON.Parse(pairs[i + 1]) : (JSONNode)pairs[i + 1];
+			if (key.Length == 1) config["userData"][key[0]] = value;
+			else foreach (string colour in key[1] == "tears" ? new[] { "black", "blue", "red", "yellow" } : new[] { "" })
+				SavedLevel(config, key[0])[colour.Length > 0 ? "collected_heart_" + colour : key[1]] = value;
+		}
 		return config.ToString();
 	}
+
+	// `level` unlocked, last played and its tutorial seen, then more Config pairs.
+	public static GameSession Level(string level, params string[] pairs)
+	{
+		return new GameSession(configJson: Config(new[] { "lastPlayed", level, "lastUnlockedLevel", level, level + ".tutorialDone", "true" }.Concat(pairs).ToArray()));
+	}
+
+	// Home's Play brings up the last played level's start popup; with fly, its Play too, and she flies.
+	public GameSession Play(bool fly = true)
+	{
+		Run("tap Home/playButton", "wait 2");
+		if (fly) Do("tap LevelStartPopup/playButton");
+		Assert.Equal(fly, !GameConst.GAME_PAUSE);
+		return this;
+	}
+
+	public static PlayerManager Player { get { return Component<PlayerManager>("part"); } }
 
 	public static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
 

@@ -1,28 +1,9 @@
-using System;
-using System.IO;
-using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
 public class JobTests
 {
-	// Unlocks `level` as the last played one with its tutorial seen, starts it with home's Play and flies.
-	static GameSession Fly(string level, Action<JSONNode> edit = null)
-	{
-		GameSession game = new GameSession(configJson: GameSession.Config(config => {
-			config["userData"]["lastPlayed"] = level;
-			config["userData"]["lastUnlockedLevel"] = level;
-			GameSession.SavedLevel(config, level)["tutorialDone"] = "true";
-			if (edit != null) edit(config);
-		}));
-		game.Run("tap Home/playButton", "wait 2", "tap LevelStartPopup/playButton");
-		Assert.False(GameConst.GAME_PAUSE);
-		return game;
-	}
-
-	static PlayerManager Player { get { return GameSession.Component<PlayerManager>("part"); } }
-
-	// J2: a fresh install picks a language; the choice is applied, saved, and home comes up in it.
+	// J2: a fresh install picks a language; the choice is applied, saved, and home and its help pages come up in it.
 	[Fact]
 	public void LanguagePickerSetsAndSavesLanguage()
 	{
@@ -30,7 +11,10 @@ public class JobTests
 		{
 			Assert.NotNull(GameSession.Find("LanguageSelection"));
 			Assert.Null(GameSession.Find("Home"));
-			game.Run("tap de", "wait 1");
+			game.Run("tap en", "wait 1", "tap helpButton");
+			Assert.Equal("Hold the screen to fly up, let go to sink.", GameSession.Text("HowToPlayHomePopup/page0/text"));
+			game.Run("tap HowToPlayHomePopup/exitButton", "tap languageButton", "tap de", "wait 1", "tap helpButton");
+			Assert.Equal("Halte den Bildschirm, um hochzufliegen, lass los, um zu sinken.", GameSession.Text("HowToPlayHomePopup/page0/text"));
 			Assert.Equal("de", Localization.language);
 			Assert.Equal("de", GameSession.Bank.userModel.language);
 			Assert.Equal("de", game.Saved["userData"]["lang"].Value);
@@ -45,13 +29,8 @@ public class JobTests
 	[Fact]
 	public void HomeShowsProgressAndPlaysLastLevel()
 	{
-		string config = GameSession.Config(c => {
-			c["userData"]["collectedDusts"] = "120";
-			c["userData"]["isBoostFncUnlocked"] = "true";
-			c["userData"]["lastUnlockedLevel"] = "levelB";
-			c["userData"]["lastPlayed"] = "levelB";
-		});
-		using (GameSession game = new GameSession(configJson: config))
+		using (GameSession game = new GameSession(configJson: GameSession.Config("collectedDusts", "120", "isBoostFncUnlocked", "true",
+			"lastUnlockedLevel", "levelB", "lastPlayed", "levelB")))
 		{
 			game.Do("wait 2");
 			Assert.Equal("120", GameSession.Text("Home/dustCounterContainer/dustCounter"));
@@ -72,12 +51,8 @@ public class JobTests
 	[Fact]
 	public void LevelSelectorSlotsLockAndStartTheirLevel()
 	{
-		string config = GameSession.Config(c => {
-			c["userData"]["lastUnlockedLevel"] = "levelC";
-			c["userData"]["lastPlayed"] = "levelB";
-			GameSession.SavedLevel(c, "levelB")["collectedDusts"] = "17";
-		});
-		using (GameSession game = new GameSession(configJson: config))
+		using (GameSession game = new GameSession(configJson: GameSession.Config("lastUnlockedLevel", "levelC", "lastPlayed", "levelB",
+			"levelB.collectedDusts", "17")))
 		{
 			game.Do("tap levelListButton");
 			Assert.Equal(10, GameSession.Find("LevelSelector/panel/grid").transform.childCount);
@@ -100,14 +75,8 @@ public class JobTests
 	[Fact]
 	public void BoostShopChargesAndRefunds()
 	{
-		string config = GameSession.Config(c => {
-			c["userData"]["collectedDusts"] = "100";
-			c["userData"]["isBoostFncUnlocked"] = "true";
-			c["userData"]["lastUnlockedLevel"] = "levelC";
-			foreach (string colour in new[] { "black", "blue", "red", "yellow" })
-				GameSession.SavedLevel(c, "levelB")["collected_heart_" + colour] = "1";
-		});
-		using (GameSession game = new GameSession(configJson: config))
+		using (GameSession game = new GameSession(configJson: GameSession.Config("collectedDusts", "100", "isBoostFncUnlocked", "true",
+			"lastUnlockedLevel", "levelC", "levelB.tears", "1")))
 		{
 			game.Run("tap boostersButton", "tap B_apple/active", "wait 1");
 			Assert.Equal(70, GameSession.Bank.userModel.collectedDust);
@@ -151,7 +120,7 @@ public class JobTests
 	[Fact]
 	public void HoldingClimbsReleasingSinks()
 	{
-		using (GameSession game = Fly("levelA"))
+		using (GameSession game = GameSession.Level("levelA").Play())
 		{
 			Transform part = GameSession.Find("part").transform;
 			game.Do("wait 1");
@@ -171,10 +140,10 @@ public class JobTests
 	[Fact]
 	public void CollectingDustTearsAndTrumpetParts()
 	{
-		using (GameSession game = Fly("levelE"))
+		using (GameSession game = GameSession.Level("levelE").Play())
 		{
 			game.Run("hit Dust", "hit Dust");
-			Assert.Equal(2, Player.score);
+			Assert.Equal(2, GameSession.Player.score);
 			Assert.Equal("2", GameSession.Text("HudDust/label"));
 			game.Do("hit hearts_black");
 			HUDHearts hearts = GameSession.Component<HUDHearts>("HUDHearts");
@@ -188,19 +157,25 @@ public class JobTests
 		}
 	}
 
-	// J9: an obstacle costs 10 dust; at zero dust the run is over and the losing animation brings up the game over popup.
+	// J9: an obstacle costs 10 dust and gives timed god mode; at zero dust the run is over, later contacts count for nothing, and the losing
+	// animation brings up the game over popup.
 	[Fact]
 	public void ObstaclesCostDustUntilGameOver()
 	{
-		using (GameSession game = Fly("levelC"))
+		using (GameSession game = GameSession.Level("levelC").Play())
 		{
 			game.Run("hit Dust", "hit Dust", "wait 3", "hit Dust", "hit Dust", "hit Dust", "hit Dust", "hit Dust");
-			Assert.Equal(11, Player.score);
+			Assert.Equal(11, GameSession.Player.score);
 			game.Do("hit FloatingIsland_01");
-			Assert.Equal(1, Player.score);
-			game.Run("wait 9", "hit FloatingIsland_01");
-			Assert.Equal(0, Player.score);
+			Assert.Equal(1, GameSession.Player.score);
+			Assert.True(GameSession.Player.isGodModeOn);
+			game.Do("wait 1.1");
+			Assert.False(GameSession.Player.isGodModeOn);
+			game.Run("wait 7.9", "hit FloatingIsland_01");
+			Assert.Equal(0, GameSession.Player.score);
 			Assert.True(GameSession.Component<PlayerController>("part").gameOver);
+			game.Do("hit Dust");
+			Assert.Equal(0, GameSession.Player.score);
 			Assert.Null(GameSession.Find("GameOverPopup"));
 			game.Run("send Mia showGameOverPopup", "wait 2");
 			Assert.Equal("Out of dust! Try again.", GameSession.Text("GameOverPopup/message"));
@@ -212,15 +187,12 @@ public class JobTests
 	[Fact]
 	public void AppleBoostDoublesDust()
 	{
-		using (GameSession game = Fly("levelC", c => {
-			c["userData"]["nextLevelBoosts"] = "apple,,";
-			c["userData"]["nextLevelForBoosts"] = "levelC";
-		}))
+		using (GameSession game = GameSession.Level("levelC", "nextLevelBoosts", "apple,,", "nextLevelForBoosts", "levelC").Play())
 		{
 			game.Do("hit Dust");
-			Assert.Equal(1, Player.score);
+			Assert.Equal(1, GameSession.Player.score);
 			game.Run("hit Apple", "hit Dust");
-			Assert.Equal(3, Player.score);
+			Assert.Equal(3, GameSession.Player.score);
 			Assert.Equal("9", GameSession.Text("HudApple/counter"));
 			Assert.Empty(game.errors);
 		}

@@ -6,31 +6,6 @@ using Xunit;
 
 public class ShopAndSaveTests
 {
-	// The bundled config.json in English with userData values ("collectedDusts", "100") and level values
-	// ("levelB.collectedDusts", "50"; "levelB.tears", "1" sets all four colours; a value "[...]" is a JSON array).
-	internal static string Config(params string[] pairs)
-	{
-		JSONNode config = JSON.Parse(File.ReadAllText(Path.Combine(Host.resourcesPath, "Config/config.json")));
-		config["userData"]["lang"] = "en";
-		for (int i = 0; i < pairs.Length; i += 2)
-		{
-			string[] key = pairs[i].Split('.');
-			JSONNode value = pairs[i + 1].StartsWith("[") ? JSON.Parse(pairs[i + 1]) : (JSONNode)pairs[i + 1];
-			if (key.Length == 1) config["userData"][key[0]] = value;
-			else foreach (string colour in key[1] == "tears" ? new[] { "black", "blue", "red", "yellow" } : new[] { "" })
-				GameSession.SavedLevel(config, key[0])[colour.Length > 0 ? "collected_heart_" + colour : key[1]] = value;
-		}
-		return config.ToString();
-	}
-
-	// Home's Play, then the level start popup's Play: the last played level runs.
-	internal static GameSession Play(string config)
-	{
-		GameSession game = new GameSession(configJson: config);
-		game.Run("tap Home/playButton", "wait 2", "tap LevelStartPopup/playButton", "wait 1");
-		return game;
-	}
-
 	static BoostAreaManager Shop { get { return GameSession.Component<HomeRootManager>("HomeSceneRoot").boostArea; } }
 
 	static string Slots { get { return string.Join(",", GameSession.Bank.userModel.boostModels.Select(b => b == null ? "" : b.id)); } }
@@ -39,15 +14,18 @@ public class ShopAndSaveTests
 
 	static string Why { get { return Shop.descUnavailableDescription.text; } }
 
-	// J5: icon states and texts follow BoostIcon.reinit's order: unlocked, all tears, on this level, affordable (with the partner's refund).
+	// J5: icon states and texts follow BoostIcon.reinit's order: unlocked, all tears, on this level, affordable (with the partner's refund);
+	// the shop opened for another level first refunds the boosts bought for the other one.
 	[Fact]
 	public void ShopIconsFollowUnlockTearsLevelAndPriceRules()
 	{
-		using (GameSession game = new GameSession(configJson: Config("lastUnlockedLevel", "levelG", "isBoostFncUnlocked", "true",
-			"collectedDusts", "105", "levelB.tears", "1", "levelD.tears", "1", "levelE.tears", "1", "levelF.tears", "1",
+		using (GameSession game = new GameSession(configJson: GameSession.Config("lastUnlockedLevel", "levelG", "isBoostFncUnlocked", "true",
+			"collectedDusts", "25", "nextLevelBoosts", "x2,,", "nextLevelForBoosts", "levelF", "levelB.tears", "1", "levelD.tears", "1", "levelE.tears", "1", "levelF.tears", "1",
 			"levelC.collected_heart_black", "1", "levelC.collected_heart_blue", "1", "levelC.collected_heart_red", "1")))
 		{
-			game.Run("tap boostersButton", "tap G_trumpet/locked");
+			game.Run("tap boostersButton");
+			Assert.Equal("105", GameSession.Text("BoostArea/dustCounterContainer/totalDustLabel"));
+			game.Do("tap G_trumpet/locked");
 			Assert.Equal("Finish more levels to unlock this boost.", Why);
 			game.Do("tap C_star/inActive");
 			Assert.False(Shown(game, "C_star/boostValue"));
@@ -72,7 +50,7 @@ public class ShopAndSaveTests
 	[Fact]
 	public void TrumpetBoostsSellOnlyWhilePartsAreMissing()
 	{
-		using (GameSession game = new GameSession(configJson: Config()))
+		using (GameSession game = new GameSession())
 		{
 			DataBank bank = GameSession.Bank;
 			BoostModel trumpet = (BoostModel)bank.boostDict["trumpet"], trumpets = (BoostModel)bank.boostDict["trumpets"];
@@ -97,7 +75,7 @@ public class ShopAndSaveTests
 	[Fact]
 	public void PicksReplacePartnerThenFillThenOverwriteInTurn()
 	{
-		using (GameSession game = new GameSession(configJson: Config("lastUnlockedLevel", "levelI", "isBoostFncUnlocked", "true",
+		using (GameSession game = new GameSession(configJson: GameSession.Config("lastUnlockedLevel", "levelI", "isBoostFncUnlocked", "true",
 			"collectedDusts", "1000", "levelB.tears", "1", "levelC.tears", "1", "levelD.tears", "1", "levelE.tears", "1")))
 		{
 			game.Run("tap boostersButton", "tap B_apple/active", "tap B_butterfly/active", "tap E_appleplus/active");
@@ -120,9 +98,9 @@ public class ShopAndSaveTests
 	[Fact]
 	public void SaveMergesAReplayIntoProgress()
 	{
-		using (GameSession game = Play(Config("lastUnlockedLevel", "levelD", "lastPlayed", "levelB", "collectedDusts", "100",
+		using (GameSession game = GameSession.Level("levelB", "lastUnlockedLevel", "levelD", "collectedDusts", "100",
 			"nextLevelBoosts", "apple,,", "nextLevelForBoosts", "levelB", "levelB.collectedDusts", "50",
-			"levelB.collected_heart_yellow", "2", "levelB.tutorialDone", "true")))
+			"levelB.collected_heart_yellow", "2").Play())
 		{
 			game.Run("hit Dust", "hit Dust", "hit hearts_black");
 			GameSession.Component<SaveGameManager>("-Managers").saveGameProgress();
@@ -148,7 +126,7 @@ public class ShopAndSaveTests
 	[Fact]
 	public void SaveOfLevelJCompletesTheGame()
 	{
-		using (GameSession game = Play(Config("lastUnlockedLevel", "levelJ", "lastPlayed", "levelJ")))
+		using (GameSession game = GameSession.Level("levelJ").Play())
 		{
 			game.Do("hit Dust");
 			GameSession.Component<SaveGameManager>("-Managers").saveGameProgress();
@@ -166,7 +144,7 @@ public class ShopAndSaveTests
 	public void SavedProgressLoadsBackWithBoostSlotPositions()
 	{
 		string savedText;
-		using (GameSession game = new GameSession(configJson: Config("nextLevelBoosts", ",x2,", "nextLevelForBoosts", "levelC",
+		using (GameSession game = new GameSession(configJson: GameSession.Config("nextLevelBoosts", ",x2,", "nextLevelForBoosts", "levelC",
 			"lastUnlockedLevel", "levelD", "levelE.collected_trumpet", "[\"trumptus2\"]")))
 		{
 			DataBank bank = GameSession.Bank;

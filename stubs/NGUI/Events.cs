@@ -23,7 +23,7 @@ public class UIEventListener : MonoBehaviour
 	}
 }
 
-// A parameterless callback kept in the lists NGUI components fire (UIToggle.onChange, UITweener.onFinished).
+// A parameterless callback kept in the lists NGUI components fire (UIToggle.onChange).
 public class EventDelegate
 {
 	public delegate void Callback();

@@ -2,30 +2,21 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Lays its active children in a row, cellWidth apart (in name order when sorted is set).
+// Lays its active children in a row, cellWidth apart.
 public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200f;
-	public bool sorted;
-	public bool repositionNow;
 
 	void Start() { Reposition(); }
 
-	void Update()
-	{
-		if (repositionNow) Reposition();
-	}
-
 	public void Reposition()
 	{
-		repositionNow = false;
 		List<Transform> children = new List<Transform>();
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform child = transform.GetChild(i);
 			if (child.gameObject.activeSelf) children.Add(child);
 		}
-		if (sorted) children.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		for (int i = 0; i < children.Count; i++)
 			children[i].localPosition = new Vector3(i * cellWidth, 0f, children[i].localPosition.z);
 	}

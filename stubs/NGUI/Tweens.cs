@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Runs once from 0 to 1 over duration seconds (real time when ignoreTimeScale), then disables itself,
-// runs onFinished and sends callWhenFinished(this) to eventReceiver.
+// sends callWhenFinished(this) to eventReceiver.
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
 	public bool ignoreTimeScale = true;
-	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	[HideInInspector] public GameObject eventReceiver;
 	[HideInInspector] public string callWhenFinished;
 
@@ -28,7 +27,6 @@ public abstract class UITweener : MonoBehaviour
 		factor = 1f;
 		OnUpdate(1f);
 		enabled = false;
-		EventDelegate.Execute(onFinished);
 		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 	}
@@ -41,7 +39,6 @@ public abstract class UITweener : MonoBehaviour
 		tween.duration = duration;
 		tween.eventReceiver = null;
 		tween.callWhenFinished = null;
-		tween.onFinished.Clear();
 		tween.enabled = true;
 		return tween;
 	}

@@ -268,7 +268,6 @@ namespace UnityEngine
 		{
 			GameObject d = new GameObject(s.name);
 			d.tag = s.tag;
-			d.layer = s.layer;
 			d.activeFlag = s.activeFlag;
 			Transform st = s.transform, dt = d.transform;
 			map[s] = d;

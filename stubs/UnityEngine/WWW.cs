@@ -3,18 +3,16 @@ using System;
 using System.IO;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
 	// An IEnumerator that waits while !isDone, so `yield return www;` in a coroutine waits for the download.
-	public sealed class WWW : IDisposable, System.Collections.IEnumerator
+	public sealed class WWW : System.Collections.IEnumerator
 	{
 		static readonly HttpClient http = new HttpClient();
 
 		readonly Task<byte[]> _task;
-		readonly CancellationTokenSource _cancel;
 		byte[] _bytes;
 		string _error;
 
@@ -25,10 +23,7 @@ namespace UnityEngine
 				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 					_bytes = File.ReadAllBytes(Uri.UnescapeDataString(url.Substring("file://".Length)));
 				else if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
-				{
-					_cancel = new CancellationTokenSource();
-					_task = http.GetByteArrayAsync(url, _cancel.Token);
-				}
+					_task = http.GetByteArrayAsync(url);
 				else
 					_error = "unsupported URL: " + url;
 			}
@@ -48,7 +43,6 @@ namespace UnityEngine
 				if (_bytes == null && _error == null)
 				{
 					if (_task.IsCompletedSuccessfully) _bytes = _task.Result;
-					else if (_task.IsCanceled) _error = "aborted";
 					else _error = _task.Exception.GetBaseException().Message;
 				}
 				return true;
@@ -66,11 +60,6 @@ namespace UnityEngine
 				byte[] b = bytes;
 				using (StreamReader r = new StreamReader(new MemoryStream(b), Encoding.UTF8, true)) return r.ReadToEnd();
 			}
-		}
-
-		public void Dispose()
-		{
-			if (_cancel != null && _task != null && !_task.IsCompleted) _cancel.Cancel();
 		}
 
 		object System.Collections.IEnumerator.Current { get { return null; } }

@@ -24,7 +24,7 @@ public class iTween : MonoBehaviour
 		iTween fade = target.AddComponent<iTween>();
 		fade.material = target.renderer != null ? target.renderer.material : null;
 		fade.from = fade.material != null ? fade.material.GetColor("_Color").a : 1f;
-		fade.to = args.ContainsKey("alpha") ? System.Convert.ToSingle(args["alpha"]) : (args.ContainsKey("amount") ? System.Convert.ToSingle(args["amount"]) : 0f);
+		fade.to = System.Convert.ToSingle(args["alpha"]);
 		fade.duration = args.ContainsKey("time") ? System.Convert.ToSingle(args["time"]) : 1f;
 		fade.onComplete = args["oncomplete"] as string;
 		fade.onCompleteParams = args["oncompleteparams"];

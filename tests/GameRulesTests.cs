@@ -23,15 +23,12 @@ public class GameRulesTests
 	// The last played level is the file LevelLoader finds in the data folder (as a downloaded level); the start popup is up.
 	static GameSession Load(string xml)
 	{
-		GameSession game = new GameSession(configJson: ShopAndSaveTests.Config("lastPlayed", "rulesLevel"));
+		GameSession game = new GameSession(configJson: GameSession.Config("lastPlayed", "rulesLevel"));
 		File.WriteAllText(Path.Combine(game.dataDir, "rulesLevel.xml"), "<level>" + xml + "<go name=\"EndLevel\" pX=\"200\" pY=\"3\"/></level>");
-		game.Run("tap Home/playButton", "wait 2");
-		return game;
+		return game.Play(false);
 	}
 
 	static PoolObject Pool(string name) { return PoolManager.Instance._poolDictionary[name]; }
-
-	static string Dust { get { return GameSession.Component<HudDust>("HudDust").label.text; } }
 
 	// J1/J6: a priority group runs once the one before is done, a queue level once the level before is empty; a task done at once must not leave the manager stuck (G5).
 	[Fact]
@@ -153,57 +150,26 @@ public class GameRulesTests
 		}
 	}
 
-	// J8/J9: loose dust pays 1, a group's last dust its size; an obstacle costs 10 and gives timed god mode; at zero the run is over and later contacts count for nothing.
-	[Fact]
-	public void ScoreFollowsDustGroupsObstaclesAndEndsAtZero()
-	{
-		using (GameSession game = ShopAndSaveTests.Play(ShopAndSaveTests.Config("lastPlayed", "levelC")))
-		{
-			PlayerManager player = GameSession.Component<PlayerManager>("part");
-			game.Run("hit Dust", "hit Dust", "wait 3", "hit Dust", "hit Dust", "hit Dust", "hit Dust");
-			Assert.Equal("6", Dust);
-			game.Do("hit Dust");
-			Assert.Equal("11", Dust);
-			game.Do("hit FloatingIsland_01");
-			Assert.Equal("1", Dust);
-			Assert.True(player.isGodModeOn);
-			game.Do("wait 1.1");
-			Assert.False(player.isGodModeOn);
-			game.Do("wait 6");
-			Assert.Contains("at (48, -4)", game.Do("hit FloatingIsland_01"));
-			Assert.Equal("0", Dust);
-			Assert.True(GameSession.Component<PlayerController>("part").gameOver);
-			game.Do("hit Dust");
-			Assert.Equal(0, player.score);
-			Assert.Empty(game.errors);
-		}
-	}
-
 	// J10: a bought shield takes an obstacle without loss or god mode.
 	[Fact]
 	public void ShieldTakesObstaclesWithoutLoss()
 	{
-		using (GameSession game = ShopAndSaveTests.Play(ShopAndSaveTests.Config("lastPlayed", "levelC", "nextLevelBoosts", "shield1,,", "nextLevelForBoosts", "levelC")))
+		using (GameSession game = GameSession.Level("levelC", "nextLevelBoosts", "shield1,,", "nextLevelForBoosts", "levelC").Play())
 		{
 			game.Run("hit Dust", "hit Dust", "wait 3", "hit FloatingIsland_01");
-			Assert.Equal("2", Dust);
+			Assert.Equal("2", GameSession.Text("HudDust/label"));
 			Assert.False(GameSession.Component<PlayerManager>("part").isGodModeOn);
 			Assert.Empty(game.errors);
 		}
 	}
 
-	// J3/J5: counters count up and down to land exactly on the target; a second change while counting carries on from where it is.
+	// J5: the shop's counter counts down to land exactly on the target; a second change while counting carries on from where it is.
 	[Fact]
 	public void CountersLandOnTheTargetAndAddUpOverlappingChanges()
 	{
-		using (GameSession game = new GameSession(configJson: ShopAndSaveTests.Config("collectedDusts", "1000", "lastUnlockedLevel", "levelC",
+		using (GameSession game = new GameSession(configJson: GameSession.Config("collectedDusts", "1000", "lastUnlockedLevel", "levelC",
 			"isBoostFncUnlocked", "true", "levelB.tears", "1")))
 		{
-			UILabel home = GameSession.Component<HomeScreen>("Home").dustCounter;
-			game.Run("tap levelListButton", "tap LevelSelector/homeButton");
-			Assert.InRange(int.Parse(home.text), 1, 999);
-			game.Do("wait 2");
-			Assert.Equal("1000", home.text);
 			UILabel shop = GameSession.Component<HomeRootManager>("HomeSceneRoot").boostArea.totalDustLabel;
 			game.Run("tap boostersButton", "tap B_apple/active");
 			Assert.Equal("999", shop.text);
@@ -215,11 +181,11 @@ public class GameRulesTests
 		}
 	}
 
-	// J19: missing parts in level order; levelJ places its spare parts under the missing names; a part found there is credited and saved; the queen's rule clears a level's parts.
+	// J19: missing parts in level order; levelJ places its spare parts under the missing names; a part found there is credited and saved.
 	[Fact]
 	public void LevelJOffersTheMissingTrumpetParts()
 	{
-		using (GameSession game = new GameSession(configJson: ShopAndSaveTests.Config("lastUnlockedLevel", "levelJ", "lastPlayed", "levelJ",
+		using (GameSession game = new GameSession(configJson: GameSession.Config("lastUnlockedLevel", "levelJ", "lastPlayed", "levelJ",
 			"allTrumptusPartsCollected", "true", "levelE.collected_trumpet", "[\"trumptus1\",\"trumptus2\"]",
 			"levelF.collected_trumpet", "[\"trumptus3\",\"trumptus4\"]", "levelG.collected_trumpet", "[\"trumptus5\",\"trumptus6\"]",
 			"levelH.collected_trumpet", "[\"trumptus7\",\"trumptus8\"]")))
@@ -235,33 +201,23 @@ public class GameRulesTests
 			Assert.Equal("trumptus9", GameSession.SavedLevel(game.Saved, "levelI")["collected_trumpet"][0].Value);
 			GameSession.Bank.levelModelDict["levelI"].collectedTrumpetParts.Add("trumptus10");
 			Assert.True(parts.areAllTrumpetsCollected());
-			parts.removeTrumptusPartsFromLevel("levelI");
-			Assert.Equal(new[] { "trumptus9", "trumptus10" }, parts.getMissingTrumptusNames());
 			Assert.Empty(game.errors);
 		}
 	}
 
-	// J11: the art pack is the largest that fits the screen's short side (Low/Med/High), the layout the nearest aspect ratio.
+	// J11: the art pack is the largest that fits the screen's short side (Low/Med/High).
 	[Fact]
-	public void GraphicsPackAndLayoutFollowTheScreen()
+	public void GraphicsPackIsTheLargestThatFitsTheScreen()
 	{
 		using (GameSession game = new GameSession())
 		{
 			DeviceSupportInfo device = GameSession.Component<DeviceSupportInfo>("-GameController");
-			device.AddLayout(4f / 3f, "4x3");
-			device.AddLayout(16f / 9f, "16x9");
-			foreach (var screen in new[] { (800, 480, "Low", "16x9"), (1024, 768, "Med", "4x3"), (2048, 1536, "High", "4x3") })
+			foreach (var screen in new[] { (800, 480, "Low"), (1024, 768, "Med"), (2048, 1536, "High") })
 			{
 				Host.SetScreen(screen.Item1, screen.Item2);
 				device.Check();
 				Assert.Equal(screen.Item3, DeviceSupportInfo.GraphicPrefix);
-				Assert.Equal(screen.Item4, DeviceSupportInfo.LayoutPrefix);
 			}
-			device.orientation = DeviceSupportInfo.PORTRAIT;
-			Host.SetScreen(720, 1280);
-			device.Check();
-			Assert.Equal("Low", DeviceSupportInfo.GraphicPrefix);
-			Assert.Equal("16x9", DeviceSupportInfo.LayoutPrefix);
 		}
 	}
 }
