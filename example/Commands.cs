@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class Commands
 {
-	public const string Help = "commands: tap NAME | hold | release | hit NAME [OBJECT] | send NAME MESSAGE | wait SECONDS | show [NAME] | background | quit";
+	public const string Help = "commands: tap NAME | hold | release | hit NAME [OBJECT] | send NAME MESSAGE | type NAME TEXT | pick NAME ITEM | wait SECONDS | show [NAME] | background | quit";
 
 	// Set once `quit` has run.
 	public bool Quit { get; private set; }
@@ -30,6 +30,8 @@ public class Commands
 				case "release": return Finger(false);
 				case "hit": return arg == null ? "usage: hit NAME [OBJECT]" : Hit(arg, words.Length > 2 ? words[2] : "part");
 				case "send": return words.Length < 3 ? "usage: send NAME MESSAGE" : Send(arg, words[2]);
+				case "type": return words.Length < 3 ? "usage: type NAME TEXT" : TypeText(arg, string.Join(" ", words, 2, words.Length - 2));
+				case "pick": return words.Length < 3 ? "usage: pick NAME ITEM" : Pick(arg, words[2]);
 				case "wait": return arg == null ? "usage: wait SECONDS" : Wait(arg);
 				case "show": return Show(arg);
 				case "background": return Background();
@@ -130,6 +132,32 @@ public class Commands
 		return "sent " + message + " to " + Build.PathOf(target.transform);
 	}
 
+	// The person types into an input field: NGUI keeps the text in the input's label.
+	string TypeText(string name, string text)
+	{
+		GameObject target = FindActive(name);
+		if (target == null) return NotFound(name);
+		UILabel label = target.GetComponent<UIInput>() == null ? null : target.GetComponentInChildren<UILabel>();
+		if (label == null) return Build.PathOf(target.transform) + " is not an input";
+		label.text = text;
+		Host.Frame();
+		return "typed \"" + text + "\" into " + Build.PathOf(target.transform);
+	}
+
+	// The person chooses an item of a popup list.
+	string Pick(string name, string item)
+	{
+		GameObject target = FindActive(name);
+		if (target == null) return NotFound(name);
+		UIPopupList list = target.GetComponent<UIPopupList>();
+		string path = Build.PathOf(target.transform);
+		if (list == null) return path + " is not a list";
+		if (!list.items.Contains(item)) return "'" + item + "' is not in " + path + " [" + string.Join(", ", list.items) + "]; nothing changed";
+		list.value = item;
+		Host.Frame();
+		return "picked " + item + " in " + path;
+	}
+
 	string Wait(string text)
 	{
 		float seconds;
@@ -150,7 +178,8 @@ public class Commands
 		}
 		GameObject target = FindActive(name);
 		if (target == null) return NotFound(name);
-		Describe(target, Build.PathOf(target.transform), 0, text);
+		Vector3 p = target.transform.position;
+		Describe(target, Build.PathOf(target.transform) + " at (" + F(p.x) + ", " + F(p.y) + ")", 0, text);
 		return text.ToString().TrimEnd('\n');
 	}
 

@@ -24,20 +24,11 @@ public static partial class GameScenes
 		GrassController grass = Add<GrassController>(Go("-GrassContainer", null, null, 0f, -7f));
 		LanternController lantern = Add<LanternController>(Go("-Lantern"));
 
-		// ---- the heroine: "part" flies; its parent "Mia" holds her animator and animation events
+		// ---- the heroine: "part" flies and carries her rig; its parent "Mia" holds her animator and animation events
 		GameObject mia = Go("Mia");
 		Animator miaAnimator = Add<Animator>(mia);
 		PlayerAnimatorController animatorController = Add<PlayerAnimatorController>(mia);
 		WingsController wings = Add<WingsController>(mia);
-		GameObject firstWings = Go("firstWings", mia);
-		Add<Animator>(firstWings);
-		Sprite(firstWings, "sprite", 1f, 1f);
-		GameObject secondWings = Go("secondWings", mia);
-		Add<Animator>(secondWings);
-		Sprite(secondWings, "sprite", 1f, 1f);
-		wings.firstWings = firstWings;
-		wings.secondWings = secondWings;
-		GameObject newWingsParent = Go("wingsLanded", mia);
 
 		GameObject part = Go("part", mia, GameConst.PLAYER_TAG);
 		Sprite(part, "body", 1.5f, 1f);
@@ -49,6 +40,17 @@ public static partial class GameScenes
 		playerManager.normalScoreLabel = ScoreText(part, "normalScoreLabel");
 		playerManager.specialScoreLabel = ScoreText(part, "specialScoreLabel");
 
+		GameObject firstWings = Go("firstWings", part);
+		Add<Animator>(firstWings);
+		Sprite(firstWings, "sprite", 1f, 1f);
+		GameObject secondWings = Go("secondWings", part);
+		Add<Animator>(secondWings);
+		Sprite(secondWings, "sprite", 1f, 1f);
+		wings.firstWings = firstWings;
+		wings.secondWings = secondWings;
+		GameObject newWingsParent = Go("wingsLanded", part);
+
+		// The bones stay beside part: BonesController pulls each after the one before it.
 		List<GameObject> bones = new List<GameObject> { part };
 		for (int i = 1; i <= 3; i++) bones.Add(Go("bone" + i, mia, null, -0.5f * i, 0f));
 		Add<BonesController>(mia).bonesList = bones;
@@ -56,7 +58,7 @@ public static partial class GameScenes
 		player.wingsController = wings;
 		player.playerManager = playerManager;
 
-		GameObject head = Go("head", mia);
+		GameObject head = Go("head", part);
 		MiaHeadController headController = Add<MiaHeadController>(head);
 		headController.happyHead = Off(Sprite(head, "happyHead").gameObject);
 		headController.hitHead = Off(Sprite(head, "hitHead").gameObject);
@@ -66,16 +68,16 @@ public static partial class GameScenes
 		headController.playerController = player;
 		headController.gameplayManager = gameplay;
 
-		WaterShoot shoot = Add<WaterShoot>(Go("waterShoot", mia));
+		WaterShoot shoot = Add<WaterShoot>(Go("waterShoot", part));
 		shoot.spawnPoint = Go("spawnPoint", shoot.gameObject, null, 1f, 0f);
 		shoot.bullet = Prefab("Prefabs/Bullets/WaterBullet").transform;
 		shoot.trumptusBullet = Prefab("Prefabs/Bullets/TrumptusBullet").transform;
 
 		animatorController.playerController = player;
 		animatorController.playerManager = playerManager;
-		animatorController.hitGroundParticle = Go("hitGroundParticle", mia);
+		animatorController.hitGroundParticle = Go("hitGroundParticle", part);
 		Add<ParticleEmitter>(Go("dust", animatorController.hitGroundParticle));
-		animatorController.trumptus = Off(Sprite(mia, "trumptus").gameObject);
+		animatorController.trumptus = Off(Sprite(part, "trumptus").gameObject);
 
 		// The tears that orbit her once collected.
 		HeartAnimationController hearts = Add<HeartAnimationController>(Go("HeartAnimation"));
@@ -86,13 +88,13 @@ public static partial class GameScenes
 		hearts.player = part;
 
 		// Shield and trumpet-arrow looks the boosts switch on.
-		factory.shield1 = Off(Go("shield1", mia));
+		factory.shield1 = Off(Go("shield1", part));
 		Sprite(factory.shield1, "sprite", 2f, 2f);
-		factory.shield2 = Off(Go("shield2", mia));
+		factory.shield2 = Off(Go("shield2", part));
 		Sprite(factory.shield2, "sprite", 2f, 2f);
-		factory.trumptusArrow1 = Off(Go("trumptusArrow1", mia, null, 2f, 0f));
+		factory.trumptusArrow1 = Off(Go("trumptusArrow1", part, null, 2f, 0f));
 		Sprite(factory.trumptusArrow1, "sprite", 0.5f, 0.5f);
-		factory.trumptusArrow2 = Off(Go("trumptusArrow2", mia, null, 2f, 1f));
+		factory.trumptusArrow2 = Off(Go("trumptusArrow2", part, null, 2f, 1f));
 		Sprite(factory.trumptusArrow2, "sprite", 0.5f, 0.5f);
 
 		// ---- the world camera follows her; the pool bounds ride along with it

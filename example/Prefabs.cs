@@ -150,6 +150,8 @@ public static partial class GameScenes
 		Add<Animator>(go);
 		EnemyCollider(go);
 		Fill(Add<WildDragonController>(go));
+		// Flies the path its placement gives (tV, tVec).
+		Add<SplineObjectComponent>(go);
 		return go;
 	}
 
@@ -250,6 +252,9 @@ public static partial class GameScenes
 		StoryPopup story = Add<StoryPopup>(go);
 		story.exitButton = Button(go, "exitButton");
 		story.playButton = Button(go, "playButton");
+		// The arrows' On Click, set in the inspector: nextPage and prevPage of the popup the tapped arrow sits in.
+		UIEventListener.Get(Button(go, "nextButton")).onClick = arrow => arrow.transform.parent.GetComponent<StoryPopup>().nextPage();
+		UIEventListener.Get(Button(go, "prevButton")).onClick = arrow => arrow.transform.parent.GetComponent<StoryPopup>().prevPage();
 		GameObject panel = Go("panel", go);
 		Add<UIPanel>(panel);
 		story.grid = Child<UIGrid>(panel, "grid");

@@ -35,7 +35,7 @@ public class BoostAndFightTests
 		}
 	}
 
-	// J9: a Munculus's first contact catches her (no shots, −15) and holds god mode until the snake-off event; a tap then shoots it, the bullet pays +5, a hit one is not shot at again.
+	// J9: a Munculus's first contact catches her (no shots, −15) and holds god mode until the snake-off event; a tap then shoots it from her, the bullet pays +5, a hit one is not shot at again.
 	[Fact]
 	public void MunculusCatchesThenATapShootsIt()
 	{
@@ -56,7 +56,7 @@ public class BoostAndFightTests
 			Assert.False(player.playerIsCaught);
 			Assert.False(GameSession.Player.isGodModeOn);
 			game.Do("tap Munculus");
-			Assert.NotNull(GameSession.Find("WaterBullet(Clone)"));
+			Assert.InRange(GameSession.Find("WaterBullet(Clone)").transform.position.x - GameSession.Find("part").transform.position.x, 0f, 1.5f);
 			game.Do("hit Munculus WaterBullet");
 			Assert.Equal(8, GameSession.Player.score);
 			Assert.Null(GameSession.Find("WaterBullet(Clone)"));

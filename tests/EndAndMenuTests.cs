@@ -49,7 +49,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J13: the sound toggle mutes and says so; the Menu's debug SettingPopup writes the typed speeds into GameConst.
+	// J13: the sound toggle mutes and says so; the Menu's debug SettingPopup writes the typed speeds into GameConst, and she climbs faster.
 	[Fact]
 	public void SoundToggleMutesAndDebugSettingsWriteSpeeds()
 	{
@@ -58,13 +58,15 @@ public class EndAndMenuTests
 			game.Run("tap Home/soundButton");
 			Assert.True(GameSession.Component<SoundManager>("SoundManager").muteAllSound);
 			Assert.Equal("Sound off", GameSession.Text("Home/soundButton/Label"));
-			game.Run("tap menuButton", "wait 1");
-			GameSession.Component<UILabel>("playerSpeed/Label").text = "7.5";
-			GameSession.Component<UILabel>("playerMaxSpeed/Label").text = "9";
-			game.Run("tap SettingPopup/exitButton");
-			Assert.Equal(7.5f, GameConst.playerSpeed);
-			Assert.Equal(9f, GameConst.playerMaxSpeed);
+			game.Run("tap menuButton", "wait 1", "type playerSpeed 20", "type playerMaxSpeed 14", "tap SettingPopup/exitButton");
+			Assert.Equal(20f, GameConst.playerSpeed);
+			Assert.Equal(14f, GameConst.playerMaxSpeed);
 			Assert.Null(GameObject.Find("SettingPopup"));
+			game.Run("tap backButton", "wait 2", "tap Home/playButton", "wait 2", "tap LevelStartPopup/playButton",
+				"tap HowToPlayGameplayPopup/playButton", "wait 2");
+			float y = GameSession.Find("part").transform.position.y;
+			game.Run("hold", "wait 0.5");
+			Assert.True(GameSession.Find("part").transform.position.y - y > 2.2f);
 			Assert.Empty(game.errors);
 		}
 	}
@@ -92,9 +94,9 @@ public class EndAndMenuTests
 	{
 		using (GameSession game = new GameSession())
 		{
-			game.Run("tap storyButton");
+			game.Run("tap storyButton", "tap StoryPopup/prevButton");
 			Assert.NotNull(GameObject.Find("pageIndicator/page0"));
-			game.Run("send StoryPopup nextPage");
+			game.Run("tap StoryPopup/nextButton");
 			Assert.NotNull(GameObject.Find("pageIndicator/page1"));
 			Assert.Null(GameObject.Find("pageIndicator/page0"));
 			game.Run("tap StoryPopup/exitButton", "wait 1", "tap helpButton");
@@ -107,7 +109,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J16: the debug menu downloads the server's levels into the data folder and its StartButton plays one.
+	// J16: the debug menu downloads the server's levels into the data folder and its StartButton plays the one picked from the list.
 	[Fact]
 	public void MenuDownloadsLevelsAndPlaysOne()
 	{
@@ -117,9 +119,10 @@ public class EndAndMenuTests
 			Assert.Equal(new[] { "levelTest1", "levelTest2" }, GameConst.downloadLevels);
 			Assert.True(File.Exists(Path.Combine(game.dataDir, "levelTest1.xml")));
 			Assert.Equal("levelTest1", GameSession.Component<UIPopupList>("levelList").value);
-			game.Run("tap StartButton", "wait 3");
-			Assert.Equal("levelTest1", GameConst.levelName);
-			Assert.True(GameSession.Component<PoolManager>("-PoolManager")._poolDictionary.ContainsKey("EndLevel"));
+			game.Run("pick levelList levelTest2", "tap StartButton", "wait 3");
+			Assert.Equal("levelTest2", GameConst.levelName);
+			Assert.True(GameSession.Component<PoolManager>("-PoolManager")._poolDictionary.ContainsKey("Munculus"));
+			Assert.False(GameSession.Component<PoolManager>("-PoolManager")._poolDictionary.ContainsKey("FloatingIsland_01"));
 			Assert.Empty(game.errors);
 		}
 	}

@@ -116,22 +116,26 @@ public class JobTests
 		}
 	}
 
-	// J7: she flies right, climbs while the finger is held and sinks once it is released.
+	// J7: she flies right, climbs while the finger is held and sinks once it is released; levelF's dragon flies its path to the end and back.
 	[Fact]
 	public void HoldingClimbsReleasingSinks()
 	{
-		using (GameSession game = GameSession.Level("levelA").Play())
+		using (GameSession game = GameSession.Level("levelF").Play())
 		{
-			Transform part = GameSession.Find("part").transform;
+			Transform part = GameSession.Find("part").transform, dragon = GameSession.Find("WildDragon").transform;
 			game.Do("wait 1");
-			Vector3 start = part.position;
+			Vector3 start = part.position, dragonStart = dragon.position;
 			game.Run("hold", "wait 1");
 			Vector3 held = part.position;
 			Assert.True(held.y > start.y);
 			Assert.True(held.x > start.x);
+			Assert.True(dragon.position.x > dragonStart.x);
 			game.Run("release", "wait 2");
 			Assert.True(part.position.y < held.y);
 			Assert.True(part.position.x > held.x);
+			float dragonX = dragon.position.x;
+			game.Do("wait 0.5");
+			Assert.InRange(dragon.position.x, 38f, dragonX - 0.1f);
 			Assert.Empty(game.errors);
 		}
 	}
