@@ -43,6 +43,7 @@ namespace UnityEngine
 				if (_bytes == null && _error == null)
 				{
 					if (_task.IsCompletedSuccessfully) _bytes = _task.Result;
+					else if (_task.IsCanceled) _error = "aborted";
 					else _error = _task.Exception.GetBaseException().Message;
 				}
 				return true;
