@@ -58,9 +58,9 @@ public class CounterUpdate : MonoBehaviour {
 
 	public void counterUpdate(int destValue){
 		// Reads the start value back from the label, so the label text must be a valid integer or
-		// int.Parse throws.
+		// int.Parse throws. A count still running has _valueToAdd left to reach its destination.
 		_currentValue=int.Parse(currentText.text);
-		counterUpdate(destValue, destValue-_currentValue);
+		counterUpdate(destValue, destValue-_currentValue-_valueToAdd);
 	}
 
 	public void counterUpdate(int currentValue,int valueToAdd){

@@ -67,7 +67,8 @@ public class DragonEggController : MonoBehaviour
         _renderer.sortingLayerName = defaultSortingLayer;
         _eventManager = GameObject.Find("-GameController").GetComponent<EventManager>();
 
-        endPointTransform = GameObject.Find("EndLevel").transform;
+        GameObject endPoint = GameObject.Find("EndLevel");
+        endPointTransform = endPoint != null ? endPoint.transform : null;
         // Handler registered only when no end point was found; OnDestroy removes it under
         // END_GAME_EVENT, not "EggDestroy".
         if (endPointTransform == null) _eventManager.AddHandler("EggDestroy", endGameHandler);

@@ -75,6 +75,8 @@ public class FadeTransition : MonoBehaviour, ITransition
 	{
 		// A lower depth draws on top, so -1000 keeps the overlay above other GUI.
 		GUI.depth = depthOfGUI;
+		// OnGUI runs for every GUI event of a frame; the fade steps and draws once, on Repaint.
+		if (Event.current.type != EventType.Repaint) return;
 		_overlay.SetPixel(0, 0, _currentColor);
 		_overlay.Apply();
 		

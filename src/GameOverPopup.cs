@@ -131,6 +131,7 @@ public class GameOverPopup : BasePopup
 		_soundManager.stopAllSfxSounds();
 		_soundManager.playSfx(SoundNameConst.HOME_LEVEL_SELECTOR);
 		_dataBank.resetBoosts(false);
+		Time.timeScale = 1f;
 		_sceneManager.SwapScene(GameConst.SCENE_HOME);
 	}
 	
@@ -144,6 +145,7 @@ public class GameOverPopup : BasePopup
 		replayParameters.Add("levelName", GameConst.levelName);
 		GameObject.Find("-GameController").GetComponent<DataBank>().tracker.TrackerLogEvent (AnalyticsTracker.REPLAY_LEVEL_EVENT,replayParameters, false);
 		_soundManager.playSfx(SoundNameConst.GAME_OVER_TAP_START_ALL_OVER);
+		Time.timeScale = 1f;
 		_sceneManager.SwapScene (GameConst.SCENE_GAME);
 	}
 

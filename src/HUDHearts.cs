@@ -28,6 +28,7 @@ public class HUDHearts : MonoBehaviour {
     private bool isBlueCollected = false;
     private bool isRedCollected = false;
     private bool isYellowCollected = false;
+    private bool isBoostUnlocked = false;
 
     void Start() {
         // Deactivation takes effect after Start returns, so the flags below are still applied.
@@ -108,8 +109,9 @@ public class HUDHearts : MonoBehaviour {
     }
 
     private void checkUnlockedBoost() {
-        // Runs on every add, so each pickup after all four are collected shows the popup again.
-        if (isBlackCollected && isBlueCollected && isRedCollected && isYellowCollected) {
+        // Shown once, on the pickup that completes the four colours.
+        if (!isBoostUnlocked && isBlackCollected && isBlueCollected && isRedCollected && isYellowCollected) {
+            isBoostUnlocked = true;
             boostPopupController.showPopup();
         }
     }

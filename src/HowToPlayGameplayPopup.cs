@@ -69,7 +69,8 @@ public class HowToPlayGameplayPopup : MonoBehaviour
         float a = (float) Screen.width / (float) Screen.height;
         textLabel.fontSize = (int) ((a * 48) / 1.33f);
 		//mark the tutorial as watched
-		_dataBank.levelModelDict[GameConst.levelName].tutorialDone = true;		
+		if(_dataBank.levelModelDict.ContainsKey(GameConst.levelName))
+			_dataBank.levelModelDict[GameConst.levelName].tutorialDone = true;
 		
         // The listener is removed in the handler, so a single click is handled once.
         UIEventListener.Get(playButton).onClick += OnPlayButtonTouchHandler;

@@ -14,8 +14,8 @@ public class LanternController : MonoBehaviour {
 		if(levelName.Equals(LEVEL_NIGHT)){
 			foreach(GameObject e in elementToHide){
 				e.SetActive(false);
-				darkElements();
 			}
+			darkElements();
 		}
 		else this.gameObject.SetActive(false);
 	}

@@ -177,6 +177,7 @@ public class LevelEndPopup : MonoBehaviour {
 			_soundManager.stopMusic();			
 
             _soundManager.playSfx(SoundNameConst.PLAY_BUTTON);			
+			Time.timeScale = 1f;
 
 			// Past the last level there is nothing left to play, so the player is sent home.
 			int levelIndex = System.Array.IndexOf(_dataBank.levelOrder, GameConst.levelName);

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 using System.Xml.Serialization;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
@@ -154,57 +155,57 @@ public class LevelLoader : MonoBehaviour
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "positionX" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "pX")
                     {
-                        // float.Parse uses the current culture and throws on malformed text, which
-                        // aborts the whole level load.
-                        gameObjectPosition.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        // Level files write a decimal point whatever the device's language.
+                        // float.Parse throws on malformed text, which aborts the whole level load.
+                        gameObjectPosition.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "positionY" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "pY")
                     {
-                        gameObjectPosition.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        gameObjectPosition.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "positionZ" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "pZ")
                     {
-                        gameObjectPosition.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        gameObjectPosition.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rotationX" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rX")
                     {
-                        gameObjectRotation.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        gameObjectRotation.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rotationY" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rY")
                     {
-                        gameObjectRotation.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        gameObjectRotation.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rotationZ" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rZ")
                     {
-                        gameObjectRotation.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        gameObjectRotation.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "scaleX" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "sX")
                     {
-                        gameObjectScale.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        gameObjectScale.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "scaleY" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "sY")
                     {
-                        gameObjectScale.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        gameObjectScale.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "scaleZ" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "sZ")
                     {
-                        gameObjectScale.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        gameObjectScale.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "attachToBG" ||
@@ -234,7 +235,7 @@ public class LevelLoader : MonoBehaviour
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustRand" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dRnd")
                     {
-                        dustRand = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        dustRand = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustPathGroup" ||
@@ -246,7 +247,7 @@ public class LevelLoader : MonoBehaviour
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tweenV" ||
                         xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tV")
                     {
-                        tweenSpeed = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        tweenSpeed = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tweenVec" ||
@@ -263,7 +264,7 @@ public class LevelLoader : MonoBehaviour
                             {
                                 string[] pointSplit = pointString.Split(',');
 
-                                tweenVector.Add(new Vector3(float.Parse(pointSplit[0]), float.Parse(pointSplit[1]), 0));
+                                tweenVector.Add(new Vector3(float.Parse(pointSplit[0], CultureInfo.InvariantCulture), float.Parse(pointSplit[1], CultureInfo.InvariantCulture), 0));
                             }
                         }
                         else

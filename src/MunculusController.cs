@@ -198,6 +198,7 @@ public class MunculusController : MoveObstacleController {
 			_isActive = false;
 			isHit = false;
 			_animator.enabled = false;
+			CancelInvoke("changeMoveDirection");
 		}
 	}
 	
@@ -206,6 +207,8 @@ public class MunculusController : MoveObstacleController {
 		// the animation.
 		if (_animator != null && !_isActive) {
 			_shootCount = 0;
+			// A hit taken before the enemy was activated is cleared here, as hideElements skips it.
+			isHit = false;
 			_isActive = true;
 			moveObstacle = true;
 			_animator.enabled = true;

@@ -26,13 +26,14 @@ public class PauseCountdown : MonoBehaviour {
 		TweenParms param = new TweenParms();
 		param.NewProp("localScale", Vector3.zero);
 		param.UpdateType(UpdateType.TimeScaleIndependentUpdate);
-		param.OnComplete(playCounterSound);
+		param.OnComplete(playCounterSound, emptyGo);
 		param.AutoKill(true);
 		HOTween.To(emptyGo.transform, 0.5f, param);
 	}
 
 	private void playCounterSound(TweenEvent tweenEvent) {
 		GameObject.Find ("SoundManager").GetComponent<SoundManager>().playSfx("Play_1_2_3");
+		Destroy((GameObject) tweenEvent.parms[0]);
 	}
 
 	/// <summary>

@@ -362,6 +362,7 @@ public class PlayerManager : MonoBehaviour {
 		if(score == 0){
 			Destroy(this.gameObject.GetComponent<Rigidbody2D>());
 			_soundManager.stopAllSfxByName(GameConst.SOUND_WINGS);
+			_playerController.stopFogMode();
 			_playerController.gameOver = true;	
 			_collisionIgnor = true;
 			heartAnimation.SetActive(false);

@@ -143,7 +143,7 @@ public class PoolObject : ScriptableObject {
 			go.transform.localScale = elements[count].Scale;
 			go.transform.eulerAngles = elements[count].Rotation;
 			
-			if(go.CompareTag(GameConst.DUST_TAG)){
+			if(go.CompareTag(GameConst.DUST_TAG) || Regex.IsMatch(go.tag, GameConst.DUST_TAG+@"\d{1}")){
 				go.GetComponent<DustController>().dustGroup = elements[count].dustGroup;
 			}
 			if(go.CompareTag(GameConst.OBSTACLE_TAG) || go.CompareTag(GameConst.OBSTACLE_BACK_TAG)) {

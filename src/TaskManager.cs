@@ -126,15 +126,15 @@ public class TaskManager : MonoBehaviour
 	
 	private int nextPriority(List<TaskWrapper> tasks)
 	{
-		// -1 means no different priority follows. Priorities are clamped to 0 or more, so -1 never
-		// matches a real one.
+		// Lower priorities have already run and are passed over. -1 means no higher priority
+		// follows. Priorities are clamped to 0 or more, so -1 never matches a real one.
 		var nextPriority = -1;
 		for (int i = 0; i < tasks.Count; i++ )
 		{
 			TaskWrapper item = tasks[i];
 			if (item.priority == _currentPriority) {
 				item.task.Execute();
-			} else {
+			} else if (item.priority > _currentPriority) {
 				nextPriority = item.priority;
 				break;
 			}
@@ -177,5 +177,7 @@ public class TaskManager : MonoBehaviour
 		task.fail 		-= onTaskFail;
 		
 		if(Debug.isDebugBuild) Debug.Log("DEBUG - task fails: " + task);
+		// A failed task leaves the queue as a completed one does, so the queue moves on.
+		onTaskComplete(task);
 	}
 }

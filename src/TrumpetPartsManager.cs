@@ -71,9 +71,8 @@ public class TrumpetPartsManager {
             {
                 _dataBank.levelModelDict[_dataBank.levelOrder[levelIndex]].collectedTrumpetParts.RemoveAt(UnityEngine.Random.Range(0, _dataBank.levelModelDict[_dataBank.levelOrder[levelIndex]].collectedTrumpetParts.Count));
             }
-            else
+            else if (_dataBank.levelModelDict[_dataBank.levelOrder[levelIndex]].collectedTrumpetParts.Count > 0)
             {
-                // When the list is empty, RemoveAt(0) throws ArgumentOutOfRangeException.
                 _dataBank.levelModelDict[_dataBank.levelOrder[levelIndex]].collectedTrumpetParts.RemoveAt(0);
             }
         }

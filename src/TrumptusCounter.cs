@@ -86,6 +86,7 @@ public class TrumptusCounter : MonoBehaviour {
 	
 	public void fillAllTrumptusCheckmarks() {
 		allFilledByBoost = true;
+		collectedCount = counterslist.Count;
 		//first remove all checkmarks
 		removeAllCheckmarks();
 		int i = 0;

@@ -6,7 +6,8 @@ public class BoostAndFightTests
 {
 	static bool Pooled(string name) { return PoolManager.Instance._poolDictionary.ContainsKey(name); }
 
-	// J8/J11/J5: four tear colours light the HUD and name the level's boosts for a while; the level end saves them and the shop offers those boosts.
+	// J8/J11/J5: four tear colours light the HUD and name the level's boosts for a while, once; the level end saves them and the shop offers
+	// those boosts.
 	[Fact]
 	public void AllFourTearsUnlockTheLevelsBoosts()
 	{
@@ -25,6 +26,8 @@ public class BoostAndFightTests
 			game.Run("wait 3", "hit EndLevel", "wait 9", "tap nextButton", "wait 5");
 			foreach (string colour in new[] { "black", "blue", "red", "yellow" })
 				Assert.Equal(1, GameSession.SavedLevel(game.Saved, "levelB")["collected_heart_" + colour].AsInt);
+			hearts.addBlack();
+			Assert.False(popup.gameObject.activeSelf);
 			game.Run("tap LevelEndPopup/boostButton", "wait 3");
 			Assert.StartsWith("HomeSceneRoot/BoostArea", game.Do("show B_apple/active"));
 			Assert.StartsWith("HomeSceneRoot/BoostArea", game.Do("show B_butterfly/active"));

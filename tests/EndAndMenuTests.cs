@@ -24,6 +24,18 @@ public class EndAndMenuTests
 		}
 	}
 
+	// J11/J12: the end popup's play, tapped after the pause button, still brings up the next level, like its other exits.
+	[Fact]
+	public void EndPopupPlayAfterPauseStartsTheNextLevel()
+	{
+		using (GameSession game = GameSession.Level("levelA").Play())
+		{
+			game.Run("wait 18", "hit EndLevel", "wait 9", "tap nextButton", "wait 5", "tap SettingButton", "tap LevelEndPopup/playButton", "wait 3");
+			Assert.Equal("Level B", GameSession.Text("LevelStartPopup/textContainer/levelIndexLabel"));
+			Assert.Empty(game.errors);
+		}
+	}
+
 	// J12: pause freezes the run, resume counts down and flies on, restart replays the level.
 	[Fact]
 	public void PauseFreezesResumeGoesOnRestartReplays()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -11,13 +12,14 @@ public class GameRulesTests
 	class StepTask : ITask
 	{
 		public event OnTaskDelegate complete;
-		public event OnTaskDelegate fail { add { } remove { } }
+		public event OnTaskDelegate fail;
 		readonly List<string> log;
 		readonly string name;
 		readonly bool atOnce;
 		public StepTask(List<string> log, string name, bool atOnce = false) { this.log = log; this.name = name; this.atOnce = atOnce; }
-		public void Execute() { log.Add(name); if (atOnce) Done(); }
+		public void Execute() { Assert.DoesNotContain(name, log); log.Add(name); if (atOnce) Done(); }
 		public void Done() { complete(this); }
+		public void Fail() { fail(this); }
 	}
 
 	// The last played level is the file LevelLoader finds in the data folder (as a downloaded level); the start popup is up.
@@ -30,7 +32,8 @@ public class GameRulesTests
 
 	static PoolObject Pool(string name) { return PoolManager.Instance._poolDictionary[name]; }
 
-	// J1/J6: a priority group runs once the one before is done, a queue level once the level before is empty; a task done at once must not leave the manager stuck (G5).
+	// J1/J6: a priority group runs once the one before is done (a failed task counts as done), a queue level once the level before is empty,
+	// every group of it at once and each task once; a task done at once must not leave the manager stuck (G5).
 	[Fact]
 	public void TasksRunByPriorityThenLevelAndNeverStick()
 	{
@@ -44,14 +47,15 @@ public class GameRulesTests
 		tasks.AddTask(a, 0);
 		tasks.AddTask(b, -3);
 		tasks.AddTask(new StepTask(log, "next level"), 0, 1);
+		tasks.AddTask(new StepTask(log, "next level, second group"), 1, 1);
 		tasks.StartTasks();
 		Assert.Equal(new[] { "a", "b", "config" }, log.OrderBy(s => s));
 		a.Done();
 		Assert.Equal(3, log.Count);
-		b.Done();
+		b.Fail();
 		Assert.Equal("c", log.Last());
 		c.Done();
-		Assert.Equal("next level", log.Last());
+		Assert.Equal(new[] { "next level", "next level, second group" }, log.Skip(4));
 		Assert.Throws<UnityException>(() => tasks.AddTask(null));
 		Host.Reset();
 	}
@@ -89,19 +93,23 @@ public class GameRulesTests
 		}
 	}
 
-	// J6/J16: long and short element and attribute names, dust alone, on a path and one random path per group, old obstacle names, the level end pinned, origin skipped.
+	// J6/J16: long and short element and attribute names, dust alone, on a path and one random path per group, old obstacle names, the level end pinned, origin skipped;
+	// a decimal point reads the same on a device whose language writes a decimal comma.
 	[Fact]
 	public void LevelFileFormsBecomePoolPlacements()
 	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		using (GameSession game = Load("<prop maxDust=\"40\" percentOfColoredBg=\"25\"/><bg id=\"backgroundNormal\"/><grass id=\"grassNormal\"/>" +
 			"<gameObject id=\"Player\" positionX=\"1\" positionY=\"1\" tweenV=\"5\" tweenVec=\"0,0;0,0;30,2;36,-3\"/>" +
-			"<go name=\"Dust\" pX=\"12\" pY=\"2\"/>" +
+			"<go name=\"Dust\" pX=\"12.5\" pY=\"2\"/>" +
 			"<gameObject name=\"Dust\" positionX=\"14\" positionY=\"-1\" dustGroup=\"3\" dustCount=\"4\" tweenVec=\"14,-1;17,-1;20,-1\"/>" +
 			"<go name=\"Dust\" pX=\"24\" pY=\"-2\" dGr=\"5\" dCt=\"3\" dPGr=\"1\" tVec=\"24,-2;26,-2;28,-2\"/>" +
 			"<go name=\"Dust\" pX=\"24\" pY=\"2\" dGr=\"5\" dCt=\"3\" dPGr=\"1\" tVec=\"24,2;26,2;28,2\"/>" +
 			"<go name=\"obstacle_06\" pX=\"22\" pY=\"-4\" sX=\"2\" sY=\"2\" sZ=\"1\" lr=\"7\"/><go name=\"Stone_01\" pX=\"0\" pY=\"0\"/>" +
 			"<go name=\"EndLevel\" pX=\"40\" pY=\"3\" sX=\"2\" sY=\"2\" sZ=\"2\"/>"))
 		{
+			CultureInfo.CurrentCulture = culture;
 			Assert.Equal(40, GameConst.maxDustInLevel);
 			Assert.Equal(0.25f, GameConst.backgroundStartSizeInPercen);
 			PlayerEndGameManager end = GameSession.Component<PlayerEndGameManager>("part");
@@ -109,7 +117,7 @@ public class GameRulesTests
 			Assert.Equal(new Vector3(30f, 2f, 0f), end.tweenVector[2]);
 			List<Transform> dust = Pool("Dust").poolPrefabs.Select(d => d.transform).ToList();
 			Assert.Equal(8, dust.Count);
-			Assert.Equal(new Vector3(12f, 2f, 0f), dust[0].localPosition);
+			Assert.Equal(new Vector3(12.5f, 2f, 0f), dust[0].localPosition);
 			Assert.Equal(0, dust[0].GetComponent<DustController>().dustGroup);
 			Assert.All(dust.Skip(1).Take(4), d => Assert.Equal(-1f, d.localPosition.y, 3));
 			Assert.Equal(20f, dust[4].localPosition.x, 3);

@@ -25,7 +25,8 @@ public class JobTests
 		}
 	}
 
-	// J3: home shows the saved dust (counting up again when it comes back) and boosts; Play starts the last played level.
+	// J3: home shows the saved dust (counting up again when it comes back) and boosts; Play fades out over the fade's full time and starts
+	// the last played level.
 	[Fact]
 	public void HomeShowsProgressAndPlaysLastLevel()
 	{
@@ -40,7 +41,9 @@ public class JobTests
 			Assert.True(int.Parse(GameSession.Text("Home/dustCounterContainer/dustCounter")) < 120);
 			game.Do("wait 2");
 			Assert.Equal("120", GameSession.Text("Home/dustCounterContainer/dustCounter"));
-			game.Run("tap Home/playButton", "wait 2");
+			game.Run("tap Home/playButton", "wait 0.2");
+			Assert.NotNull(GameSession.Find("Home"));
+			game.Do("wait 1.8");
 			Assert.Equal("levelB", GameConst.levelName);
 			Assert.Equal("Level B", GameSession.Text("LevelStartPopup/textContainer/levelIndexLabel"));
 			Assert.Empty(game.errors);
@@ -162,7 +165,7 @@ public class JobTests
 	}
 
 	// J9: an obstacle costs 10 dust and gives timed god mode; at zero dust the run is over, later contacts count for nothing, and the losing
-	// animation brings up the game over popup.
+	// animation brings up the game over popup, whose home button goes home even after the pause button.
 	[Fact]
 	public void ObstaclesCostDustUntilGameOver()
 	{
@@ -183,6 +186,8 @@ public class JobTests
 			Assert.Null(GameSession.Find("GameOverPopup"));
 			game.Run("send Mia showGameOverPopup", "wait 2");
 			Assert.Equal("Out of dust! Try again.", GameSession.Text("GameOverPopup/message"));
+			game.Run("tap SettingButton", "tap GameOverPopup/homeButton", "wait 3");
+			Assert.NotNull(GameSession.Find("Home"));
 			Assert.Empty(game.errors);
 		}
 	}

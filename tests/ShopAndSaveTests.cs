@@ -173,6 +173,19 @@ public class ShopAndSaveTests
 		}
 	}
 
+	// J6: a saved config with no record of the level (an older save) still shows the level's how-to-play page, and its play button starts
+	// the run.
+	[Fact]
+	public void HowToPlayStartsALevelThatHasNoSavedRecord()
+	{
+		using (GameSession game = new GameSession(configJson: GameSession.Config("levelA.id", "levelOld")))
+		{
+			game.Run("tap Home/playButton", "wait 2", "tap LevelStartPopup/playButton", "tap HowToPlayGameplayPopup/playButton");
+			Assert.False(GameConst.GAME_PAUSE);
+			Assert.Empty(game.errors);
+		}
+	}
+
 	// J1: an unreadable config.json in the data folder falls back to the bundled one (a fresh install: language picker).
 	[Fact]
 	public void CorruptSavedConfigFallsBackToTheBundledOne()

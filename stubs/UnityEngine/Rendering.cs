@@ -101,6 +101,15 @@ namespace UnityEngine
 		public GUIStyleState normal { get; } = new GUIStyleState();
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	// The GUI event OnGUI runs for: Unity calls OnGUI once per event, at least a Layout and a Repaint each frame.
+	public sealed class Event
+	{
+		public static Event current { get; internal set; }
+		public EventType type { get; internal set; }
+	}
+
 	// Immediate-mode GUI: keeps its state, draws nothing.
 	public class GUI
 	{

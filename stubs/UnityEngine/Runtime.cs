@@ -111,7 +111,11 @@ namespace UnityEngine
 				RunInvokes();
 				delayedDestroys.RemoveAll(kv => { if (Time.t < kv.Value) return false; Object.Destroy(kv.Key); return true; });
 				Each("LateUpdate");
-				Each("OnGUI");
+				foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+				{
+					Event.current = new Event { type = type };
+					Each("OnGUI");
+				}
 				FlushDestroys();
 				RunLoads();
 			}
