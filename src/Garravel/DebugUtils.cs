@@ -66,7 +66,7 @@ namespace Garravel {
 				MonoBehaviour monoBehaviour = obj as MonoBehaviour;
 				// Prints the hierarchy path of the component's object followed by the component
 				// name.
-				return GetNameInHierarchy(monoBehaviour.transform) + "(component '" + monoBehaviour.name + "')";
+				return GetNameInHierarchy(monoBehaviour.transform) + "(component '" + monoBehaviour.GetType().Name + "')";
 			}
 			
 			// Any other type, as well as null, is reported as "(null)".
