@@ -122,12 +122,12 @@ public class BackgroundController : MonoBehaviour
 
         if (GameConst.levelName.Equals("krolewna") || GameConst.levelName.Equals("levelI"))
         {
-            GameObject background2 = (GameObject)backgroundListL[0];
+            GameObject tile = backgroundListL[0];
             backgroundListL.RemoveAt(0);
-            Vector3 localPos = background2.transform.localPosition;
+            Vector3 localPos = tile.transform.localPosition;
 
             localPos.x = bgSize * _counter;
-            background2.transform.localPosition = localPos;
+            tile.transform.localPosition = localPos;
 
             GameObject background;
             // This triggers at the first recycle (_counter 4), which swaps that tile for the fade
@@ -137,9 +137,9 @@ public class BackgroundController : MonoBehaviour
                 background = (GameObject)Object.Instantiate(fadeBackground);
                 background.transform.parent = transform;
                 background.name = fadeBackground.name;
-                background.transform.localPosition = background2.transform.localPosition;
-                Object.Destroy(background2);
-                background2 = background;
+                background.transform.localPosition = tile.transform.localPosition;
+                Object.Destroy(tile);
+                tile = background;
                 addedFade = true;
 
                 Resources.UnloadUnusedAssets();
@@ -149,9 +149,9 @@ public class BackgroundController : MonoBehaviour
                 background = (GameObject)Object.Instantiate(newBackground);
                 background.transform.parent = transform;
                 background.name = newBackground.name;
-                background.transform.localPosition = background2.transform.localPosition;
-                Object.Destroy(background2);
-                background2 = background;
+                background.transform.localPosition = tile.transform.localPosition;
+                Object.Destroy(tile);
+                tile = background;
                 replaceBgCount++;
 
                 Resources.UnloadUnusedAssets();
@@ -161,13 +161,13 @@ public class BackgroundController : MonoBehaviour
             // tile. For example, with bgSize 20, _counter 4 and the container at x 10, that is 80
             // - 10 + 10 = 80.
             _condition = bgSize * _counter - bgSize / 2 + transform.position.x;
-            lastBg = background2;
-            backgroundListL.Add(background2);
+            lastBg = tile;
+            backgroundListL.Add(tile);
         }
         else
         {
 
-            GameObject background = (GameObject)backgroundListL[0];
+            GameObject background = backgroundListL[0];
             backgroundListL.RemoveAt(0);
             Vector3 localPos = background.transform.localPosition;
             localPos.x = bgSize * _counter;
