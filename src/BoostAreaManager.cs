@@ -82,7 +82,6 @@ public class BoostAreaManager : MonoBehaviour
 		// Handlers are removed before being added again at the end, so reopening the screen does
 		// not stack duplicate click handlers.
 		this.clean();
-        float screenRatio = (float)Screen.width / (float)Screen.height;
 
         _levelName = level;
 
@@ -254,7 +253,7 @@ public class BoostAreaManager : MonoBehaviour
             // The missing amount: with 30 dust and a price of 50 it is 20.
             var dustNeeded = boostModel.price - _dataBank.userModel.collectedDust;
 
-            descUnavailableDescription.text = Localization.Get("BOOST_AREA_TEXT_SMALL_CANT_AFFORD_1") + " " + dustNeeded + " " + Localization.Get("BOOST_AREA_TEXT_SMALL_CANT_AFFORD_2"); ;
+            descUnavailableDescription.text = Localization.Get("BOOST_AREA_TEXT_SMALL_CANT_AFFORD_1") + " " + dustNeeded + " " + Localization.Get("BOOST_AREA_TEXT_SMALL_CANT_AFFORD_2");
         }
         else
         {
