@@ -421,7 +421,7 @@ public class BoostAreaManager : MonoBehaviour
     private void insertIntoSlot(BoostSlot slot, BoostModel boostModel)
     {
         slot.init(boostModel);
-        int value = _dataBank.userModel.collectedDust;
+        int dustBefore = _dataBank.userModel.collectedDust;
         if (_dataBank.userModel.boostModels[slot.getId()] != null)
         {
             _dataBank.userModel.collectedDust += _dataBank.userModel.boostModels[slot.getId()].price;
@@ -437,7 +437,7 @@ public class BoostAreaManager : MonoBehaviour
         // The second argument is the change in dust since the method started; it is negative when
         // spending.
         totalDustLabel.gameObject.GetComponent<CounterUpdate>()
-                .counterUpdate(_dataBank.userModel.collectedDust, _dataBank.userModel.collectedDust - value);
+                .counterUpdate(_dataBank.userModel.collectedDust, _dataBank.userModel.collectedDust - dustBefore);
 
 		rainbowBoostCustomize.setColor(slot.getId(), boostModel.color);
         _soundManager.playSfx(SoundNameConst.BOOST_AREA_ADD_BOOST_TO_SELECTED);
@@ -523,11 +523,11 @@ public class BoostAreaManager : MonoBehaviour
                 {
                     if (_dataBank.userModel.allTrumptusPartsCollected)
                     {
-                        foreach (string levelName2 in _dataBank.levelOrder)
+                        foreach (string anyLevelName in _dataBank.levelOrder)
                         {
-                            foreach (string trumpetPart in _dataBank.levelConfigDict[levelName2].trumpet_parts_available)
+                            foreach (string trumpetPart in _dataBank.levelConfigDict[anyLevelName].trumpet_parts_available)
                             {
-                                if (!_dataBank.levelModelDict[levelName2].collectedTrumpetParts.Contains(trumpetPart))
+                                if (!_dataBank.levelModelDict[anyLevelName].collectedTrumpetParts.Contains(trumpetPart))
                                 {
                                     return true;
                                 }
@@ -550,11 +550,11 @@ public class BoostAreaManager : MonoBehaviour
             }
             else if (boostModel.id == "trumpets")
             {
-                foreach (string levelName2 in _dataBank.levelOrder)
+                foreach (string anyLevelName in _dataBank.levelOrder)
                 {
-                    foreach (string trumpetPart in _dataBank.levelConfigDict[levelName2].trumpet_parts_available)
+                    foreach (string trumpetPart in _dataBank.levelConfigDict[anyLevelName].trumpet_parts_available)
                     {
-                        if (!_dataBank.levelModelDict[levelName2].collectedTrumpetParts.Contains(trumpetPart))
+                        if (!_dataBank.levelModelDict[anyLevelName].collectedTrumpetParts.Contains(trumpetPart))
                         {
                             return true;
                         }
