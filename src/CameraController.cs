@@ -66,12 +66,12 @@ public class CameraController : MonoBehaviour {
 		normalCamera.targetTexture = normalRenderer;
 		darkCamera.targetTexture = darkRenderer;
 
-		MeshRenderer r = (MeshRenderer)texturePlane.GetComponent<MeshRenderer>();
+		MeshRenderer planeRenderer = texturePlane.GetComponent<MeshRenderer>();
 
 		texturePlaneMaterial.SetTexture("_Tex2", normalRenderer);
 		texturePlaneMaterial.SetTexture ("_MainTex", darkRenderer);
 
-		r.material = texturePlaneMaterial;
+		planeRenderer.material = texturePlaneMaterial;
 
 
 
