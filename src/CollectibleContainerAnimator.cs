@@ -57,8 +57,8 @@ public class CollectibleContainerAnimator : MonoBehaviour {
         }
     }
 
-    private IEnumerator Wait(Transform tr, float f, int kind) {
-        yield return new WaitForSeconds(f);
+    private IEnumerator Wait(Transform badge, float delay, int kind) {
+        yield return new WaitForSeconds(delay);
 
         if (kind == TEAR) {
             _soundManager.playSfx(GameConst.SOUND_PICK_UP_TEAR);
@@ -67,13 +67,13 @@ public class CollectibleContainerAnimator : MonoBehaviour {
         }
 
         // Grows the badge to 1.2 in 0.3 s, then BackToNormalSize settles it back to 1 after 0.4 s.
-        TweenScale.Begin(tr.gameObject, 0.3f, new Vector3(1.2f, 1.2f, 1.2f));
-        StartCoroutine(BackToNormalSize(tr));
+        TweenScale.Begin(badge.gameObject, 0.3f, new Vector3(1.2f, 1.2f, 1.2f));
+        StartCoroutine(BackToNormalSize(badge));
     }
 
-    private IEnumerator BackToNormalSize(Transform tr) {
+    private IEnumerator BackToNormalSize(Transform badge) {
         yield return new WaitForSeconds(0.4f);
-        TweenScale.Begin(tr.gameObject, 0.1f, new Vector3(1f, 1f, 1f));
+        TweenScale.Begin(badge.gameObject, 0.1f, new Vector3(1f, 1f, 1f));
     }
 
 }
