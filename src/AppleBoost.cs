@@ -46,8 +46,7 @@ public class AppleBoost : Boost {
 				_soundManager.playSfx(SoundNameConst.BOOST_APPLE_BOOST_ACTIVATED_MUSIC, true);
 			}
 			
-			BoostCollectibleObject boost = gameObject.GetComponent<BoostCollectibleObject>();
-			boost.collect();
+			gameObject.GetComponent<BoostCollectibleObject>().collect();
 		}else if(gameObject.tag == GameConst.DUST_TAG && _dustBonusValue > 0){
 			--_dustBonusValue;
 			_appleHud.setValue(_dustBonusValue);
