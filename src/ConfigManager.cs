@@ -65,8 +65,7 @@ public class ConfigManager : MonoBehaviour, ITask {
 		try {
 			FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
 			StreamReader file = new StreamReader(fs) ;
-			string contents = null ;
-			contents = file.ReadToEnd () ;
+			string contents = file.ReadToEnd () ;
 
 			file.Close();
 			fs.Close();
@@ -82,8 +81,7 @@ public class ConfigManager : MonoBehaviour, ITask {
 		try {
 			FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
 			StreamReader file = new StreamReader(fs) ;
-			string contents = null ;
-			contents = file.ReadToEnd () ;
+			string contents = file.ReadToEnd () ;
 			
 			file.Close();
 			fs.Close();
