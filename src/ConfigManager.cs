@@ -20,7 +20,7 @@ public class ConfigManager : MonoBehaviour, ITask {
 	private JSONNode modelsJson;
 
 	public TextAsset configFile;
-	private JSONNode configJson;
+	private JSONNode gameConfigJson;
 
 	public TextAsset gameConfigFile;
 
@@ -40,7 +40,7 @@ public class ConfigManager : MonoBehaviour, ITask {
 		configP = CONFIG_PATH;
 		loadConfigFile();
 		loadGameConfigFile();
-		parseJsonIntoGameConfig(configJson);
+		parseJsonIntoGameConfig(gameConfigJson);
 		parseJsonIntoModels(modelsJson);
 		complete(this);	
 	}
@@ -69,9 +69,9 @@ public class ConfigManager : MonoBehaviour, ITask {
 
 			file.Close();
 			fs.Close();
-			configJson = JSON.Parse( contents ) ;
+			gameConfigJson = JSON.Parse( contents ) ;
 		} catch(Exception) {
-			configJson = JSON.Parse (gameConfigFile.text);
+			gameConfigJson = JSON.Parse (gameConfigFile.text);
 		}
 	}
 
@@ -301,8 +301,8 @@ public class ConfigManager : MonoBehaviour, ITask {
 						// The collected list is rebuilt from scratch each save, replacing the
 						// stored array.
 						JSONArray collectedTrumpetsJSON = new JSONArray();
-						foreach(string prtS in lm.Value.collectedTrumpetParts) {
-							collectedTrumpetsJSON.Add(prtS);
+						foreach(string part in lm.Value.collectedTrumpetParts) {
+							collectedTrumpetsJSON.Add(part);
 						}
 						levelJSON["collected_trumpet"] = collectedTrumpetsJSON;
 						
