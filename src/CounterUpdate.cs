@@ -63,17 +63,17 @@ public class CounterUpdate : MonoBehaviour {
 		counterUpdate(destValue, destValue-_currentValue-_valueToAdd);
 	}
 
-	public void counterUpdate(int currentValue,int valueToAdd){
+	public void counterUpdate(int destValue,int valueToAdd){
 
 		if (_valueToAdd == 0) {
 			// The label is reset only when no count is in progress, which lets overlapping adds
 			// accumulate.
-			currentText.text = currentValue.ToString();
+			currentText.text = destValue.ToString();
 		}
 
 		_valueToAdd+=valueToAdd;
-		_destinationValue=currentValue;
-		_currentValue=currentValue-_valueToAdd;
+		_destinationValue=destValue;
+		_currentValue=destValue-_valueToAdd;
 
 		// Sets the step per frame. For example, adding 600 over 2000 ms gives 600 / 60 = 10 per
 		// frame, with a minimum of 1. A _countingTime below 34 ms makes the divisor 0, which
