@@ -73,9 +73,9 @@ public class DeviceSupportInfo : MonoBehaviour
 		// For landscape the ratio is width over height, and for portrait it is height over width,
 		// so the same layout values work in both orientations.
 		if (orientation == LANDSCAPE)
-			ratio = (float)Screen.width / (float)Screen.height;
+			ratio = (float)Screen.width / Screen.height;
 		else
-			ratio = (float)Screen.height / (float)Screen.width;
+			ratio = (float)Screen.height / Screen.width;
 		
 		foreach (KeyValuePair<string, float> layoutPair in _layouts) 
 		{
