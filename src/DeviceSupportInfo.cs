@@ -110,12 +110,12 @@ public class DeviceSupportInfo : MonoBehaviour
 			// The first pack that fits the hardware is accepted even if it is taller than the
 			// screen. A later pack is accepted only if it fits the screen, is not shorter than the
 			// last accepted one, and meets the texture-size and memory minimums.
-			bool breakLoop = (screenValue < height && !firstPack) || 
+			bool skipPack = (screenValue < height && !firstPack) || 
 					lastHeight > height ||
 					maxTextureSize < minTextureSize ||
 					systemMemorySize < minSystemMemorySize;
 			
-			if (!breakLoop)
+			if (!skipPack)
 			{
 				firstPack = false;
 				lastHeight = height;
