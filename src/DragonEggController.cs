@@ -129,10 +129,10 @@ public class DragonEggController : MonoBehaviour
                 rigidbody2D.velocity = new Vector2(transform.localScale.x * (normalMoveSpeed + speedMultiplier), rigidbody2D.velocity.y);
             } else {
                 if (prepareToAttack){
-                    float d = _player.transform.position.x - transform.position.x;
+                    float distance = _player.transform.position.x - transform.position.x;
                     // Egg accelerates until within offsetInAttackMode of the player's x, then
                     // leaps.
-                    if (d > offsetInAttackMode){
+                    if (distance > offsetInAttackMode){
                         speedMultiplier += 0.01f;
                         rigidbody2D.velocity = new Vector2(transform.localScale.x * (normalMoveSpeed + speedMultiplier), rigidbody2D.velocity.y);
                     } else {
