@@ -52,12 +52,12 @@ public class EventManager : Singleton<EventManager> {
 	}
 
 	void Update() {
-		float queueStartTime = 0;
+		float queueElapsedTime = 0;
 
 		while(_eventsQueue.Count>0) {
 			// With limiting on, the summed frame delta per event (not real time) caps how many
 			// events run this frame; the rest wait for the next Update.
-			if(isLimitQueueProcesing && queueStartTime>queueProcessTime) {
+			if(isLimitQueueProcesing && queueElapsedTime>queueProcessTime) {
 				return;
 			}
 
@@ -72,7 +72,7 @@ public class EventManager : Singleton<EventManager> {
 			}
 
 			if(isLimitQueueProcesing) {
-				queueStartTime += Time.deltaTime;
+				queueElapsedTime += Time.deltaTime;
 			}
 		}
 	}
