@@ -33,17 +33,17 @@ public class GrassController : MonoBehaviour {
         if (pGrassName.Equals(string.Empty))
             pGrassName = "grassNormal";
         _grassName = pGrassName;
-		GameObject oneGrass_pref = (GameObject) Resources.Load(pathName + _grassName);
+		GameObject grassPrefab = (GameObject) Resources.Load(pathName + _grassName);
 		// Tile width is twice the first child sprite's width, so each prefab is two sprites wide.
-		grassSize = oneGrass_pref.transform.GetChild(0).GetComponent<SpriteRenderer>().bounds.size.x*2;
+		grassSize = grassPrefab.transform.GetChild(0).GetComponent<SpriteRenderer>().bounds.size.x*2;
 		
 		grassList = new List<GameObject>();
 		
 		// Tiles at -1, 0, 1 and 2 widths; _grassCounter starts at 2 to match the last index.
 		for(int i = -1; i <= 2; i ++){
-			GameObject oneGrass = Instantiate(oneGrass_pref) as GameObject;
+			GameObject oneGrass = Instantiate(grassPrefab) as GameObject;
 			oneGrass.transform.parent = transform;
-			oneGrass.name = oneGrass_pref.name;
+			oneGrass.name = grassPrefab.name;
 			oneGrass.transform.position = new Vector3(i * grassSize, oneGrass.transform.position.y, oneGrass.transform.position.z);
 			grassList.Add(oneGrass);
 		}
