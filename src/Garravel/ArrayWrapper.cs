@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Garravel {
 
-	// <summary>
+	/// <summary>
 	/// Some useful functions to work with arrays.
 	/// </summary>
 	public static class ArrayWrapper {
