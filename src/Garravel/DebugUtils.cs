@@ -74,19 +74,19 @@ namespace Garravel {
 		}
 		
 		private static string GetNameFromTransform(Transform t) {
-			string str = string.Empty;
+			string path = string.Empty;
 			// The cast to object makes this a reference null check, bypassing UnityEngine.Object's
 			// overloaded comparison.
 			while ((object)t != null) {
 				// Builds the path from the root downward, for example 'Root' > 'Child' > 'Leaf'.
-				str = "'" + t.name + "'" + str;
+				path = "'" + t.name + "'" + path;
 				t = t.parent;
 				if ((object)t != null) {
-					str = " > " + str;
+					path = " > " + path;
 				}
 			}
 			
-			return str;
+			return path;
 		}
 		
 	}
