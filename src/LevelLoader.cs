@@ -73,7 +73,7 @@ public class LevelLoader : MonoBehaviour
 
         // All per-object values are reset on each pass, so attributes from one element never carry
         // over to the next.
-        for (int childNodes = 0; childNodes < xmlNode.ChildNodes.Count; childNodes++)
+        for (int nodeIndex = 0; nodeIndex < xmlNode.ChildNodes.Count; nodeIndex++)
         {
             string gameObjectName = string.Empty;
             Vector3 gameObjectPosition;
@@ -94,20 +94,20 @@ public class LevelLoader : MonoBehaviour
 
             List<Vector3> tweenVector = new List<Vector3>();
 
-            if (xmlNode.ChildNodes[childNodes].Name == "properties" || xmlNode.ChildNodes[childNodes].Name == "prop")
+            if (xmlNode.ChildNodes[nodeIndex].Name == "properties" || xmlNode.ChildNodes[nodeIndex].Name == "prop")
             {
                 string maxDust = "0";
                 string bgSize = "0";
                 // Only positions are checked here: maxDust has to be the first attribute and
                 // percentOfColoredBg the second.
-                if (xmlNode.ChildNodes[childNodes].Attributes[0].Name == "maxDust")
+                if (xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "maxDust")
                 {
-                    maxDust = xmlNode.ChildNodes[childNodes].Attributes[0].Value.ToString();
+                    maxDust = xmlNode.ChildNodes[nodeIndex].Attributes[0].Value.ToString();
                 }
 
-                if (xmlNode.ChildNodes[childNodes].Attributes[1].Name == "percentOfColoredBg")
+                if (xmlNode.ChildNodes[nodeIndex].Attributes[1].Name == "percentOfColoredBg")
                 {
-                    bgSize = xmlNode.ChildNodes[childNodes].Attributes[1].Value.ToString();
+                    bgSize = xmlNode.ChildNodes[nodeIndex].Attributes[1].Value.ToString();
                 }
 
                 int bgSize2 = 0;
@@ -123,137 +123,137 @@ public class LevelLoader : MonoBehaviour
                     GameConst.maxDustInLevel = maxDust2;
                 }
             }
-            else if(xmlNode.ChildNodes[childNodes].Name == "background" || xmlNode.ChildNodes[childNodes].Name == "bg")
+            else if(xmlNode.ChildNodes[nodeIndex].Name == "background" || xmlNode.ChildNodes[nodeIndex].Name == "bg")
             {
                 // Only the first attribute is read, and it has to be name or id.
-                if (xmlNode.ChildNodes[childNodes].Attributes[0].Name == "name" || 
-                    xmlNode.ChildNodes[childNodes].Attributes[0].Name == "id")
+                if (xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "name" || 
+                    xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "id")
                 {
-                    backgroundController.setBackground(xmlNode.ChildNodes[childNodes].Attributes[0].Value.ToString());
+                    backgroundController.setBackground(xmlNode.ChildNodes[nodeIndex].Attributes[0].Value.ToString());
                 }
             }
-            else if(xmlNode.ChildNodes[childNodes].Name == "grass")
+            else if(xmlNode.ChildNodes[nodeIndex].Name == "grass")
             {
-                if (xmlNode.ChildNodes[childNodes].Attributes[0].Name == "name" ||
-                    xmlNode.ChildNodes[childNodes].Attributes[0].Name == "id")
+                if (xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "name" ||
+                    xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "id")
                 {
-                    grassController.setGrass(xmlNode.ChildNodes[childNodes].Attributes[0].Value.ToString());
+                    grassController.setGrass(xmlNode.ChildNodes[nodeIndex].Attributes[0].Value.ToString());
                 }
             }
-            else if (xmlNode.ChildNodes[childNodes].Name == "gameObject" || xmlNode.ChildNodes[childNodes].Name == "go")
+            else if (xmlNode.ChildNodes[nodeIndex].Name == "gameObject" || xmlNode.ChildNodes[nodeIndex].Name == "go")
             {
                 // Each attribute accepts a long name and a short alias, for example positionX or
                 // pX.
-                for (int attributes = 0; attributes < xmlNode.ChildNodes[childNodes].Attributes.Count; attributes++)
+                for (int attributeIndex = 0; attributeIndex < xmlNode.ChildNodes[nodeIndex].Attributes.Count; attributeIndex++)
                 {
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "name" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "id")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "name" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "id")
                     {
-                        gameObjectName = xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString();
+                        gameObjectName = xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString();
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "positionX" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "pX")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "positionX" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "pX")
                     {
                         // Level files write a decimal point whatever the device's language.
                         // float.Parse throws on malformed text, which aborts the whole level load.
-                        gameObjectPosition.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectPosition.x = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "positionY" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "pY")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "positionY" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "pY")
                     {
-                        gameObjectPosition.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectPosition.y = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "positionZ" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "pZ")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "positionZ" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "pZ")
                     {
-                        gameObjectPosition.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectPosition.z = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rotationX" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rX")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rotationX" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rX")
                     {
-                        gameObjectRotation.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectRotation.x = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rotationY" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rY")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rotationY" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rY")
                     {
-                        gameObjectRotation.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectRotation.y = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rotationZ" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "rZ")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rotationZ" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rZ")
                     {
-                        gameObjectRotation.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectRotation.z = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "scaleX" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "sX")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "scaleX" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "sX")
                     {
-                        gameObjectScale.x = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectScale.x = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "scaleY" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "sY")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "scaleY" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "sY")
                     {
-                        gameObjectScale.y = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectScale.y = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "scaleZ" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "sZ")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "scaleZ" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "sZ")
                     {
-                        gameObjectScale.z = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectScale.z = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "attachToBG" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "atTBG")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "attachToBG" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "atTBG")
                     {
-                        attachToBG = bool.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        attachToBG = bool.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "layer" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "lr")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "layer" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "lr")
                     {
-                        layer = int.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        layer = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustGroup" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dGr")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dustGroup" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dGr")
                     {
-                        dustGroup = int.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        dustGroup = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustCount" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dCt")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dustCount" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dCt")
                     {
-                        dustCount = int.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        dustCount = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustRand" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dRnd")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dustRand" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dRnd")
                     {
-                        dustRand = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        dustRand = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dustPathGroup" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "dPGr")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dustPathGroup" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dPGr")
                     {
-                        dustPathGroup = int.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString());
+                        dustPathGroup = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tweenV" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tV")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tweenV" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tV")
                     {
-                        tweenSpeed = float.Parse(xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString(), CultureInfo.InvariantCulture);
+                        tweenSpeed = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
                     }
 
-                    if (xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tweenVec" ||
-                        xmlNode.ChildNodes[childNodes].Attributes[attributes].Name == "tVec")
+                    if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tweenVec" ||
+                        xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tVec")
                     {
-                        string ttt = xmlNode.ChildNodes[childNodes].Attributes[attributes].Value.ToString();
+                        string ttt = xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString();
                         // Plain form is "x,y;x,y". For example "1,2;3,4" gives (1,2,0) and
                         // (3,4,0). A trailing ';' leaves an empty entry that fails to parse.
                         if (ttt.StartsWith("<?xml") == false)
