@@ -46,7 +46,7 @@ public class LanguageManager : MonoBehaviour {
 		for(int i=0; i<xmlNode.ChildNodes.Count; ++i) {
 			// Each child's first attribute is the key and its inner text the value; a child
 			// without attributes throws.
-			_langDict[xmlNode.ChildNodes[i].Attributes[0].Value.ToString()] = xmlNode.ChildNodes[i].InnerText;
+			_langDict[xmlNode.ChildNodes[i].Attributes[0].Value] = xmlNode.ChildNodes[i].InnerText;
 		}
 
 	}

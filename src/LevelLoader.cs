@@ -102,12 +102,12 @@ public class LevelLoader : MonoBehaviour
                 // percentOfColoredBg the second.
                 if (xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "maxDust")
                 {
-                    maxDust = xmlNode.ChildNodes[nodeIndex].Attributes[0].Value.ToString();
+                    maxDust = xmlNode.ChildNodes[nodeIndex].Attributes[0].Value;
                 }
 
                 if (xmlNode.ChildNodes[nodeIndex].Attributes[1].Name == "percentOfColoredBg")
                 {
-                    bgSize = xmlNode.ChildNodes[nodeIndex].Attributes[1].Value.ToString();
+                    bgSize = xmlNode.ChildNodes[nodeIndex].Attributes[1].Value;
                 }
 
                 int bgSize2 = 0;
@@ -129,7 +129,7 @@ public class LevelLoader : MonoBehaviour
                 if (xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "name" || 
                     xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "id")
                 {
-                    backgroundController.setBackground(xmlNode.ChildNodes[nodeIndex].Attributes[0].Value.ToString());
+                    backgroundController.setBackground(xmlNode.ChildNodes[nodeIndex].Attributes[0].Value);
                 }
             }
             else if(xmlNode.ChildNodes[nodeIndex].Name == "grass")
@@ -137,7 +137,7 @@ public class LevelLoader : MonoBehaviour
                 if (xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "name" ||
                     xmlNode.ChildNodes[nodeIndex].Attributes[0].Name == "id")
                 {
-                    grassController.setGrass(xmlNode.ChildNodes[nodeIndex].Attributes[0].Value.ToString());
+                    grassController.setGrass(xmlNode.ChildNodes[nodeIndex].Attributes[0].Value);
                 }
             }
             else if (xmlNode.ChildNodes[nodeIndex].Name == "gameObject" || xmlNode.ChildNodes[nodeIndex].Name == "go")
@@ -149,7 +149,7 @@ public class LevelLoader : MonoBehaviour
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "name" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "id")
                     {
-                        gameObjectName = xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString();
+                        gameObjectName = xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value;
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "positionX" ||
@@ -157,103 +157,103 @@ public class LevelLoader : MonoBehaviour
                     {
                         // Level files write a decimal point whatever the device's language.
                         // float.Parse throws on malformed text, which aborts the whole level load.
-                        gameObjectPosition.x = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectPosition.x = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "positionY" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "pY")
                     {
-                        gameObjectPosition.y = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectPosition.y = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "positionZ" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "pZ")
                     {
-                        gameObjectPosition.z = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectPosition.z = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rotationX" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rX")
                     {
-                        gameObjectRotation.x = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectRotation.x = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rotationY" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rY")
                     {
-                        gameObjectRotation.y = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectRotation.y = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rotationZ" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "rZ")
                     {
-                        gameObjectRotation.z = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectRotation.z = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "scaleX" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "sX")
                     {
-                        gameObjectScale.x = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectScale.x = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "scaleY" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "sY")
                     {
-                        gameObjectScale.y = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectScale.y = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "scaleZ" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "sZ")
                     {
-                        gameObjectScale.z = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        gameObjectScale.z = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "attachToBG" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "atTBG")
                     {
-                        attachToBG = bool.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
+                        attachToBG = bool.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "layer" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "lr")
                     {
-                        layer = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
+                        layer = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dustGroup" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dGr")
                     {
-                        dustGroup = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
+                        dustGroup = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dustCount" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dCt")
                     {
-                        dustCount = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
+                        dustCount = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dustRand" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dRnd")
                     {
-                        dustRand = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        dustRand = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dustPathGroup" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "dPGr")
                     {
-                        dustPathGroup = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString());
+                        dustPathGroup = int.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tweenV" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tV")
                     {
-                        tweenSpeed = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString(), CultureInfo.InvariantCulture);
+                        tweenSpeed = float.Parse(xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value, CultureInfo.InvariantCulture);
                     }
 
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tweenVec" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tVec")
                     {
-                        string ttt = xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value.ToString();
+                        string ttt = xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value;
                         // Plain form is "x,y;x,y". For example "1,2;3,4" gives (1,2,0) and
                         // (3,4,0). A trailing ';' leaves an empty entry that fails to parse.
                         if (ttt.StartsWith("<?xml") == false)
