@@ -76,12 +76,9 @@ public class LevelLoader : MonoBehaviour
         for (int nodeIndex = 0; nodeIndex < xmlNode.ChildNodes.Count; nodeIndex++)
         {
             string gameObjectName = string.Empty;
-            Vector3 gameObjectPosition;
-            gameObjectPosition = new Vector3();
-            Vector3 gameObjectRotation;
-            gameObjectRotation = new Vector3();
-            Vector3 gameObjectScale;
-            gameObjectScale = new Vector3();
+            Vector3 gameObjectPosition = new Vector3();
+            Vector3 gameObjectRotation = new Vector3();
+            Vector3 gameObjectScale = new Vector3();
             float tweenSpeed = 0f;
             bool attachToBG = false;
             // -99 marks that no layer attribute was given.
