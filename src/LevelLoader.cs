@@ -377,7 +377,7 @@ public class LevelLoader : MonoBehaviour
                 worldObject.Name = dustSplineOb.name;
                 // Dust is spread evenly from 1/n to 1 along the path, so none sits at its start.
                 // With n=4 that is 0.25, 0.5, 0.75 and 1. A dustCount of 0 adds none.
-                worldObject.Position = goSpline.getPointOnPath((float)(count + 1) / (float)dustSplineOb.dustCount) + new Vector3(dustRandVec.x, dustRandVec.y, 0);
+                worldObject.Position = goSpline.getPointOnPath((float)(count + 1) / dustSplineOb.dustCount) + new Vector3(dustRandVec.x, dustRandVec.y, 0);
                 worldObject.Scale = dustSplineOb.scale;
                 worldObject.Rotation = dustSplineOb.rotation;
                 worldObject.AttachToBG = dustSplineOb.attachToBG;
@@ -439,7 +439,7 @@ public class LevelLoader : MonoBehaviour
                 Vector2 dustRandVec = UnityEngine.Random.insideUnitCircle * dustRand;
                 WorldObject worldObject = new WorldObject();
                 worldObject.Name = name;
-                worldObject.Position = goSpline.getPointOnPath((float)(count+1)/(float)dustCount) + new Vector3(0, dustRandVec.y, 0);
+                worldObject.Position = goSpline.getPointOnPath((float)(count+1)/dustCount) + new Vector3(0, dustRandVec.y, 0);
                 worldObject.Scale = scale;
                 worldObject.Rotation = rotation;
                 worldObject.AttachToBG = attachToBG;
