@@ -107,17 +107,17 @@ public class LevelLoader : MonoBehaviour
                     bgSize = xmlNode.ChildNodes[nodeIndex].Attributes[1].Value;
                 }
 
-                int bgSize2 = 0;
-                int maxDust2 = 0;
+                int bgPercent = 0;
+                int maxDustCount = 0;
                 
-                if (int.TryParse(bgSize, out bgSize2))
+                if (int.TryParse(bgSize, out bgPercent))
                 {
-                    GameConst.backgroundStartSizeInPercen = bgSize2 / 100f;
+                    GameConst.backgroundStartSizeInPercen = bgPercent / 100f;
                 }
                 
-                if (int.TryParse(maxDust, out maxDust2))
+                if (int.TryParse(maxDust, out maxDustCount))
                 {
-                    GameConst.maxDustInLevel = maxDust2;
+                    GameConst.maxDustInLevel = maxDustCount;
                 }
             }
             else if(xmlNode.ChildNodes[nodeIndex].Name == "background" || xmlNode.ChildNodes[nodeIndex].Name == "bg")
