@@ -250,12 +250,12 @@ public class LevelLoader : MonoBehaviour
                     if (xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tweenVec" ||
                         xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Name == "tVec")
                     {
-                        string ttt = xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value;
+                        string tweenText = xmlNode.ChildNodes[nodeIndex].Attributes[attributeIndex].Value;
                         // Plain form is "x,y;x,y". For example "1,2;3,4" gives (1,2,0) and
                         // (3,4,0). A trailing ';' leaves an empty entry that fails to parse.
-                        if (ttt.StartsWith("<?xml") == false)
+                        if (tweenText.StartsWith("<?xml") == false)
                         {
-                            string[] tweenSplitNoXML = ttt.Split(';');
+                            string[] tweenSplitNoXML = tweenText.Split(';');
 
                             foreach (string pointString in tweenSplitNoXML)
                             {
@@ -268,7 +268,7 @@ public class LevelLoader : MonoBehaviour
                         {
                             // The other form is an XML-serialized List<Vector3>.
                             XmlSerializer serializer = new XmlSerializer(typeof(List<Vector3>));
-                            StringReader sr = new StringReader(ttt);
+                            StringReader sr = new StringReader(tweenText);
                             tweenVector = (List<Vector3>)serializer.Deserialize(sr);
                         }
                     }
