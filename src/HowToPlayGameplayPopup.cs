@@ -66,8 +66,8 @@ public class HowToPlayGameplayPopup : MonoBehaviour
 
         // The font size grows with the aspect ratio. A 16:9 screen gives (1.78 × 48) / 1.33, which
         // is about 64.
-        float a = (float) Screen.width / (float) Screen.height;
-        textLabel.fontSize = (int) ((a * 48) / 1.33f);
+        float aspectRatio = (float) Screen.width / Screen.height;
+        textLabel.fontSize = (int) ((aspectRatio * 48) / 1.33f);
 		//mark the tutorial as watched
 		if(_dataBank.levelModelDict.ContainsKey(GameConst.levelName))
 			_dataBank.levelModelDict[GameConst.levelName].tutorialDone = true;
