@@ -321,11 +321,11 @@ class MoveProp
     public MoveProp()
     {
 
-        // a is an angle in radians between 1 and 1.1. The offset has a length of 0.4 to 0.5 at
+        // offsetAngle is in radians, between 1 and 1.1. The offset has a length of 0.4 to 0.5 at
         // that angle, for example about 0.24 on x and 0.38 on y.
-        var a = Random.Range(1f, 1.1f);
-        exD = Random.Range(0.4f, 0.5f) * Mathf.Cos(a);
-        eyD = Random.Range(0.4f, 0.5f) * Mathf.Sin(a);
+        var offsetAngle = Random.Range(1f, 1.1f);
+        exD = Random.Range(0.4f, 0.5f) * Mathf.Cos(offsetAngle);
+        eyD = Random.Range(0.4f, 0.5f) * Mathf.Sin(offsetAngle);
 
         // The int overload of Random.Range leaves out the maximum, so the spin is 270 to 359
         // degrees per second.
