@@ -111,19 +111,19 @@ public class HeartAnimationController : MonoBehaviour
     /// <summary>
     /// moves a collected item to the BLACK heart
     /// </summary>
-    /// <param name="gameObject"></param>
-    public void addBlack(GameObject gameObject)
+    /// <param name="item"></param>
+    public void addBlack(GameObject item)
     {
         //turn off the collider ,increase size
-        gameObject.GetComponent<BoxCollider2D>().enabled = false;
+        item.GetComponent<BoxCollider2D>().enabled = false;
         // Each call adds 0.1 to x and y. A 1×1 item becomes 1.1×1.1, and z is left unchanged.
-        gameObject.transform.localScale = gameObject.transform.localScale + new Vector3(0.1f, 0.1f, 0.0f);
+        item.transform.localScale = item.transform.localScale + new Vector3(0.1f, 0.1f, 0.0f);
 
         //move the game object to black
         Transform dest = heartBlack.transform;
         // The tween aims at the heart's Transform and not at a fixed point. Update also re-points
         // it each frame while the heart moves with the player.
-        var tween = TweenTransform.Begin(gameObject, animTime, dest);
+        var tween = TweenTransform.Begin(item, animTime, dest);
         tween.eventReceiver = this.gameObject;
         // NGUI calls this method by name on eventReceiver, so renaming the handler silently stops
         // the cleanup.
@@ -147,15 +147,15 @@ public class HeartAnimationController : MonoBehaviour
     }
 
 
-    public void addBlue(GameObject gameObject)
+    public void addBlue(GameObject item)
     {
         //turn off the collider ,increase size
-        gameObject.GetComponent<BoxCollider2D>().enabled = false;
-        gameObject.transform.localScale = gameObject.transform.localScale + new Vector3(0.1f, 0.1f, 0.0f);
+        item.GetComponent<BoxCollider2D>().enabled = false;
+        item.transform.localScale = item.transform.localScale + new Vector3(0.1f, 0.1f, 0.0f);
 
         //move the game object to blue
         Transform dest = heartBlue.transform;
-        var tween = TweenTransform.Begin(gameObject, animTime, dest);
+        var tween = TweenTransform.Begin(item, animTime, dest);
         tween.eventReceiver = this.gameObject;
         tween.callWhenFinished = "onBlueTweenFinished";
         blueTweenList.Add(tween);
@@ -173,15 +173,15 @@ public class HeartAnimationController : MonoBehaviour
     }
 
 
-    public void addRed(GameObject gameObject)
+    public void addRed(GameObject item)
     {
         //turn off the collider ,increase size
-        gameObject.GetComponent<BoxCollider2D>().enabled = false;
-        gameObject.transform.localScale = gameObject.transform.localScale + new Vector3(0.1f, 0.1f, 0.0f);
+        item.GetComponent<BoxCollider2D>().enabled = false;
+        item.transform.localScale = item.transform.localScale + new Vector3(0.1f, 0.1f, 0.0f);
 
         //move the game object to red
         Transform dest = heartRed.transform;
-        var tween = TweenTransform.Begin(gameObject, animTime, dest);
+        var tween = TweenTransform.Begin(item, animTime, dest);
         tween.eventReceiver = this.gameObject;
         tween.callWhenFinished = "onRedTweenFinished";
         redTweenList.Add(tween);
@@ -199,15 +199,15 @@ public class HeartAnimationController : MonoBehaviour
     }
 
 
-    public void addYellow(GameObject gameObject)
+    public void addYellow(GameObject item)
     {
         //turn off the collider ,increase size
-        gameObject.GetComponent<BoxCollider2D>().enabled = false;
-        gameObject.transform.localScale = gameObject.transform.localScale + new Vector3(0.1f, 0.1f, 0.0f);
+        item.GetComponent<BoxCollider2D>().enabled = false;
+        item.transform.localScale = item.transform.localScale + new Vector3(0.1f, 0.1f, 0.0f);
 
         //move the game object to yellow
         Transform dest = heartYellow.transform;
-        var tween = TweenTransform.Begin(gameObject, animTime, dest);
+        var tween = TweenTransform.Begin(item, animTime, dest);
         tween.eventReceiver = this.gameObject;
         tween.callWhenFinished = "onYellowTweenFinished";
         yellowTweenList.Add(tween);
