@@ -18,16 +18,16 @@ public class HomeRootManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        DataBank _dataBank = GameObject.Find("-GameController").GetComponent<DataBank>();
+        DataBank dataBank = GameObject.Find("-GameController").GetComponent<DataBank>();
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playMusic(SoundNameConst.HOME_MUSIC);
         GameObject.Find("SoundManager").GetComponent<SoundManager>().stopSfx(GameConst.SOUND_WINGS);
 
         // A language shorter than two characters counts as unset and forces the language picker.
-        if (_dataBank.userModel.language == null || _dataBank.userModel.language.Length < 2) {
+        if (dataBank.userModel.language == null || dataBank.userModel.language.Length < 2) {
             languageSelection.SetActive(true);
             home.gameObject.SetActive(false);
         } else {
-            Localization.language = _dataBank.userModel.language;
+            Localization.language = dataBank.userModel.language;
             languageSelection.SetActive(false);
             home.gameObject.SetActive(true);
             home.updateLanguageIcon();
@@ -39,17 +39,17 @@ public class HomeRootManager : MonoBehaviour {
             go.SetActive(false);
         }
 
-        if (_dataBank.nextSceneParam != null) {
-            if (_dataBank.nextSceneParam.nextSceneDestination == GameConst.NEXT_SCENE_PARAM_LEVEL_SELECT) {
+        if (dataBank.nextSceneParam != null) {
+            if (dataBank.nextSceneParam.nextSceneDestination == GameConst.NEXT_SCENE_PARAM_LEVEL_SELECT) {
                 home.gameObject.SetActive(false);
                 levelSelect.SetActive(true);
-            } else if (_dataBank.nextSceneParam.nextSceneDestination == GameConst.NEXT_SCENE_PARAM_BOOST_AREA) {
+            } else if (dataBank.nextSceneParam.nextSceneDestination == GameConst.NEXT_SCENE_PARAM_BOOST_AREA) {
                 home.gameObject.SetActive(false);
-                boostArea.showBoostArea(_dataBank.nextSceneParam.nextSceneLevel);
+                boostArea.showBoostArea(dataBank.nextSceneParam.nextSceneLevel);
             }
         }
         // The param is consumed here, so a later scene load lands on the default home screen.
-        _dataBank.nextSceneParam = new NextSceneParams();
+        dataBank.nextSceneParam = new NextSceneParams();
 
         Resources.UnloadUnusedAssets();
 

@@ -22,17 +22,17 @@ public class LanguageSelectionScreen : MonoBehaviour {
         // ignored.
         if (System.Array.IndexOf(Localization.knownLanguages, button.name) != -1) {
             Localization.language = button.name;
-            DataBank _dataBank = GameObject.Find("-GameController").GetComponent<DataBank>();
-            _dataBank.userModel.language = button.name;
-            _dataBank.GetComponent<LanguageManager>().loadLanguageFile(button.name);
+            DataBank dataBank = GameObject.Find("-GameController").GetComponent<DataBank>();
+            dataBank.userModel.language = button.name;
+            dataBank.GetComponent<LanguageManager>().loadLanguageFile(button.name);
             gameObject.SetActive(false);
             homeScreen.gameObject.SetActive(true);
             homeScreen.updateLanguageIcon();
 
-            ConfigManager _configManager = GameObject.Find("-GameController").GetComponent<ConfigManager>();
+            ConfigManager configManager = GameObject.Find("-GameController").GetComponent<ConfigManager>();
             // Saves before reloading so the choice survives; HomeRootManager then skips this
             // screen.
-            _configManager.saveGame(false);
+            configManager.saveGame(false);
             Application.LoadLevel("HomeScene");
         }
     }
