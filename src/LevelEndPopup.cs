@@ -95,9 +95,9 @@ public class LevelEndPopup : MonoBehaviour {
 			if (_dataBank.levelModelDict.ContainsKey(GameConst.levelName)) {
 				// When initialize returns false, the count block moves down 50 units to fill the
 				// space; levelJ keeps its prefab layout.
-				bool tryToShowAgain = collectibleContainer.initialize(GameConst.levelName, true);
+				bool collectiblesShown = collectibleContainer.initialize(GameConst.levelName, true);
 				if (GameConst.levelName != "levelJ") {
-					if (!tryToShowAgain)
+					if (!collectiblesShown)
 						countPart.transform.localPosition = new Vector3 (0f, -50f, 0f);
 					else
 						countPart.transform.localPosition = new Vector3 (0f, 0, 0f);
