@@ -33,9 +33,9 @@ public class LevelStartPopup : BasePopup {
 
 		// The message font scales with aspect ratio: 4:3 (1.33) gives 48, while 16:9 gives about
 		// 64.
-		float orientation = (float)Screen.width / (float)Screen.height;
+		float aspectRatio = (float)Screen.width / Screen.height;
 
-		levelMessageLabel.fontSize = (int)(orientation*48/1.33f);
+		levelMessageLabel.fontSize = (int)(aspectRatio*48/1.33f);
 
 		// Gameplay stays paused while the intro is open; every exit that leaves the scene sets
 		// timeScale back to 1.
