@@ -14,7 +14,7 @@ public class MainMenuManager : MonoBehaviour {
 			foreach(Object xml in levelListXML){
 				levelList.items.Add(xml.name);
 			}
-			levelList.value = (string)levelList.items[0];
+			levelList.value = levelList.items[0];
 		}
 		//add downloaded levels
 		if(GameConst.downloadLevels != null && GameConst.downloadLevels.Count > 0) {
@@ -45,6 +45,6 @@ public class MainMenuManager : MonoBehaviour {
 			GameConst.downloadLevels.Add(level);
 		}
 		//update list
-		levelList.value = (string)levelList.items[0];
+		levelList.value = levelList.items[0];
 	}
 }

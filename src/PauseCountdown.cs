@@ -66,7 +66,7 @@ public class PauseCountdown : MonoBehaviour {
 	private void checkEndCondition(TweenEvent tweenEvent) {
 		// The index captured at tween creation identifies the label; only completion of the last
 		// label ends the pause.
-		if ((int) ((object[])tweenEvent.parms)[0] >= labels.Count-1) {
+		if ((int) tweenEvent.parms[0] >= labels.Count-1) {
 			endPause();
 		}
 	}

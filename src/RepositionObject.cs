@@ -14,7 +14,7 @@ public class RepositionObject : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		currentX = this.transform.position.x;
-		currentRatio =  (float)(Screen.width) / (float)(Screen.height);	
+		currentRatio =  (float)(Screen.width) / Screen.height;	
 		newX = (currentRatio * currentX ) / baseRatio ;
 		this.transform.position = new Vector3 (newX, this.transform.position.y, transform.position.z);
 	}
