@@ -379,9 +379,9 @@ public class PlayerManager : MonoBehaviour {
 	/// </summary>
 	public void showCurrentScore(int score, int bonus){
 		
-		string operand = (bonus > 0)?"+":string.Empty;
-		currentScore.GetComponent<TextMesh>().text = operand + bonus.ToString();
-		currentScore.transform.GetChild(0).GetComponent<TextMesh>().text = operand + bonus.ToString();
+		string sign = (bonus > 0)?"+":string.Empty;
+		currentScore.GetComponent<TextMesh>().text = sign + bonus.ToString();
+		currentScore.transform.GetChild(0).GetComponent<TextMesh>().text = sign + bonus.ToString();
 		
 		if(bonus > 0){	
 			currentScore.transform.GetChild(0).GetComponent<TextMesh>().color = Color.green;
