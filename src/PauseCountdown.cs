@@ -53,12 +53,12 @@ public class PauseCountdown : MonoBehaviour {
 			param.Ease(EaseType.Linear);
 			HOTween.To(labels[counter], 0.9f, param);
 
-			TweenParms param2 = new TweenParms();
-			param2.NewProp("localScale", Vector3.one);
-			param2.UpdateType(UpdateType.TimeScaleIndependentUpdate);
-			param2.AutoKill(true);
-			param2.Loops(2, LoopType.Yoyo);
-			HOTween.To(labels[counter].gameObject.transform, 0.88f, param2);
+			TweenParms scaleParam = new TweenParms();
+			scaleParam.NewProp("localScale", Vector3.one);
+			scaleParam.UpdateType(UpdateType.TimeScaleIndependentUpdate);
+			scaleParam.AutoKill(true);
+			scaleParam.Loops(2, LoopType.Yoyo);
+			HOTween.To(labels[counter].gameObject.transform, 0.88f, scaleParam);
 			counter++;
 		}
 	}
