@@ -26,11 +26,11 @@ public class PlayerAnimatorController : MonoBehaviour {
 			particleEmiter.renderer.sortingLayerName = "Player";
 		}
 
-		DataBank _dataBank = GameObject.Find ("-GameController").GetComponent<DataBank> ();
+		DataBank dataBank = GameObject.Find ("-GameController").GetComponent<DataBank> ();
 		// The trumptus is shown only on these two levels and only after every trumpet part is
 		// collected.
 		if ((GameConst.levelName == "krolewna" || GameConst.levelName == "levelJ") 
-		    && _dataBank.trumpetPartsManager.areAllTrumpetsCollected()) {
+		    && dataBank.trumpetPartsManager.areAllTrumpetsCollected()) {
 			trumptus.SetActive(true);
 		} else {
 			trumptus.SetActive(false);
