@@ -48,8 +48,8 @@ public class PoolObject : ScriptableObject {
 		// activates them.
 		for(int i=0; i<_maxElements; i++){
 
-			GameObject obj = (GameObject) Resources.Load (pathName+prefabName);
-			GameObject newObject = (GameObject) GameObject.Instantiate(obj);
+			GameObject prefab = (GameObject) Resources.Load (pathName+prefabName);
+			GameObject newObject = (GameObject) GameObject.Instantiate(prefab);
 			newObject.transform.parent = _obstacleContainer.transform;
 			newObject.name = prefabName;
 			newObject.SetActive(false);
