@@ -90,10 +90,10 @@ public class PlayerEndGameManager : MonoBehaviour {
 		if (startEndAnimation) {
 			// Compares truncated x only; a waypoint counts as reached once both x values fall in
 			// the same whole unit, whatever y is.
-			int x1 = (int)transform.position.x;
-			int x2 = (int)tweenVector[currentEndPointIndex].x;
+			int playerX = (int)transform.position.x;
+			int pointX = (int)tweenVector[currentEndPointIndex].x;
 
-			if (x1 != x2) {
+			if (playerX != pointX) {
 				transform.position = Vector3.MoveTowards (transform.position, tweenVector [currentEndPointIndex], 7f * Time.smoothDeltaTime);
 				transform.rotation = Quaternion.LookRotation (transform.position - tweenVector[currentEndPointIndex], Vector3.forward);
 				transform.eulerAngles = new Vector3 (0, 0, transform.eulerAngles.z);
@@ -198,7 +198,7 @@ public class PlayerEndGameManager : MonoBehaviour {
 		yield return new WaitForSeconds (waitTime);
 
 		GameObject popup;
-		GameObject _go;
+		GameObject popupInstance;
 
 		// Saved before either popup: LevelEndPopup reads getLastDustNumber, which only the save sets.
 		GameObject.Find("-Managers").GetComponent<SaveGameManager>().saveGameProgress();
@@ -207,12 +207,12 @@ public class PlayerEndGameManager : MonoBehaviour {
 		// the avatar popup.
 		if (GameConst.levelName == "levelJ") {
 			popup = Resources.Load ("Popups/LevelEndLevelJPopup") as GameObject;
-			_go = NGUITools.AddChild(popupContainer, popup);		
-			_go.GetComponent<LevelEndPopup> ().showPopup ();		
+			popupInstance = NGUITools.AddChild(popupContainer, popup);		
+			popupInstance.GetComponent<LevelEndPopup> ().showPopup ();		
 		} else {
 			popup = Resources.Load ("Popups/LevelEndAvatarPopup") as GameObject;
-			_go = NGUITools.AddChild(popupContainer, popup);		
-			_go.SetActive(true);
+			popupInstance = NGUITools.AddChild(popupContainer, popup);		
+			popupInstance.SetActive(true);
 		}
 	}
 
