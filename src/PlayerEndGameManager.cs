@@ -58,8 +58,7 @@ public class PlayerEndGameManager : MonoBehaviour {
 		GameObject.Find ("-GameController").GetComponent<DataBank> ().tracker.TrackerLogEvent (AnalyticsTracker.END_LEVEL_EVENT, paramsMap, false);
 
 		if (GameConst.levelName == "levelJ") {
-			bool firstStartGame = GameObject.Find ("-GameController").GetComponent<DataBank> ().userModel.firstStartGame;
-			if(firstStartGame) {
+			if(GameObject.Find ("-GameController").GetComponent<DataBank> ().userModel.firstStartGame) {
 				GameObject.Find ("-GameController").GetComponent<DataBank> ().userModel.firstStartGame = false;
 				GameObject.Find ("-GameController").GetComponent<DataBank> ().tracker.TrackerLogEvent (AnalyticsTracker.GAME_COMPLETE_IN_ONE_PLAY, false);
 			}
