@@ -21,10 +21,8 @@ public class ObstacleController : PoolObjectController {
 		if (hit) {
 			int groupID = (int) grupID;
 
-			string groupName = groupID.ToString();
-
 			// The sound name is prefix plus index, so sound names must follow enum order.
-			_soundManager.playSfx(GameConst.SOUND_HIT_OBSTACLE_PREFIX + groupName);
+			_soundManager.playSfx(GameConst.SOUND_HIT_OBSTACLE_PREFIX + groupID);
 			
 			if (groupID == 0) {
 				_soundManager.playSfx("ups");
