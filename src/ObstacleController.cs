@@ -24,7 +24,7 @@ public class ObstacleController : PoolObjectController {
 			// The sound name is prefix plus index, so sound names must follow enum order.
 			_soundManager.playSfx(GameConst.SOUND_HIT_OBSTACLE_PREFIX + groupID);
 			
-			if (groupID == 0) {
+			if (grupID == CollisionGroup.TREES) {
 				_soundManager.playSfx("ups");
 			}
 		}
