@@ -244,7 +244,7 @@ public class PlayerController : MonoBehaviour {
 	private Vector3 updateLoop(float dt) {
 		_loopTime += dt;
 		float share = Mathf.Min(1f, _loopTime / LOOP_TIME);
-		float angle = share * 2f * (float)System.Math.PI;
+		float angle = share * 2f * Mathf.PI;
 
 		Vector3 position = _loopStart + new Vector3(LOOP_RADIUS * Mathf.Sin(angle), LOOP_RADIUS * (1f - Mathf.Cos(angle)), 0);
 		transform.eulerAngles = new Vector3(0, 0, angle * Mathf.Rad2Deg);
@@ -287,7 +287,7 @@ public class PlayerController : MonoBehaviour {
 	// She makes no headway and is tossed up and down twice while spinning.
 	private Vector3 updateHurricane(Vector3 position, float dt) {
 		_hurricaneTime += dt;
-		position.y = _hurricaneStartY + HURRICANE_TOSS * Mathf.Sin(_hurricaneTime * 4f * (float)System.Math.PI / HURRICANE_TIME);
+		position.y = _hurricaneStartY + HURRICANE_TOSS * Mathf.Sin(_hurricaneTime * 4f * Mathf.PI / HURRICANE_TIME);
 		transform.eulerAngles = new Vector3(0, 0, _hurricaneTime * HURRICANE_SPIN);
 
 		if (_hurricaneTime >= HURRICANE_TIME) {
