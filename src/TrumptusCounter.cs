@@ -21,7 +21,7 @@ public class TrumptusCounter : MonoBehaviour {
 	void Start () {
 		trumptusPartsCollected = new List<string>();
 
-		_dataBank = GameObject.Find("-GameController").GetComponent<DataBank>() as DataBank;
+		_dataBank = GameObject.Find("-GameController").GetComponent<DataBank>();
 		_soundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
 		// If the boost fill already started, skip rebuilding so its animation isn't overwritten.
 		if(allFilledByBoost) {
@@ -89,11 +89,10 @@ public class TrumptusCounter : MonoBehaviour {
 		collectedCount = counterslist.Count;
 		//first remove all checkmarks
 		removeAllCheckmarks();
-		int i = 0;
 		
 		// Eleven steps 0.4 s apart: indexes 0..9 fill trumptus1..trumptus10, index 10 lights the
 		// icon at 4.4 s.
-		for(i = 0; i <= 10; i++) {
+		for(int i = 0; i <= 10; i++) {
 			StartCoroutine(wait((i+1)*0.4f, i));
 		}
 	}
@@ -120,9 +119,8 @@ public class TrumptusCounter : MonoBehaviour {
 	}
 	
 	public void setCheckmark(int index) {
-		TrumptusCounterCheckmark checkmark;
 		// Slot names are 1-based: index 0 maps to "trumptus1".
-		checkmark = getCheckMark("trumptus"+(index+1));
+		TrumptusCounterCheckmark checkmark = getCheckMark("trumptus"+(index+1));
 		checkmark.statusValue = TrumptusCounterCheckmark.STATUS.COLLECTED;
 	}
 	
