@@ -6,10 +6,8 @@ public class ShadowText : MonoBehaviour
 	
 	void Awake () 
 	{
-		Vector3 pos = transform.position;
 		// Set once: 0.005 below the source label and 1 less on z, so it won't follow later moves.
-		pos = new Vector3(guiCopy.transform.position.x,guiCopy.transform.position.y - 0.005f,guiCopy.transform.position.z-1);
-		transform.position = pos;
+		transform.position = new Vector3(guiCopy.transform.position.x,guiCopy.transform.position.y - 0.005f,guiCopy.transform.position.z-1);
 	}
 	
 	void Update()
