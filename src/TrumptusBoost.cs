@@ -114,8 +114,7 @@ public class TrumptusBoost : Boost
 
                         float distance = Vector2.Distance(_arrow2.transform.position, trumptusParts[i].transform.position);
 
-                        // The 2 here matches MAX_DISTANCE_RIGHT, as used for the first arrow.
-                        if (playerToEnemyVector.x> 2)
+                        if (playerToEnemyVector.x> MAX_DISTANCE_RIGHT)
                         {
                             ar2.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_RIGHT));
                         }
