@@ -79,10 +79,10 @@ public class TrumptusBoost : Boost
                     {
                         // This vector points from the part to the arrow. Its x is positive once
                         // the part is to the left of, and so behind, the arrow.
-                        Vector3 playerToEnemyVector = _arrow1.transform.position - trumptusParts[i].transform.position;
-                        Vector3 playerToEnemyDistance = playerToEnemyVector;
-                        playerToEnemyDistance.Normalize();
-                        float angleBetween = Mathf.Atan2(playerToEnemyDistance.y, playerToEnemyDistance.x) * Mathf.Rad2Deg;
+                        Vector3 partToArrow = _arrow1.transform.position - trumptusParts[i].transform.position;
+                        Vector3 partToArrowDirection = partToArrow;
+                        partToArrowDirection.Normalize();
+                        float angleBetween = Mathf.Atan2(partToArrowDirection.y, partToArrowDirection.x) * Mathf.Rad2Deg;
                         // Rotate 
                         _arrow1.transform.rotation = Quaternion.Euler(0f, 0f, angleBetween - 180);
 
@@ -91,7 +91,7 @@ public class TrumptusBoost : Boost
                         // Once the part is more than 2 units behind, distance is above 2, so the
                         // alpha goes negative. For example, distance 4 gives 1 - 4/2 = -1, which
                         // hides the arrow.
-                        if (playerToEnemyVector.x > MAX_DISTANCE_RIGHT)
+                        if (partToArrow.x > MAX_DISTANCE_RIGHT)
                         {
                             ar1.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_RIGHT));
                         }
@@ -105,16 +105,16 @@ public class TrumptusBoost : Boost
                 {
                     if (trumptusParts[i] != null)
                     {
-                        Vector3 playerToEnemyVector = _arrow2.transform.position - trumptusParts[i].transform.position;
-                        Vector3 playerToEnemyDistance = playerToEnemyVector;
-                        playerToEnemyDistance.Normalize();
-                        float angleBetween = Mathf.Atan2(playerToEnemyDistance.y, playerToEnemyDistance.x) * Mathf.Rad2Deg;
+                        Vector3 partToArrow = _arrow2.transform.position - trumptusParts[i].transform.position;
+                        Vector3 partToArrowDirection = partToArrow;
+                        partToArrowDirection.Normalize();
+                        float angleBetween = Mathf.Atan2(partToArrowDirection.y, partToArrowDirection.x) * Mathf.Rad2Deg;
                         // Rotate 
                         _arrow2.transform.rotation = Quaternion.Euler(0f, 0f, angleBetween - 180);
 
                         float distance = Vector2.Distance(_arrow2.transform.position, trumptusParts[i].transform.position);
 
-                        if (playerToEnemyVector.x> MAX_DISTANCE_RIGHT)
+                        if (partToArrow.x> MAX_DISTANCE_RIGHT)
                         {
                             ar2.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_RIGHT));
                         }
