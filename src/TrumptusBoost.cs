@@ -18,8 +18,8 @@ public class TrumptusBoost : Boost
     /// </summary>
     private const int MAX_DISTANCE_LEFT = 70;
     private const int MAX_DISTANCE_RIGHT = 2;
-    SpriteRenderer ar1;
-    SpriteRenderer ar2;
+    SpriteRenderer arrowSprite1;
+    SpriteRenderer arrowSprite2;
     
 
     public TrumptusBoost(BoostModel model, bool isAvailable, PlayerController playerController, GameObject arrow1, GameObject arrow2)
@@ -48,14 +48,14 @@ public class TrumptusBoost : Boost
                 if (i == 0)
                 {
                     _arrow1.SetActive(true);
-                    ar1 = _arrow1.GetComponentInChildren<SpriteRenderer>();
-                    ar1.color = new Color(1, 1, 1, alpha1);
+                    arrowSprite1 = _arrow1.GetComponentInChildren<SpriteRenderer>();
+                    arrowSprite1.color = new Color(1, 1, 1, alpha1);
                 }
                 else if ( i == 1)
                 {
                     _arrow2.SetActive(true);
-                    ar2 = _arrow2.GetComponentInChildren<SpriteRenderer>();
-                    ar2.color = new Color(1, 1, 1, alpha2);
+                    arrowSprite2 = _arrow2.GetComponentInChildren<SpriteRenderer>();
+                    arrowSprite2.color = new Color(1, 1, 1, alpha2);
                 }
                 // Every part found must have a child named "Glow", or this line throws.
                 trumptusParts[i].transform.FindChild("Glow").gameObject.SetActive(true);
@@ -93,10 +93,10 @@ public class TrumptusBoost : Boost
                         // hides the arrow.
                         if (partToArrow.x > MAX_DISTANCE_RIGHT)
                         {
-                            ar1.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_RIGHT));
+                            arrowSprite1.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_RIGHT));
                         }
                         else if (distance < MAX_DISTANCE_LEFT) 
-                            ar1.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_LEFT));
+                            arrowSprite1.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_LEFT));
                     }
                     else
                         _arrow1.SetActive(false);
@@ -116,10 +116,10 @@ public class TrumptusBoost : Boost
 
                         if (partToArrow.x> MAX_DISTANCE_RIGHT)
                         {
-                            ar2.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_RIGHT));
+                            arrowSprite2.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_RIGHT));
                         }
                         else if (distance < MAX_DISTANCE_LEFT)
-                            ar2.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_LEFT));
+                            arrowSprite2.color = new Color(1, 1, 1, 1 - (distance / MAX_DISTANCE_LEFT));
                     }
                     else
                         _arrow2.SetActive(false);
