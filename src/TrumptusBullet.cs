@@ -13,10 +13,10 @@ public class TrumptusBullet : MonoBehaviour {
     public void Shoot ( GameObject target ) {
         if (!GameConst.FIRE_ON_TAP) {
             _target = target;
-            Vector3 distance = (gameObject.transform.position - target.transform.position).normalized;
-            // distance points from target to bullet, so the negative factor pushes toward the
+            Vector3 direction = (gameObject.transform.position - target.transform.position).normalized;
+            // direction points from target to bullet, so the negative factor pushes toward the
             // target.
-            gameObject.rigidbody2D.AddForce(new Vector2(distance.x , distance.y) * -1000);
+            gameObject.rigidbody2D.AddForce(new Vector2(direction.x , direction.y) * -1000);
             gameObject.transform.Translate(Vector3.forward *2* Time.deltaTime);
         }
         else {
@@ -30,8 +30,8 @@ public class TrumptusBullet : MonoBehaviour {
         if (!GameConst.FIRE_ON_TAP) {
             // Requires a target from Shoot; in homing mode the force is reapplied every frame to
             // keep steering.
-            Vector3 distance = (gameObject.transform.position - _target.transform.position).normalized;
-            gameObject.rigidbody2D.AddForce(new Vector2(distance.x , distance.y) * -100f);
+            Vector3 direction = (gameObject.transform.position - _target.transform.position).normalized;
+            gameObject.rigidbody2D.AddForce(new Vector2(direction.x , direction.y) * -100f);
             
             Quaternion rot_target = Quaternion.LookRotation(_target.transform.position - transform.position,
                                                             transform.TransformDirection(Vector3.up));
