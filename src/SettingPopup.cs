@@ -33,13 +33,13 @@ public class SettingPopup : MonoBehaviour
 		UIEventListener.Get(fireMode.gameObject).onClick += OnFireModeButtonTouch;
 	}
 
-	private void OnFireModeButtonTouch (GameObject exitButton)
+	private void OnFireModeButtonTouch (GameObject button)
 	{
 		GameConst.FIRE_ON_TAP = fireMode.value;
 		Debug.Log(GameConst.FIRE_ON_TAP);
 	}
 
-	private void OnExitButtonTouch (GameObject exitButton)
+	private void OnExitButtonTouch (GameObject button)
 	{
 		// float.Parse throws on non-numeric text; fields parsed before it are already applied and
 		// the popup stays open.
@@ -51,7 +51,7 @@ public class SettingPopup : MonoBehaviour
 		gameObject.SetActive(false);		
 	}
 	
-	private void OnRestartButtonTouch (GameObject exitButton)
+	private void OnRestartButtonTouch (GameObject button)
 	{
 		gameObject.SetActive(false);
 		Application.LoadLevel(GameConst.SCENE_MENU);
