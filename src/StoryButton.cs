@@ -19,8 +19,8 @@ public class StoryButton : MonoBehaviour
     {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playSfx(SoundNameConst.HOME_LEVEL_LANGUAGE_SELECTOR);
         // Load the popup
-        GameObject poupObject = Resources.Load("Popups/StoryPopup") as GameObject;
-        GameObject story = NGUITools.AddChild(popupContainer, poupObject);
+        GameObject popupPrefab = Resources.Load("Popups/StoryPopup") as GameObject;
+        GameObject story = NGUITools.AddChild(popupContainer, popupPrefab);
         story.GetComponent<StoryPopup>().ShowPopup(null);
     }
 }
