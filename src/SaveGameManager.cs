@@ -47,12 +47,12 @@ public class SaveGameManager : MonoBehaviour {
 			// On this level, each collected part is credited to whichever levels list it as
 			// available, without adding duplicates.
 			if(GameConst.levelName == "levelJ"){ 
-				foreach(string parsCollectedOnLevel in trumptusCounter.getCollectedTrumptusParsOnLevel()){
+				foreach(string partCollectedOnLevel in trumptusCounter.getCollectedTrumptusParsOnLevel()){
 					foreach(string existingLevel in _dataBank.levelOrder){
 						foreach(string trumpetPart in _dataBank.levelConfigDict[existingLevel].trumpet_parts_available){
-							if(trumpetPart == parsCollectedOnLevel){
+							if(trumpetPart == partCollectedOnLevel){
 								if(!_dataBank.levelModelDict[existingLevel].collectedTrumpetParts.Contains(trumpetPart)){
-									_dataBank.levelModelDict[existingLevel].collectedTrumpetParts.Add(parsCollectedOnLevel);
+									_dataBank.levelModelDict[existingLevel].collectedTrumpetParts.Add(partCollectedOnLevel);
 								}
 							}
 						}
@@ -82,10 +82,10 @@ public class SaveGameManager : MonoBehaviour {
 				_dataBank.userModel.allTrumptusPartsCollected = _dataBank.trumpetPartsManager.areAllTrumpetsCollected();
 			}
 
-			int indexOfNextLevel = Array.IndexOf(_dataBank.levelOrder , GameConst.levelName);
+			int levelIndex = Array.IndexOf(_dataBank.levelOrder , GameConst.levelName);
 			// On the last level, lastPlayedLevel is left unchanged.
-			if(_dataBank.levelOrder.Length > indexOfNextLevel + 1) {
-			    _dataBank.userModel.lastPlayedLevel = _dataBank.levelOrder[indexOfNextLevel + 1];
+			if(_dataBank.levelOrder.Length > levelIndex + 1) {
+			    _dataBank.userModel.lastPlayedLevel = _dataBank.levelOrder[levelIndex + 1];
 			}
 			
 		}
