@@ -67,14 +67,14 @@ public class TaskManager : MonoBehaviour
 	public void AddTask(ITask task, int priority = 0 , int level = -1){
 		if(task == null) throw new UnityException("Task is not defined");				
 		// A negative level means the current level.
-		var _level 		= level < 0 ? _currentQueueLevel:level;
+		var queueLevel 		= level < 0 ? _currentQueueLevel:level;
 		priority 		= Mathf.Max(priority , 0);// negative converted in 0
 		TaskWrapper wrapper;
 		List<TaskWrapper> tasks;
-		if (_levels.TryGetValue(_level, out tasks) == false)
+		if (_levels.TryGetValue(queueLevel, out tasks) == false)
 		{
 			tasks = new List<TaskWrapper>();
-			_levels.Add(_level, tasks);
+			_levels.Add(queueLevel, tasks);
 		}
 		
 		wrapper.priority = priority;
