@@ -6,7 +6,7 @@ public class BoostAndFightTests
 {
 	static bool Pooled(string name) { return PoolManager.Instance._poolDictionary.ContainsKey(name); }
 
-	// J8/J11/J5: four tear colours light the HUD and name the level's boosts for a while, once; the level end saves them and the shop offers
+	// Four tear colours light the HUD and name the level's boosts for a while, once; the level end saves them and the shop offers
 	// those boosts.
 	[Fact]
 	public void AllFourTearsUnlockTheLevelsBoosts()
@@ -38,7 +38,7 @@ public class BoostAndFightTests
 		}
 	}
 
-	// J9: a Munculus's first contact catches her (no shots, −15) and holds god mode until the snake-off event; a tap then shoots it from her, the bullet pays +5, a hit one is not shot at again.
+	// A Munculus's first contact catches her (no shots, −15) and holds god mode until the snake-off event; a tap then shoots it from her, the bullet pays +5, a hit one is not shot at again.
 	[Fact]
 	public void MunculusCatchesThenATapShootsIt()
 	{
@@ -70,7 +70,7 @@ public class BoostAndFightTests
 		}
 	}
 
-	// J10: owned star pays 100 and owned x2 doubles the score; a boost not owned (butterfly, apple) has its pickups taken out of the level.
+	// Owned star pays 100 and owned x2 doubles the score; a boost not owned (butterfly, apple) has its pickups taken out of the level.
 	[Fact]
 	public void OwnedPickupsPayAndOthersAreRemoved()
 	{
@@ -89,7 +89,7 @@ public class BoostAndFightTests
 		}
 	}
 
-	// J10/J19: the trumpets boost takes the parts out of the level, on Play marks every level's parts collected and saved, and is used up.
+	// The trumpets boost takes the parts out of the level, on Play marks every level's parts collected and saved, and is used up.
 	[Fact]
 	public void TrumpetsBoostCollectsEveryPartOnce()
 	{
@@ -115,7 +115,7 @@ public class BoostAndFightTests
 		}
 	}
 
-	// J10: the progress bar fills from 0 toward EndLevel; a shield1 shield is up until the bar passes half, then obstacles cost dust again.
+	// The progress bar fills from 0 toward EndLevel; a shield1 shield is up until the bar passes half, then obstacles cost dust again.
 	[Fact]
 	public void ProgressBarFillsAndEndsTheShieldAtHalfway()
 	{

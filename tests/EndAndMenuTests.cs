@@ -6,7 +6,7 @@ using Xunit;
 
 public class EndAndMenuTests
 {
-	// J11: the level's end saves its dust, unlocks the next level, shows the dust, and the boost button opens the shop for it.
+	// The level's end saves its dust, unlocks the next level, shows the dust, and the boost button opens the shop for it.
 	[Fact]
 	public void LevelEndSavesUnlocksAndOffersNextLevelsBoosts()
 	{
@@ -24,7 +24,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J11/J12: the end popup's play, tapped after the pause button, still brings up the next level, like its other exits.
+	// The end popup's play, tapped after the pause button, still brings up the next level, like its other exits.
 	[Fact]
 	public void EndPopupPlayAfterPauseStartsTheNextLevel()
 	{
@@ -36,7 +36,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J12: pause freezes the run, resume counts down and flies on, restart replays the level.
+	// Pause freezes the run, resume counts down and flies on, restart replays the level.
 	[Fact]
 	public void PauseFreezesResumeGoesOnRestartReplays()
 	{
@@ -61,7 +61,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J13: the sound toggle mutes and says so; the Menu's debug SettingPopup writes the typed speeds into GameConst, and she climbs faster.
+	// The sound toggle mutes and says so; the Menu's debug SettingPopup writes the typed speeds into GameConst, and she climbs faster.
 	[Fact]
 	public void SoundToggleMutesAndDebugSettingsWriteSpeeds()
 	{
@@ -83,7 +83,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J14: reset puts config.json back to the template (language too) and the language picker shows again.
+	// Reset puts config.json back to the template (language too) and the language picker shows again.
 	[Fact]
 	public void ResetClearsProgressAndAsksForLanguage()
 	{
@@ -100,7 +100,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J15: the story opens from home and pages; help and credits open; the credits' mail button asks to confirm.
+	// The story opens from home and pages; help and credits open; the credits' mail button asks to confirm.
 	[Fact]
 	public void StoryHelpCreditsAndMailPopupsOpen()
 	{
@@ -121,7 +121,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J16: the debug menu downloads the server's levels into the data folder and its StartButton plays the one picked from the list.
+	// The debug menu downloads the server's levels into the data folder and its StartButton plays the one picked from the list.
 	[Fact]
 	public void MenuDownloadsLevelsAndPlaysOne()
 	{
@@ -139,7 +139,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J17: the first scene's OBB check hands over to Bootstrap, whose controllers replace it.
+	// The first scene's OBB check hands over to Bootstrap, whose controllers replace it.
 	[Fact]
 	public void ObbSceneHandsOverToBootstrap()
 	{
@@ -152,7 +152,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J18: starting a level logs "Start Level" with its name through AnalyticsTracker to Flurry.
+	// Starting a level logs "Start Level" with its name through AnalyticsTracker to Flurry.
 	[Fact]
 	public void StartingALevelLogsAnalyticsEvent()
 	{
@@ -168,7 +168,7 @@ public class EndAndMenuTests
 		}
 	}
 
-	// J19: with all trumpet parts in, Panthea catching her into game over on levelJ marks the Panthea hit and takes levelI's parts.
+	// With all trumpet parts in, Panthea catching her into game over on levelJ marks the Panthea hit and takes levelI's parts.
 	[Fact]
 	public void PantheaGameOverOnLevelJTakesLevelIParts()
 	{

@@ -32,8 +32,8 @@ public class GameRulesTests
 
 	static PoolObject Pool(string name) { return PoolManager.Instance._poolDictionary[name]; }
 
-	// J1/J6: a priority group runs once the one before is done (a failed task counts as done), a queue level once the level before is empty,
-	// every group of it at once and each task once; a task done at once must not leave the manager stuck (G5).
+	// A priority group runs once the one before is done (a failed task counts as done), a queue level once the level before is empty,
+	// every group of it at once and each task once; a task done at once must not leave the manager stuck.
 	[Fact]
 	public void TasksRunByPriorityThenLevelAndNeverStick()
 	{
@@ -60,7 +60,7 @@ public class GameRulesTests
 		Host.Reset();
 	}
 
-	// J8/J9: an event waits for the next frame; one nobody listens to is dropped (EggDestroy, G12); a handler removed meanwhile is skipped; a limit spreads the queue.
+	// An event waits for the next frame; one nobody listens to is dropped (EggDestroy); a handler removed meanwhile is skipped; a limit spreads the queue.
 	[Fact]
 	public void EventsWaitForTheFrameAndUnheardOnesAreDropped()
 	{
@@ -93,7 +93,7 @@ public class GameRulesTests
 		}
 	}
 
-	// J6/J16: long and short element and attribute names, dust alone, on a path and one random path per group, old obstacle names, the level end pinned, origin skipped;
+	// Long and short element and attribute names, dust alone, on a path and one random path per group, old obstacle names, the level end pinned, origin skipped;
 	// a decimal point reads the same on a device whose language writes a decimal comma.
 	[Fact]
 	public void LevelFileFormsBecomePoolPlacements()
@@ -138,7 +138,7 @@ public class GameRulesTests
 		}
 	}
 
-	// J7: the first ten of twelve placements (leftmost first, whatever the file order) get objects; one left behind moves to the next placement, then is destroyed.
+	// The first ten of twelve placements (leftmost first, whatever the file order) get objects; one left behind moves to the next placement, then is destroyed.
 	[Fact]
 	public void PoolPlacesLeftmostFirstAndReusesObjectsLeftBehind()
 	{
@@ -158,7 +158,7 @@ public class GameRulesTests
 		}
 	}
 
-	// J10: a bought shield takes an obstacle without loss or god mode.
+	// A bought shield takes an obstacle without loss or god mode.
 	[Fact]
 	public void ShieldTakesObstaclesWithoutLoss()
 	{
@@ -171,7 +171,7 @@ public class GameRulesTests
 		}
 	}
 
-	// J5: the shop's counter counts down to land exactly on the target; a second change while counting carries on from where it is.
+	// The shop's counter counts down to land exactly on the target; a second change while counting carries on from where it is.
 	[Fact]
 	public void CountersLandOnTheTargetAndAddUpOverlappingChanges()
 	{
@@ -189,7 +189,7 @@ public class GameRulesTests
 		}
 	}
 
-	// J19: missing parts in level order; levelJ places its spare parts under the missing names; a part found there is credited and saved.
+	// Missing parts in level order; levelJ places its spare parts under the missing names; a part found there is credited and saved.
 	[Fact]
 	public void LevelJOffersTheMissingTrumpetParts()
 	{
@@ -213,7 +213,7 @@ public class GameRulesTests
 		}
 	}
 
-	// J11: the art pack is the largest that fits the screen's short side (Low/Med/High).
+	// The art pack is the largest that fits the screen's short side (Low/Med/High).
 	[Fact]
 	public void GraphicsPackIsTheLargestThatFitsTheScreen()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class JobTests
 {
-	// J2: a fresh install picks a language; the choice is applied, saved, and home and its help pages come up in it.
+	// A fresh install picks a language; the choice is applied, saved, and home and its help pages come up in it.
 	[Fact]
 	public void LanguagePickerSetsAndSavesLanguage()
 	{
@@ -25,7 +25,7 @@ public class JobTests
 		}
 	}
 
-	// J3: home shows the saved dust (counting up again when it comes back) and boosts; Play fades out over the fade's full time and starts
+	// Home shows the saved dust (counting up again when it comes back) and boosts; Play fades out over the fade's full time and starts
 	// the last played level.
 	[Fact]
 	public void HomeShowsProgressAndPlaysLastLevel()
@@ -50,7 +50,7 @@ public class JobTests
 		}
 	}
 
-	// J4: one slot per level, locked past lastUnlockedLevel; an unlocked slot's play starts its level.
+	// One slot per level, locked past lastUnlockedLevel; an unlocked slot's play starts its level.
 	[Fact]
 	public void LevelSelectorSlotsLockAndStartTheirLevel()
 	{
@@ -74,7 +74,7 @@ public class JobTests
 		}
 	}
 
-	// J5: buying a boost charges its price and saves it for the level; cancelling refunds it.
+	// Buying a boost charges its price and saves it for the level; cancelling refunds it.
 	[Fact]
 	public void BoostShopChargesAndRefunds()
 	{
@@ -95,7 +95,7 @@ public class JobTests
 		}
 	}
 
-	// J6: the start popup names the level and holds the game paused until the how-to-play page is closed.
+	// The start popup names the level and holds the game paused until the how-to-play page is closed.
 	[Fact]
 	public void LevelStartsPausedUntilHowToPlayIsClosed()
 	{
@@ -119,7 +119,7 @@ public class JobTests
 		}
 	}
 
-	// J7: she flies right, climbs while the finger is held and sinks once it is released; levelF's dragon flies its path to the end and back.
+	// She flies right, climbs while the finger is held and sinks once it is released; levelF's dragon flies its path to the end and back.
 	[Fact]
 	public void HoldingClimbsReleasingSinks()
 	{
@@ -143,7 +143,7 @@ public class JobTests
 		}
 	}
 
-	// J8: dust raises the score and the HUD, a tear lights its HUD icon, a trumpet part of the level is counted.
+	// Dust raises the score and the HUD, a tear lights its HUD icon, a trumpet part of the level is counted.
 	[Fact]
 	public void CollectingDustTearsAndTrumpetParts()
 	{
@@ -164,7 +164,7 @@ public class JobTests
 		}
 	}
 
-	// J9: an obstacle costs 10 dust and gives timed god mode; at zero dust the run is over, later contacts count for nothing, and the losing
+	// An obstacle costs 10 dust and gives timed god mode; at zero dust the run is over, later contacts count for nothing, and the losing
 	// animation brings up the game over popup, whose home button goes home even after the pause button.
 	[Fact]
 	public void ObstaclesCostDustUntilGameOver()
@@ -192,7 +192,7 @@ public class JobTests
 		}
 	}
 
-	// J10: an owned apple boost: each Apple charges it, and a dust while charged scores double.
+	// An owned apple boost: each Apple charges it, and a dust while charged scores double.
 	[Fact]
 	public void AppleBoostDoublesDust()
 	{

@@ -14,7 +14,7 @@ public class ShopAndSaveTests
 
 	static string Why { get { return Shop.descUnavailableDescription.text; } }
 
-	// J5: icon states and texts follow BoostIcon.reinit's order: unlocked, all tears, on this level, affordable (with the partner's refund);
+	// Icon states and texts follow BoostIcon.reinit's order: unlocked, all tears, on this level, affordable (with the partner's refund);
 	// the shop opened for another level first refunds the boosts bought for the other one.
 	[Fact]
 	public void ShopIconsFollowUnlockTearsLevelAndPriceRules()
@@ -46,7 +46,7 @@ public class ShopAndSaveTests
 		}
 	}
 
-	// J5/J19: trumpet sells while this level misses a part (levelJ: only after all parts were once in), trumpets while any part is missing.
+	// Trumpet sells while this level misses a part (levelJ: only after all parts were once in), trumpets while any part is missing.
 	[Fact]
 	public void TrumpetBoostsSellOnlyWhilePartsAreMissing()
 	{
@@ -71,7 +71,7 @@ public class ShopAndSaveTests
 		}
 	}
 
-	// J5: a pick replaces its partner, else fills the first empty slot, else overwrites slots in turn; each swap refunds the old price.
+	// A pick replaces its partner, else fills the first empty slot, else overwrites slots in turn; each swap refunds the old price.
 	[Fact]
 	public void PicksReplacePartnerThenFillThenOverwriteInTurn()
 	{
@@ -94,7 +94,7 @@ public class ShopAndSaveTests
 		}
 	}
 
-	// J11: replaying an earlier level keeps the best level dust, adds to the total and tears, never locks a level again, uses up the boosts.
+	// Replaying an earlier level keeps the best level dust, adds to the total and tears, never locks a level again, uses up the boosts.
 	[Fact]
 	public void SaveMergesAReplayIntoProgress()
 	{
@@ -122,7 +122,7 @@ public class ShopAndSaveTests
 		}
 	}
 
-	// J11/J19: finishing levelJ completes the game; there is no level after it to unlock or play.
+	// Finishing levelJ completes the game; there is no level after it to unlock or play.
 	[Fact]
 	public void SaveOfLevelJCompletesTheGame()
 	{
@@ -139,7 +139,7 @@ public class ShopAndSaveTests
 		}
 	}
 
-	// J1: what is saved loads back the same, boost slots by position (",x2," is slot 2 only).
+	// What is saved loads back the same, boost slots by position (",x2," is slot 2 only).
 	[Fact]
 	public void SavedProgressLoadsBackWithBoostSlotPositions()
 	{
@@ -173,7 +173,7 @@ public class ShopAndSaveTests
 		}
 	}
 
-	// J6: a saved config with no record of the level (an older save) still shows the level's how-to-play page, and its play button starts
+	// A saved config with no record of the level (an older save) still shows the level's how-to-play page, and its play button starts
 	// the run.
 	[Fact]
 	public void HowToPlayStartsALevelThatHasNoSavedRecord()
@@ -186,7 +186,7 @@ public class ShopAndSaveTests
 		}
 	}
 
-	// J1: an unreadable config.json in the data folder falls back to the bundled one (a fresh install: language picker).
+	// An unreadable config.json in the data folder falls back to the bundled one (a fresh install: language picker).
 	[Fact]
 	public void CorruptSavedConfigFallsBackToTheBundledOne()
 	{

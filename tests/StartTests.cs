@@ -3,7 +3,7 @@ using Xunit;
 
 public class StartTests
 {
-	// J1: the game's own start loads progress and config, keeps its controllers and goes home.
+	// The game's own start loads progress and config, keeps its controllers and goes home.
 	[Fact]
 	public void BootLoadsConfigAndGoesHome()
 	{
