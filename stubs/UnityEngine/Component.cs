@@ -48,8 +48,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			object r = Runtime.Call(this, Runtime.FindMethod(GetType(), methodName, value != null), value);
-			IEnumerator e = r as IEnumerator;
+			IEnumerator e = Runtime.Call(this, Runtime.FindMethod(GetType(), methodName, value != null), value) as IEnumerator;
 			if (e == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return Runtime.StartCoroutine(this, e);
 		}

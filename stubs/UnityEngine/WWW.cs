@@ -58,8 +58,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				byte[] b = bytes;
-				using (StreamReader r = new StreamReader(new MemoryStream(b), Encoding.UTF8, true)) return r.ReadToEnd();
+				using (StreamReader r = new StreamReader(new MemoryStream(bytes), Encoding.UTF8, true)) return r.ReadToEnd();
 			}
 		}
 
