@@ -17,10 +17,7 @@ public static partial class GameScenes
 	{
 		Host.RegisterPrefab(Pool + "Dust", Dust);
 		foreach (string colour in new[] { "black", "blue", "red", "yellow" })
-		{
-			string c = colour;
-			Host.RegisterPrefab(Pool + "hearts_" + c, () => Collectible("hearts_" + c, "Heart_" + c));
-		}
+			Host.RegisterPrefab(Pool + "hearts_" + colour, () => Collectible("hearts_" + colour, "Heart_" + colour));
 		for (int i = 1; i <= 10; i++)
 		{
 			int n = i;
@@ -52,10 +49,7 @@ public static partial class GameScenes
 		Host.RegisterPrefab("Prefabs/Bullets/TrumptusBullet", () => PlayerBullet("TrumptusBullet", typeof(TrumptusBullet)));
 
 		foreach (string bg in new[] { "backgroundNormal", "VapourValleyFadeBackground", "VapourValleyBackground" })
-		{
-			string b = bg;
-			Host.RegisterPrefab("Backgrounds/" + b, () => Tile(b, 20f, 12f));
-		}
+			Host.RegisterPrefab("Backgrounds/" + bg, () => Tile(bg, 20f, 12f));
 		Host.RegisterPrefab("Backgrounds/grassNormal", () => Tile("grassNormal", 5f, 2f));
 
 		Host.RegisterPrefab("overlay", Overlay);
