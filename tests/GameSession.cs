@@ -60,7 +60,7 @@ public class GameSession : IDisposable
 		for (int i = 0; i < pairs.Length; i += 2)
 		{
 			string[] key = pairs[i].Split('.');
-			JSONNode value = pairs[i + 1].StartsWith("[") ? JSON.Parse(pairs[i + 1]) : (JSONNode)pairs[i + 1];
+			JSONNode value = pairs[i + 1].StartsWith("[") ? JSON.Parse(pairs[i + 1]) : pairs[i + 1];
 			if (key.Length == 1) config["userData"][key[0]] = value;
 			else foreach (string colour in key[1] == "tears" ? new[] { "black", "blue", "red", "yellow" } : new[] { "" })
 				SavedLevel(config, key[0])[colour.Length > 0 ? "collected_heart_" + colour : key[1]] = value;
