@@ -47,7 +47,6 @@ public class EventManager : Singleton<EventManager> {
 		if (_events.ContainsKey(evtName)) {
 			// Events with no handler at dispatch time are dropped, not queued.
 			_eventsQueue.Enqueue(evt);
-		} else {
 		}
 	}
 
