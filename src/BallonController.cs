@@ -64,7 +64,7 @@ public class BallonController : MoveObstacleController
         base.activeObjectOnScene();
         // Random.Range(int,int) excludes the max, so 0..9 gives an even/odd coin flip for the
         // starting direction.
-        _moveUp = Random.Range(0, 10) % 2 == 0 ? true : false;
+        _moveUp = Random.Range(0, 10) % 2 == 0;
         // Integer Range(1, 2) always returns 1, so the first flip comes after one second.
         Invoke("getRandomBool", Random.Range(1, 2));
     }
@@ -100,7 +100,7 @@ public class BallonController : MoveObstacleController
         // Clears any pending duplicate before rescheduling so only one timer chain runs; next flip
         // is 2 or 3 seconds away.
         CancelInvoke("getRandomBool");
-        _moveUp = Random.Range(0, 10) % 2 == 0 ? true : false;
+        _moveUp = Random.Range(0, 10) % 2 == 0;
         Invoke("getRandomBool", Random.Range(2, 4));
     }
 }
