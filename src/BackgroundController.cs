@@ -13,7 +13,7 @@ public class BackgroundController : MonoBehaviour
     private GameObject newBackground;
 
 	
-	private float _condition;
+	private float _recycleX;
 	private int _counter = 2; //because we are going to spawn 4 levels and -1, 0, 1, 2
 
     private string _backgroundName = string.Empty;
@@ -33,7 +33,7 @@ public class BackgroundController : MonoBehaviour
     {
 		if (backgroundListL == null)
 			return;
-		if (player.transform.position.x > _condition)
+		if (player.transform.position.x > _recycleX)
 		{
 			addNewBackground();
 		}
@@ -160,7 +160,7 @@ public class BackgroundController : MonoBehaviour
             // The next recycle happens when the player passes half a tile before the new front
             // tile. For example, with bgSize 20, _counter 4 and the container at x 10, that is 80
             // - 10 + 10 = 80.
-            _condition = bgSize * _counter - bgSize / 2 + transform.position.x;
+            _recycleX = bgSize * _counter - bgSize / 2 + transform.position.x;
             lastBg = tile;
             backgroundListL.Add(tile);
         }
@@ -173,7 +173,7 @@ public class BackgroundController : MonoBehaviour
             localPos.x = bgSize * _counter;
             background.transform.localPosition = localPos;
 
-            _condition = bgSize * _counter - bgSize / 2 + transform.position.x;
+            _recycleX = bgSize * _counter - bgSize / 2 + transform.position.x;
 
             lastBg = background;
             backgroundListL.Add(background);

@@ -14,7 +14,7 @@ public class GrassController : MonoBehaviour {
 	private static string pathName = "Backgrounds/";
 
 	private List<GameObject> grassList;
-	private float _condition;
+	private float _recycleX;
 	private float grassSize;
     private int _grassCounter = 2;
 
@@ -22,7 +22,7 @@ public class GrassController : MonoBehaviour {
 		
 		if (grassList == null) return;
 		
-		if(player.transform.position.x > _condition)
+		if(player.transform.position.x > _recycleX)
 		{
             addNewGrass();
 		}
@@ -48,7 +48,7 @@ public class GrassController : MonoBehaviour {
 			grassList.Add(oneGrass);
 		}
 		
-		_condition = grassList[1].transform.position.x;
+		_recycleX = grassList[1].transform.position.x;
 		
 		// Player position is checked every half second, starting after three seconds.
 		InvokeRepeating("UpdatePos", 3f, 0.5f);
@@ -64,7 +64,7 @@ public class GrassController : MonoBehaviour {
         grassList.Add(oneGrass);
 
         // The trigger moves on to the new second tile, so one tile is recycled per crossing.
-        _condition = grassList[1].transform.position.x;
+        _recycleX = grassList[1].transform.position.x;
     }
 	
 }
