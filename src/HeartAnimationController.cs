@@ -282,7 +282,7 @@ public class HeartAnimationController : MonoBehaviour
             heartBlack.transform.RotateAround(heartBlack.transform.position, Vector3.back, _movePropList[i].angle * Time.deltaTime);
             // The -0.2 and +0.2 x shifts for black and red spread the hearts apart. Blue and
             // yellow share the centre offset.
-            heartBlack.transform.RotateAround(new Vector3(nx + _movePropList[i].exD - 0.2f, ny + _movePropList[i].eyD, 0), Vector3.back, 2f);
+            heartBlack.transform.RotateAround(new Vector3(nx + _movePropList[i].offsetX - 0.2f, ny + _movePropList[i].offsetY, 0), Vector3.back, 2f);
         }
 
         i++;
@@ -290,21 +290,21 @@ public class HeartAnimationController : MonoBehaviour
         {
             // Blue and yellow spin the opposite way to black and red.
             heartBlue.transform.RotateAround(heartBlue.transform.position, Vector3.back, -1f * _movePropList[i].angle * Time.deltaTime);
-            heartBlue.transform.RotateAround(new Vector3(nx + _movePropList[i].exD, ny + _movePropList[i].eyD, 0), Vector3.back, 2f);
+            heartBlue.transform.RotateAround(new Vector3(nx + _movePropList[i].offsetX, ny + _movePropList[i].offsetY, 0), Vector3.back, 2f);
         }
 
         i++;
         if(heartRed.renderer.enabled)
         {
             heartRed.transform.RotateAround(heartRed.transform.position, Vector3.back, _movePropList[i].angle * Time.deltaTime);
-            heartRed.transform.RotateAround(new Vector3(nx + _movePropList[i].exD + 0.2f, ny + _movePropList[i].eyD, 0), Vector3.back, 2f);
+            heartRed.transform.RotateAround(new Vector3(nx + _movePropList[i].offsetX + 0.2f, ny + _movePropList[i].offsetY, 0), Vector3.back, 2f);
         }
 
         i++;
         if(heartYellow.renderer.enabled)
         {
             heartYellow.transform.RotateAround(heartYellow.transform.position, Vector3.back, -1f * _movePropList[i].angle * Time.deltaTime);
-            heartYellow.transform.RotateAround(new Vector3(nx + _movePropList[i].exD, ny + _movePropList[i].eyD, 0), Vector3.back, 2f);
+            heartYellow.transform.RotateAround(new Vector3(nx + _movePropList[i].offsetX, ny + _movePropList[i].offsetY, 0), Vector3.back, 2f);
         }
     }
 }
@@ -315,8 +315,8 @@ public class HeartAnimationController : MonoBehaviour
 class MoveProp
 {
     public float angle;
-    public float exD;
-    public float eyD;
+    public float offsetX;
+    public float offsetY;
 
     public MoveProp()
     {
@@ -324,8 +324,8 @@ class MoveProp
         // offsetAngle is in radians, between 1 and 1.1. The offset has a length of 0.4 to 0.5 at
         // that angle, for example about 0.24 on x and 0.38 on y.
         var offsetAngle = Random.Range(1f, 1.1f);
-        exD = Random.Range(0.4f, 0.5f) * Mathf.Cos(offsetAngle);
-        eyD = Random.Range(0.4f, 0.5f) * Mathf.Sin(offsetAngle);
+        offsetX = Random.Range(0.4f, 0.5f) * Mathf.Cos(offsetAngle);
+        offsetY = Random.Range(0.4f, 0.5f) * Mathf.Sin(offsetAngle);
 
         // The int overload of Random.Range leaves out the maximum, so the spin is 270 to 359
         // degrees per second.
