@@ -156,11 +156,11 @@ public class MunculusController : MoveObstacleController {
 		snake.transform.position = spawnPoint.transform.position;
 		snake.transform.rotation = Quaternion.identity;
 
-		float speed = 6.5f;
+		float speed = SnakeBullet.SHOOT_SPEED;
 		// Post-decrement: a value of 2 slows the next two throws to 3.5 and then goes negative,
 		// staying below zero.
 		if (SLOWER_MUNCULUS_SHOOTS-- > 0) {
-			speed = 3.5f;
+			speed = SnakeBullet.SLOW_SHOOT_SPEED;
 		}
 
 		snake.GetComponent<SnakeBullet> ().Shoot (speed);
